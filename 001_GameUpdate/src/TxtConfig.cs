@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+public class TxtConfig
+{
+    private string m_Data;
+    private Dictionary<string, string> m_mParamMap;
+
+    public TxtConfig()
+    {
+        m_mParamMap = new Dictionary<string, string>();
+    }
+
+    /// <summary>
+    /// Null is ignored and earlier text is kept.
+    /// </summary>
+    public void Load(string texts)
+    {
+        if (texts != null)
+            m_Data = texts;
+    }
+
+    /// <summary>
+    /// Returns false only when no text was loaded. A duplicate key makes Add throw
+    /// ArgumentException, leaving the map partly filled.
+    /// </summary>
+    public bool Analyze()
+    {
+        if (m_Data == null)
+            return false;
+
+        m_mParamMap.Clear();
+        char[] metachar = { '\r', '\n' };
+        string[] str = m_Data.Split(metachar, StringSplitOptions.RemoveEmptyEntries);
+        foreach (string s in str)
+        {
+            char[] metachar1 = { ' ', '=' };
+            // Spaces and "=" both split, with empty parts dropped, so "a = b" and "a=b" parse
+            // alike. Single-token lines are ignored.
+            string[] item = s.Split(metachar1, StringSplitOptions.RemoveEmptyEntries);
+            if (item.Length == 2)
+            {
+                m_mParamMap.Add(item[0], item[1]);
+            }
+            //如果路径中出现空格等 就会有多个 这里特殊处理一下
+            if (item.Length > 2)
+            {
+                string path = string.Empty;
+                for (int i = 1; i < item.Length; i++)
+                {
+                    if (i != item.Length - 1)
+                    {
+                        path += item[i] + "=";
+                    }
+                    else
+                    {
+                        path += item[i];
+                    }
+                }
+                m_mParamMap.Add(item[0], path);
+            }
+        }
+        return true;
+    }
+
+    public bool ContainsKey(string key)
+    {
+        return m_mParamMap.ContainsKey(key);
+    }
+
+    public string GetString(string name, string defaultValue)
+    {
+        string value;
+        if (m_mParamMap.TryGetValue(name, out value))
+        {
+            return value;
+        }
+        return defaultValue;
+    }
+
+    /// <summary>
+    /// The default applies only to a missing key. A non-numeric or out-of-range value throws.
+    /// </summary>
+    public int GetInt(string name, int defaultValue)
+    {
+        String value;
+        if (m_mParamMap.TryGetValue(name, out value))
+        {
+            return Convert.ToInt32(value);
+        }
+        return defaultValue;
+    }
+
+    public override String ToString()
+    {
+        StringBuilder value = new StringBuilder();
+        value.Append("\n");
+        foreach (var key in m_mParamMap.Keys)
+        {
+            value.AppendFormat("{0} = {1}\n", key, m_mParamMap[key]);
+        }
+        return value.ToString();
+    }
+
+    /// <summary>
+    /// After this the map is null and every other member throws NullReferenceException.
+    /// </summary>
+    public void Dispose()
+    {
+        if (m_mParamMap != null)
+        { m_mParamMap.Clear(); }
+        m_mParamMap = null;
+        m_Data = null;
+    }
+}

@@ -1,0 +1,5 @@
+namespace Client
+{
+    //是否连接Connect
+    public delegate void ConnectSocketDelegate( bool result );
+}

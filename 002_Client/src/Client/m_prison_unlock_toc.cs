@@ -1,0 +1,15 @@
+namespace Client
+{
+	// 服务器返回解救信息
+	// 错误码:
+	//   成功
+	public class m_prison_unlock_toc : BaseToSC
+	{
+		// 解救的人
+		public p_prisoner prisoner;
+		/// <summary>
+		/// ID 1503 is used only by this reply among the files here.
+		/// </summary>
+		public override int __ID(){return 1503;}
+	}
+}

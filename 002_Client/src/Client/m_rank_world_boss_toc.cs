@@ -1,0 +1,23 @@
+namespace Client
+{
+	// 服务器返回讨伐排行榜和我的排名
+	// 错误码:
+	//   讨伐排行榜
+	public class m_rank_world_boss_toc : BaseToSC
+	{
+		// 排行榜类型
+		public int rank_id;
+		// 我的排名
+		public int my_rank;
+		// 我的数值
+		public int my_value;
+		// 是否已膜拜
+		public bool worshiped;
+		// 排行榜列表
+		public p_rank_world_boss[] rank_list;
+		/// <summary>
+		/// Reply to a 1702 query; my_value is int, entries are p_rank_world_boss.
+		/// </summary>
+		public override int __ID(){return 1711;}
+	}
+}

@@ -1,0 +1,16 @@
+namespace Client
+{
+	/// <summary>
+	/// Halo id with its level.
+	/// </summary>
+	public class p_halo
+	{
+		// 光赞ID
+		public int id;
+		// 等级
+		public int level;
+		public p_halo()
+		{
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no code of its own.
+/// </summary>
+public class GuideContentSetting : MonoBehaviour
+{
+}

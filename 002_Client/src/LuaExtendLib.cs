@@ -1,0 +1,88 @@
+using System;
+using LuaInterface;
+using UnityEngine;
+using UnityEngine.Events;
+using GameEvent;
+using GameLoad;
+using GameUI;
+
+public class LuaExtendLib
+{
+    public delegate void CALL_BACK_FUNC(UnityEngine.Object o);
+
+    public static void DownLoadPanel(string panelName, LuaFunction luaLoadFinishedFun)
+    {
+        string path = GameBase.StringExt.StringUtils.CombineString(ResURL.DIR_UI_PREFAB, "/ModulePanel/", panelName);
+        string assetName = GameBase.SingletonExt.Singleton<ResourceManager>.Instance.GetAssetName(AssetType.UIPrefab, path);
+        GameBase.SingletonExt.Singleton<ResourceManager>.Instance.LoadAsset<UnityEngine.Object>(AssetType.UIPrefab, assetName, (obj) => {
+            luaLoadFinishedFun.Call(obj);
+        });
+    }
+
+    // 统一异步加载接口
+    public static void DownLoadResourcesForLua(string name, LuaFunction luaLoadFinishedFun)
+    {
+        if (!string.IsNullOrEmpty(name))
+        {
+            string fileName = GameBase.SingletonExt.Singleton<ResourceManager>.Instance.GetAssetName(AssetType.UIPrefab, name);
+            GameBase.SingletonExt.Singleton<ResourceManager>.Instance.LoadAsset<UnityEngine.Object>(AssetType.UIPrefab, fileName, (obj) =>{
+                luaLoadFinishedFun.Call(obj);               
+            });
+        }
+    }
+
+    // 统一同步加载接口
+    public static UnityEngine.Object DownLoadUnitForLua(string name)
+    {
+        if (!string.IsNullOrEmpty(name))
+        {
+            return GameBase.SingletonExt.Singleton<GameLoad.ResourceManager>.Instance.GetLoadedAsset<UnityEngine.Object>(AssetType.UIPrefab, name);
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// 释放ab缓存
+    /// </summary>
+    public static void UnloadAsset(string path)
+    {
+        GameBase.SingletonExt.Singleton<GameLoad.ResourceManager>.Instance.UnloadAsset(AssetType.UIPrefab, path);
+    }
+
+    public static string StringFormat(string source, LuaTable luaTable)
+    {
+        if (luaTable == null)
+        {
+            return source;
+        }
+        object[] param = luaTable.ToArray();
+        return string.Format(source, param);
+    }
+
+    public static void ExitApp()
+    {
+        Alert.Show("是否退出游戏？", (o) =>
+        {
+            Application.Quit();
+        });
+    }
+
+    //为了测试修好要求不显示确定弹框就自动退出
+    public static void ExitAppByKick()
+    {
+        Application.Quit();
+    }
+
+
+    public static void RestartApp()
+    {
+#if UNITY_IPHONE
+        if (AppEngineIOS.IsRestart)
+		{
+			return;
+		}
+		AppEngineIOS.IsRestart = true;
+		FullSel.Control.GetObject().ReStartGame();
+#endif
+    }
+}
