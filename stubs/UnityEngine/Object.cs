@@ -1,0 +1,42 @@
+// Stand-in of the engine's base object: a destroyed object compares equal to null, as in the engine.
+namespace UnityEngine
+{
+    public class Object
+    {
+        static int s_nextId;
+        readonly int m_instanceId = System.Threading.Interlocked.Increment(ref s_nextId);
+        string m_name = string.Empty;
+
+        /// <summary>Set once the engine has destroyed the object (at the end of the frame for Destroy).</summary>
+        internal bool m_destroyed;
+
+        public virtual string name { get { return m_name; } set { m_name = value ?? string.Empty; } }
+
+        public int GetInstanceID() { return m_instanceId; }
+
+        static bool IsAlive(Object o) { return !ReferenceEquals(o, null) && !o.m_destroyed; }
+
+        public static bool operator ==(Object x, Object y)
+        {
+            bool xAlive = IsAlive(x), yAlive = IsAlive(y);
+            if (!xAlive && !yAlive) return true;
+            if (!xAlive || !yAlive) return false;
+            return ReferenceEquals(x, y);
+        }
+
+        public static bool operator !=(Object x, Object y) { return !(x == y); }
+
+        public static implicit operator bool(Object o) { return IsAlive(o); }
+
+        public override bool Equals(object other)
+        {
+            Object o = other as Object;
+            if (o == null && other != null && !(other is Object)) return false;
+            return this == o;
+        }
+
+        public override int GetHashCode() { return m_instanceId; }
+
+        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
+    }
+}
