@@ -42,6 +42,17 @@ public class CheckDefineInitializer : MonoBehaviour
 		string version=check.GetString("version", string.Empty);
 		if(!string.IsNullOrEmpty(version)&&version==VersionManager.localVersion.ToString ())
 		{
+            SetDefines(check);
+		}
+        check.Dispose();
+    }
+
+    /// <summary>
+    /// Sets each public static GameDefine field that the config names: int, string, or bool (any value
+    /// but "0" is true). GameStart applies the packaged game.txt with it.
+    /// </summary>
+    public static void SetDefines(TxtConfig check)
+    {
         Type type = typeof(GameDefine);
         FieldInfo[] fields = type.GetFields(BindingFlags.Static | BindingFlags.Public);
         foreach (FieldInfo info in fields)
@@ -65,7 +76,5 @@ public class CheckDefineInitializer : MonoBehaviour
                 }
             }
         }
-		}
-        check.Dispose();
     }
 }

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.IO;
 using System.Text;
 using System;
-using GameBase.AttributeExt;
 using GameBase.SingletonExt;
 using GameBase.LogExt;
 using System.Collections.Generic;

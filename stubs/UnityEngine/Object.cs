@@ -38,5 +38,13 @@ namespace UnityEngine
         public override int GetHashCode() { return m_instanceId; }
 
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
+
+        /// <summary>A live copy of a GameObject's (or a component's object's) whole hierarchy; references inside it point into the copy.</summary>
+        public static Object Instantiate(Object original) { return Scene.Instantiate(original); }
+
+        public static T Instantiate<T>(T original) where T : Object { return (T)Scene.Instantiate(original); }
+
+        /// <summary>Destroys the object at the end of the frame.</summary>
+        public static void Destroy(Object obj) { Loop.Destroy(obj); }
     }
 }

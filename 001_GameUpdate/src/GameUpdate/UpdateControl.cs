@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using GameBase.LoaderExt;
 using GameBase.FileExt;
-using GameBase.CoroutineExt;
 using GameBase.StringExt;
 using GameBase.CookieExt;
 using DG.Tweening;

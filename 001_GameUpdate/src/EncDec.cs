@@ -1,0 +1,6 @@
+/// <summary>The dll bundles' cipher is not part of this source, so the bundles hold plain dlls.</summary>
+public static class EncDec
+{
+    /// <summary>Hands the bytes on unchanged.</summary>
+    public static byte[] Dec2(byte[] data) { return data; }
+}

@@ -1,0 +1,14 @@
+using GameBase.SingletonExt;
+
+/// <summary>The platform sign-in state. The sign-in service itself is the host's (a stand-in here).</summary>
+public class SDK : Singleton<SDK>
+{
+    /// <summary>Whether logins go through the platform's sign-in.</summary>
+    public static bool loginPlatform;
+    public static bool isLogin;
+    public string uid;
+    public string accessToken;
+    public int agentId;
+    public string channel;
+    public string channelUid;
+}

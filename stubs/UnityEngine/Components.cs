@@ -1,0 +1,57 @@
+// Stand-in of the engine's built-in components and assets: Camera, Canvas, renderers, Material, colliders, Sprite, Font (placeholders: nothing is drawn).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    /// <summary>An orthographic camera looking down its transform's z axis.</summary>
+    public sealed class Camera : Behaviour
+    {
+        public float orthographicSize = 5f;
+
+        public Vector3 ViewportToWorldPoint(Vector3 position)
+        {
+            float aspect = (float)Screen.width / Screen.height;
+            return transform.TransformPoint(new Vector3((position.x - 0.5f) * 2f * orthographicSize * aspect, (position.y - 0.5f) * 2f * orthographicSize, position.z));
+        }
+    }
+
+    public sealed class Canvas : Behaviour
+    {
+        public bool overrideSorting;
+        public int sortingOrder;
+    }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, float> m_floats = new Dictionary<string, float>();
+
+        public void SetFloat(string name, float value) { m_floats[name] = value; }
+    }
+
+    public class Renderer : Component
+    {
+        Material m_material;
+        public int sortingOrder;
+
+        /// <summary>The renderer's own material, made on first use.</summary>
+        public Material material { get { return m_material ?? (m_material = new Material()); } set { m_material = value; } }
+    }
+
+    public sealed class MeshRenderer : Renderer { }
+
+    public sealed class ParticleSystem : Component { }
+
+    public sealed class PolygonCollider2D : Behaviour
+    {
+        public Vector2[] points = new Vector2[0];
+    }
+
+    /// <summary>Blank placeholder art.</summary>
+    public sealed class Sprite : Object { }
+
+    /// <summary>Placeholder metrics: every character advances by the font size.</summary>
+    public sealed class Font : Object
+    {
+        internal static float Advance(int fontSize) { return fontSize; }
+    }
+}

@@ -1,0 +1,175 @@
+// Stand-in of the engine's platform side: Time, Application, PlayerPrefs, Input, Screen, SystemInfo and Debug (to stdout).
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    /// <summary>Real clock; time and deltaTime are scaled by timeScale.</summary>
+    public static class Time
+    {
+        static readonly Stopwatch s_clock = Stopwatch.StartNew();
+        static double s_lastFrame;
+
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float timeScale { get; set; } = 1f;
+        public static int frameCount { get; private set; }
+        public static float realtimeSinceStartup { get { return (float)s_clock.Elapsed.TotalSeconds; } }
+
+        internal static void NextFrame()
+        {
+            double now = s_clock.Elapsed.TotalSeconds;
+            deltaTime = (float)(now - s_lastFrame) * timeScale;
+            s_lastFrame = now;
+            time += deltaTime;
+            frameCount++;
+        }
+    }
+
+    public enum NetworkReachability
+    {
+        NotReachable,
+        ReachableViaCarrierDataNetwork,
+        ReachableViaLocalAreaNetwork,
+    }
+
+    /// <summary>dataPath and persistentDataPath come from the host (UnityEngine.StandIn.Engine.SetPaths).</summary>
+    public static class Application
+    {
+        internal static bool s_quitRequested;
+
+        public static string dataPath { get; internal set; } = string.Empty;
+        public static string persistentDataPath { get; internal set; } = string.Empty;
+        public static NetworkReachability internetReachability { get; internal set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+        public static void Quit() { s_quitRequested = true; }
+
+        public static void OpenURL(string url) { Console.WriteLine("[app] OpenURL " + url); }
+    }
+
+    /// <summary>Kept in PlayerPrefs.json under persistentDataPath, written at each change.</summary>
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, string> s_values;
+
+        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
+
+        static Dictionary<string, string> Values
+        {
+            get
+            {
+                if (s_values == null)
+                {
+                    s_values = File.Exists(FilePath) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) : new Dictionary<string, string>();
+                }
+                return s_values;
+            }
+        }
+
+        public static string GetString(string key, string defaultValue = "")
+        {
+            string value;
+            return Values.TryGetValue(key, out value) ? value : defaultValue;
+        }
+
+        public static void SetString(string key, string value)
+        {
+            Values[key] = value;
+            Save();
+        }
+
+        public static void DeleteKey(string key)
+        {
+            if (Values.Remove(key)) Save();
+        }
+
+        public static void Save()
+        {
+            Directory.CreateDirectory(Application.persistentDataPath);
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
+        }
+    }
+
+    public enum KeyCode
+    {
+        None = 0,
+        Escape = 27,
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public int fingerId;
+        public Vector2 position;
+        public TouchPhase phase;
+    }
+
+    /// <summary>Keys and touches the host injects hold for the next frame only.</summary>
+    public static class Input
+    {
+        internal static readonly List<KeyCode> s_pendingKeys = new List<KeyCode>();
+        internal static readonly List<Touch> s_pendingTouches = new List<Touch>();
+        static readonly List<KeyCode> s_keys = new List<KeyCode>();
+        static readonly List<Touch> s_touches = new List<Touch>();
+
+        public static bool GetKeyDown(KeyCode key) { return s_keys.Contains(key); }
+        public static int touchCount { get { return s_touches.Count; } }
+        public static Touch GetTouch(int index) { return s_touches[index]; }
+
+        internal static void NextFrame()
+        {
+            s_keys.Clear();
+            s_keys.AddRange(s_pendingKeys);
+            s_pendingKeys.Clear();
+            s_touches.Clear();
+            s_touches.AddRange(s_pendingTouches);
+            s_pendingTouches.Clear();
+        }
+    }
+
+    /// <summary>A landscape phone screen of fixed size.</summary>
+    public static class Screen
+    {
+        public static int width { get { return 1280; } }
+        public static int height { get { return 720; } }
+    }
+
+    /// <summary>This host's own values.</summary>
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier
+        {
+            get
+            {
+                byte[] hash = MD5.HashData(Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName));
+                return Convert.ToHexString(hash).ToLowerInvariant();
+            }
+        }
+
+        public static string deviceModel { get { return Environment.MachineName; } }
+        public static string operatingSystem { get { return RuntimeInformation.OSDescription; } }
+        public static string processorType { get { return RuntimeInformation.ProcessArchitecture + " x" + Environment.ProcessorCount; } }
+        /// <summary>In MB.</summary>
+        public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
+    }
+
+    /// <summary>Writes to stdout; warnings, errors and exceptions carry a [warning], [error] or [exception] prefix.</summary>
+    public static class Debug
+    {
+        public static void Log(object message) { Write(string.Empty, message); }
+        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
+        public static void LogWarning(object message) { Write("[warning] ", message); }
+        public static void LogError(object message) { Write("[error] ", message); }
+        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
+        public static void LogException(Exception exception) { Write("[exception] ", exception); }
+
+        static void Write(string prefix, object message) { Console.WriteLine(prefix + (message == null ? "Null" : message.ToString())); }
+    }
+}

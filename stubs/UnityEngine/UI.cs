@@ -1,0 +1,227 @@
+// Stand-in of the engine's UnityEngine.UI: graphics that build meshes for the stand-in renderer, and widgets that keep their state and fire their events.
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+
+namespace UnityEngine
+{
+    public struct UIVertex
+    {
+        public Vector3 position;
+        public Color32 color;
+        public Vector2 uv0;
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class VertexHelper
+    {
+        internal readonly List<UIVertex> m_Vertices = new List<UIVertex>();
+        readonly List<int> m_Indices = new List<int>();
+
+        public int currentVertCount { get { return m_Vertices.Count; } }
+
+        public void Clear()
+        {
+            m_Vertices.Clear();
+            m_Indices.Clear();
+        }
+
+        public void AddVert(Vector3 position, Color32 color, Vector2 uv0) { m_Vertices.Add(new UIVertex { position = position, color = color, uv0 = uv0 }); }
+
+        public void AddTriangle(int idx0, int idx1, int idx2) { m_Indices.AddRange(new[] { idx0, idx1, idx2 }); }
+
+        public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = m_Vertices[i]; }
+
+        public void SetUIVertex(UIVertex vertex, int i) { m_Vertices[i] = vertex; }
+
+        internal void AddQuad(float xMin, float yMin, float xMax, float yMax, Color32 color)
+        {
+            int first = currentVertCount;
+            AddVert(new Vector3(xMin, yMin), color, new Vector2(0, 0));
+            AddVert(new Vector3(xMin, yMax), color, new Vector2(0, 1));
+            AddVert(new Vector3(xMax, yMax), color, new Vector2(1, 1));
+            AddVert(new Vector3(xMax, yMin), color, new Vector2(1, 0));
+            AddTriangle(first, first + 1, first + 2);
+            AddTriangle(first + 2, first + 3, first);
+        }
+    }
+
+    public static class CanvasUpdateRegistry
+    {
+        /// <summary>True while the stand-in renderer calls OnPopulateMesh at the end of the frame.</summary>
+        public static bool IsRebuildingGraphics() { return StandInRenderer.s_rebuilding; }
+    }
+
+    /// <summary>SetVerticesDirty makes the stand-in renderer call OnPopulateMesh at the end of the frame.</summary>
+    [RequireComponent(typeof(RectTransform))]
+    public abstract class Graphic : UIBehaviour
+    {
+        [SerializeField] Color m_Color = Color.white;
+        [SerializeField] bool m_RaycastTarget = true;
+        internal bool m_dirty = true;
+        /// <summary>The vertices of the last OnPopulateMesh.</summary>
+        internal List<UIVertex> m_mesh = new List<UIVertex>();
+
+        public virtual Color color { get { return m_Color; } set { m_Color = value; SetVerticesDirty(); } }
+        public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
+        public RectTransform rectTransform { get { return (RectTransform)transform; } }
+
+        public virtual void SetVerticesDirty() { m_dirty = true; }
+
+        public Rect GetPixelAdjustedRect() { return rectTransform.rect; }
+
+        public virtual bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) { return true; }
+
+        protected override void OnEnable() { SetVerticesDirty(); }
+
+        /// <summary>A quad over the rect in the graphic's color.</summary>
+        protected virtual void OnPopulateMesh(VertexHelper vh)
+        {
+            Rect r = GetPixelAdjustedRect();
+            vh.Clear();
+            vh.AddQuad(r.xMin, r.yMin, r.xMax, r.yMax, color);
+        }
+
+        internal void Rebuild(VertexHelper vh)
+        {
+            m_dirty = false;
+            vh.Clear();
+            OnPopulateMesh(vh);
+            m_mesh = new List<UIVertex>(vh.m_Vertices);
+        }
+    }
+
+    public abstract class MaskableGraphic : Graphic { }
+
+    public class Image : MaskableGraphic
+    {
+        [SerializeField] Sprite m_Sprite;
+        [SerializeField] bool m_PreserveAspect;
+
+        public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; SetVerticesDirty(); } }
+        public bool preserveAspect { get { return m_PreserveAspect; } set { m_PreserveAspect = value; SetVerticesDirty(); } }
+    }
+
+    public class RawImage : MaskableGraphic { }
+
+    /// <summary>One quad of four vertices per character, tags and line breaks included, laid out from the rect's top left.</summary>
+    public class Text : MaskableGraphic
+    {
+        [SerializeField] protected string m_Text = string.Empty;
+        [SerializeField] Font m_Font;
+        [SerializeField] int m_FontSize = 14;
+        /// <summary>What the stand-in renderer last printed, null while hidden.</summary>
+        internal string m_shown;
+
+        public virtual string text
+        {
+            get { return m_Text; }
+            set
+            {
+                if (m_Text == (value ?? string.Empty)) return;
+                m_Text = value ?? string.Empty;
+                SetVerticesDirty();
+            }
+        }
+
+        public Font font { get { return m_Font; } set { m_Font = value; SetVerticesDirty(); } }
+        public int fontSize { get { return m_FontSize; } set { m_FontSize = value; SetVerticesDirty(); } }
+
+        protected override void OnPopulateMesh(VertexHelper toFill)
+        {
+            Rect r = GetPixelAdjustedRect();
+            float advance = Font.Advance(m_FontSize), x = r.xMin, top = r.yMax;
+            toFill.Clear();
+            foreach (char ch in m_Text)
+            {
+                float width = ch == '\n' ? 0 : advance;
+                if (ch == '\n' || (x + width > r.xMax && x > r.xMin))
+                {
+                    x = r.xMin;
+                    top -= m_FontSize;
+                }
+                toFill.AddQuad(x, top - m_FontSize, x + width, top, color);
+                x += width;
+            }
+        }
+    }
+
+    public class Selectable : UIBehaviour
+    {
+        [SerializeField] bool m_Interactable = true;
+
+        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
+
+        public virtual bool IsInteractable() { return m_Interactable; }
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+
+        [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+
+        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (IsActive() && IsInteractable()) m_OnClick.Invoke();
+        }
+    }
+
+    /// <summary>value stays within [m_MinValue, m_MaxValue]; a change fires onValueChanged.</summary>
+    public class Slider : Selectable
+    {
+        public class SliderEvent : UnityEvent<float> { }
+
+        [SerializeField] float m_MinValue;
+        [SerializeField] float m_MaxValue = 1f;
+        [SerializeField] float m_Value;
+        [SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
+
+        public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+
+        public float value
+        {
+            get { return m_Value; }
+            set
+            {
+                float v = Mathf.Clamp(value, m_MinValue, m_MaxValue);
+                if (v == m_Value) return;
+                m_Value = v;
+                m_OnValueChanged.Invoke(v);
+            }
+        }
+    }
+
+    [RequireComponent(typeof(RectTransform))]
+    public class LayoutElement : UIBehaviour
+    {
+        [SerializeField] float m_MinHeight = -1;
+        [SerializeField] float m_PreferredHeight = -1;
+
+        public virtual float minHeight { get { return m_MinHeight; } set { m_MinHeight = value; } }
+        public virtual float preferredHeight { get { return m_PreferredHeight; } set { m_PreferredHeight = value; } }
+    }
+
+    public class ScrollRect : UIBehaviour { }
+
+    public class Mask : UIBehaviour { }
+
+    public class RectMask2D : UIBehaviour { }
+
+    public static class DefaultControls
+    {
+        /// <summary>The sprites a control is made with; blank placeholders here.</summary>
+        public struct Resources { }
+
+        public static GameObject CreateImage(Resources resources)
+        {
+            GameObject go = new GameObject("Image");
+            go.AddComponent<Image>();
+            return go;
+        }
+    }
+}
