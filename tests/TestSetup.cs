@@ -20,5 +20,6 @@ internal static class TestSetup
     {
         Directory.CreateDirectory(Path.Combine(App, "assets"));
         Engine.SetPaths(App, Path.Combine(Root, "persistent"));
+        AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(Root, true);
     }
 }
