@@ -1,3 +1,4 @@
+// tolua's own file (moved here from the game's LuaInterface folder): Lua type codes, flags and the C function delegate.
 using System;
 using UnityEngine;
 

@@ -1,3 +1,4 @@
+// tolua's own file (moved here from the game's LuaInterface folder): the debug hook delegate.
 using UnityEngine;
 using System;
 
