@@ -200,7 +200,7 @@ public sealed class CTimerManager : SingletonMonoBehaviour<CTimerManager>
             Dictionary<ITimer, Action>.Enumerator enumerator = addDict.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                dict.Add(enumerator.Current.Key, enumerator.Current.Value);
+                dict[enumerator.Current.Key] = enumerator.Current.Value;
             }
             addDict.Clear();
         }
@@ -265,7 +265,7 @@ public sealed class CTimerManager : SingletonMonoBehaviour<CTimerManager>
 			_TimeScaleScaledTick = false;
 			_TimeScaleForced = isForce;
 
-			UnityEngine.Time.timeScale = 1;
+			UnityEngine.Time.timeScale = 0;
 		}
 	}
 

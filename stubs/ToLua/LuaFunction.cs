@@ -26,6 +26,8 @@ namespace LuaInterface
     public class LuaFunction : LuaBaseRef
     {
         internal int count = 1;
+        // The delegates made for this function, one per type, so that a listener added and removed from Lua is the same.
+        internal readonly Dictionary<Type, Delegate> delegates = new Dictionary<Type, Delegate>();
 
         internal LuaFunction(LuaState state, int reference) : base(state, reference) { }
 
@@ -98,13 +100,14 @@ public static class Debugger
     {
         if (useLog)
         {
-            Console.WriteLine(args.Length == 0 ? str : string.Format(str, args));
+            UnityEngine.Debug.Log(args.Length == 0 ? str : string.Format(str, args));
         }
     }
 }
 
 /// <summary>
-/// Delegates of any type that call a Lua function with their arguments and give back its first result.
+/// Delegates of any type that call a Lua function with their arguments and give back its first result. The same
+/// function and type give the same delegate, so Delegate.Remove finds one that Lua added before.
 /// </summary>
 public static class DelegateFactory
 {
@@ -124,6 +127,11 @@ public static class DelegateFactory
             make = Expression.Lambda<Func<LuaFunction, Delegate>>(Expression.Lambda(t, body, ps), f).Compile();
             makers[t] = make;
         }
-        return make(func);
+        Delegate d;
+        if (!func.delegates.TryGetValue(t, out d))
+        {
+            d = func.delegates[t] = make(func);
+        }
+        return d;
     }
 }

@@ -15,6 +15,15 @@ namespace UnityEngine
         }
     }
 
+    public enum RenderingPath
+    {
+        UsePlayerSettings = -1,
+        VertexLit = 0,
+        Forward = 1,
+        DeferredLighting = 2,
+        DeferredShading = 3,
+    }
+
     public sealed class Canvas : Behaviour
     {
         public bool overrideSorting;

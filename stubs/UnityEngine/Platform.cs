@@ -10,7 +10,8 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    /// <summary>Real clock; time and deltaTime are scaled by timeScale.</summary>
+    /// <summary>Real clock; time and deltaTime are scaled by timeScale. No scene loads and no FixedUpdate run here, so
+    /// timeSinceLevelLoad and fixedTime follow time.</summary>
     public static class Time
     {
         static readonly Stopwatch s_clock = Stopwatch.StartNew();
@@ -18,6 +19,11 @@ namespace UnityEngine
 
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float timeSinceLevelLoad { get { return time; } }
+        public static float fixedTime { get { return time; } }
+        public static float fixedDeltaTime { get { return 0.02f; } }
+        public static int captureFramerate { get; set; }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup { get { return (float)s_clock.Elapsed.TotalSeconds; } }
@@ -25,7 +31,8 @@ namespace UnityEngine
         internal static void NextFrame()
         {
             double now = s_clock.Elapsed.TotalSeconds;
-            deltaTime = (float)(now - s_lastFrame) * timeScale;
+            unscaledDeltaTime = (float)(now - s_lastFrame);
+            deltaTime = unscaledDeltaTime * timeScale;
             s_lastFrame = now;
             time += deltaTime;
             frameCount++;
@@ -160,9 +167,18 @@ namespace UnityEngine
         public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
     }
 
-    /// <summary>Writes to stdout; warnings, errors and exceptions carry a [warning], [error] or [exception] prefix.</summary>
+    /// <summary>Writes to stdout; warnings, errors and exceptions carry a [warning], [error] or [exception] prefix.
+    /// Nothing is drawn and no debugger or console is attached, so lines, rays and breaks do nothing.</summary>
     public static class Debug
     {
+        public static bool developerConsoleVisible { get; set; }
+        public static bool isDebugBuild { get { return true; } }
+        public static void Break() { }
+        public static void DebugBreak() { }
+        public static void ClearDeveloperConsole() { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f, bool depthTest = true) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f, bool depthTest = true) { }
+        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
         public static void Log(object message) { Write(string.Empty, message); }
         public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Write("[warning] ", message); }
