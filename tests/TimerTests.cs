@@ -1,0 +1,81 @@
+using System.Threading;
+using LuaInterface;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+public class TimerTests
+{
+    sealed class Owner : ITimer
+    {
+    }
+
+    static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            Thread.Sleep(15);
+            Engine.RunFrame();
+        }
+    }
+
+    [Fact]
+    public void ALuaTimerTicksOverFramesAndEndsWithItsCallback()
+    {
+        using (LuaState L = LuaTests.NewState())
+        {
+            Engine.RunFrame();
+            Engine.RunFrame();
+            L.DoString(@"ticks, ended = 0, false
+                timer = vp_TimerForLua.New()
+                timer:BeginTimer(0, 0.01, function() ticks = ticks + 1 end, function() ended = true end)");
+            Frames(4);
+            double ticks = (double)L.DoString("return ticks")[0];
+            L.DoString("timer:StopTimer()");
+            Frames(2);
+
+            Assert.Equal(4.0, ticks);
+            Assert.Equal(new object[] { 4.0, true }, L.DoString("return ticks, ended"));
+        }
+        Object.Destroy(GlobalTimer.Instance.gameObject);
+        Engine.RunFrame();
+    }
+
+    [Fact]
+    public void ATimerAddedAgainWhileActiveRunsOnWithItsNewAction()
+    {
+        int runs = 0;
+        Owner owner = new Owner();
+        CTimerManager.Instance.AddUpdateAction(owner, () => runs++);
+        Engine.RunFrame();
+        CTimerManager.Instance.AddUpdateAction(owner, () => runs += 10);
+        Engine.RunFrame();
+        Engine.RunFrame();
+
+        Assert.Equal(21, runs);
+        Assert.Equal(1, CTimerManager.Instance.countUpdate);
+        Object.Destroy(CTimerManager.Instance.gameObject);
+        Engine.RunFrame();
+    }
+
+    [Fact]
+    public void PauseStopsGameTimeUntilItsDurationHasPassed()
+    {
+        Engine.RunFrame();
+        CTimerManager.Instance.SetPause(0.05f);
+        float pausedScale = Time.timeScale;
+        Engine.RunFrame();
+        bool paused = CTimerManager.Instance.isPause;
+        float pausedDelta = Time.deltaTime;
+        Thread.Sleep(60);
+        Engine.RunFrame();
+
+        Assert.True(paused);
+        Assert.Equal(0f, pausedScale);
+        Assert.Equal(0f, pausedDelta);
+        Assert.False(CTimerManager.Instance.isPause);
+        Assert.Equal(1f, Time.timeScale);
+        Object.Destroy(CTimerManager.Instance.gameObject);
+        Engine.RunFrame();
+    }
+}
