@@ -14,7 +14,7 @@ public class TimerTests
     {
         for (int i = 0; i < count; i++)
         {
-            Thread.Sleep(15);
+            Thread.Sleep(60);
             Engine.RunFrame();
         }
     }
@@ -28,7 +28,7 @@ public class TimerTests
             Engine.RunFrame();
             L.DoString(@"ticks, ended = 0, false
                 timer = vp_TimerForLua.New()
-                timer:BeginTimer(0, 0.01, function() ticks = ticks + 1 end, function() ended = true end)");
+                timer:BeginTimer(0, 0.05, function() ticks = ticks + 1 end, function() ended = true end)");
             Frames(4);
             double ticks = (double)L.DoString("return ticks")[0];
             L.DoString("timer:StopTimer()");
@@ -36,6 +36,7 @@ public class TimerTests
 
             Assert.Equal(4.0, ticks);
             Assert.Equal(new object[] { 4.0, true }, L.DoString("return ticks, ended"));
+            Assert.Matches(@"^\d\d:\d\d$", (string)L.DoString("return vp_TimerForLua.SystemTimeToString(true, true, false)")[0]);
         }
         Object.Destroy(GlobalTimer.Instance.gameObject);
         Engine.RunFrame();
@@ -62,12 +63,12 @@ public class TimerTests
     public void PauseStopsGameTimeUntilItsDurationHasPassed()
     {
         Engine.RunFrame();
-        CTimerManager.Instance.SetPause(0.05f);
+        CTimerManager.Instance.SetPause(0.2f);
         float pausedScale = Time.timeScale;
         Engine.RunFrame();
         bool paused = CTimerManager.Instance.isPause;
         float pausedDelta = Time.deltaTime;
-        Thread.Sleep(60);
+        Thread.Sleep(250);
         Engine.RunFrame();
 
         Assert.True(paused);
