@@ -79,6 +79,7 @@ namespace GameUpdate
 			if (Application.internetReachability == NetworkReachability.NotReachable)
 			{
 				Debug.LogError("无法检测到网络连接，请检查网络设置");
+				UpdateWorkPanel2.OpenWifiBox(InitApplication);
 				return;
 			}
 
@@ -623,7 +624,7 @@ namespace GameUpdate
 			SetTip("正在运行升级程序...");
 			SetProgress(1f);
 
-			string apkLocalPath = ResURL.upgradeResUrl + _downedApkName;
+			string apkLocalPath = ResURL.upgradeBundleUrl + _downedApkName;
 			CookieUtil.SetStringCookie(DEL_DOWNED_APK_KEY, apkLocalPath);
 			Debug.Log("Open:" + apkLocalPath);
 			Application.OpenURL(apkLocalPath);

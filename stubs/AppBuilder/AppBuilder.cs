@@ -1,0 +1,153 @@
+// Stand-in of the engine editor's build step: packs the source assets into the unpacked app and the update server's files.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text.Json;
+using GameBase;
+
+/// <summary>
+/// AppBuilder OUT LOCAL_VERSION REMOTE_VERSION [--port N] [--source DIR] [--changed DIR]
+/// builds the app of LOCAL_VERSION into OUT/app (the player's APP_FOLDER, Application.dataPath) and the update
+/// server's files for REMOTE_VERSION into OUT/remote. N (default 8080) is the update server's port on 127.0.0.1.
+/// The sources are DIR (default 002_Client/ResourcesAb/assetbundles); --changed lays the files of another folder
+/// over them, at the same relative paths, for the remote version only. A version may carry GameVersion's force
+/// mark ("1.0.1|1").
+///
+/// OUT/app/assets/: version.txt; game.txt (GameDefine settings: IsOpenUpdate = 1, UpdateResUrl and
+///   UpdateWorkNoticeDownloadUrl on http://127.0.0.1:N/); assetbundles/filelist.txt and initfilelist.txt, one line
+///   "key\tstored-name\tsize" per stored file, sorted by key; the stored files.
+/// OUT/remote/: version.txt; check.txt ("version = REMOTE" and IsOpenUpdate = 0: an app that is already at the
+///   server's version starts without a resource check); notice.txt, the notice list (a JSON array of {name,
+///   content, apk_vsn}, one notice for each of the two versions); REMOTE/assetbundles/ with the remote filelist.txt
+///   and the stored files the app lacks; GameClient.apk (GameConfig.GAME_NAME), the remote version's app folder
+///   as a zip.
+///
+/// Every source file is one bundle; its key is its relative path, lower-cased, with the file name's extensions
+/// replaced by ".unity3d" (Prefab/UI/A.prefab.json gives prefab/ui/a.unity3d). A bundle is a zip that holds the
+/// file under its own name. A key is stored as "base_md5ext", md5 being the hex MD5 of the stored bytes and ext
+/// the key's extension, so ResURL.RemoveMd5 gives the key back (prefab/ui/a_0f1e....unity3d). Two more keys:
+/// "ajmdata", the launcher's encrypted data file, a blank placeholder; and "assetbundles", the manifest: a zip
+/// with one entry, AssetBundleManifest.json, a JSON object that maps the stored name of every .unity3d bundle to
+/// the array of stored names it depends on (empty while no source asset has a dependency). Zip entries carry a
+/// fixed date, so the same sources give the same stored names.
+/// </summary>
+public static class AppBuilder
+{
+    public const string NOTICE_FILE_NAME = "notice.txt";
+    const string USAGE = "usage: AppBuilder OUT LOCAL_VERSION REMOTE_VERSION [--port N] [--source DIR] [--changed DIR]";
+
+    public static int Main(string[] args)
+    {
+        List<string> plain = new List<string>();
+        Dictionary<string, string> options = new Dictionary<string, string> { { "--port", "8080" }, { "--source", "002_Client/ResourcesAb/assetbundles" }, { "--changed", null } };
+        for (int i = 0; i < args.Length; i++)
+        {
+            if (!args[i].StartsWith("--")) plain.Add(args[i]);
+            else if (options.ContainsKey(args[i]) && i + 1 < args.Length) options[args[i]] = args[++i];
+            else plain.Clear();
+        }
+        if (plain.Count != 3)
+        {
+            Console.Error.WriteLine(USAGE);
+            return 2;
+        }
+        Build(plain[0], plain[1], plain[2], int.Parse(options["--port"]), options["--source"], options["--changed"]);
+        Console.WriteLine("[build] app " + plain[1] + " in " + Path.Combine(plain[0], "app") + ", update server files for " + plain[2] + " in " + Path.Combine(plain[0], "remote"));
+        return 0;
+    }
+
+    public static void Build(string outDir, string localVersion, string remoteVersion, int port, string sourceDir, string changedDir)
+    {
+        string remote = Path.Combine(outDir, "remote"), apk = Path.Combine(outDir, "apk");
+        string server = "http://127.0.0.1:" + port + "/";
+        string game = "IsOpenUpdate = 1\nUpdateResUrl = " + server + "\nUpdateWorkNoticeDownloadUrl = " + server + NOTICE_FILE_NAME + "\n";
+        Dictionary<string, string[]> local = WriteApp(Path.Combine(outDir, "app"), localVersion, game, Bundles(sourceDir, null));
+        Dictionary<string, string[]> latest = WriteApp(apk, remoteVersion, game, Bundles(sourceDir, changedDir));
+
+        string remoteName = GameVersion.Create(remoteVersion).ToString();
+        string from = Path.Combine(apk, "assets", ResURL.DIR_BUNDLE), to = Path.Combine(remote, remoteName, ResURL.DIR_BUNDLE);
+        Clear(remote);
+        HashSet<string> inApp = new HashSet<string>(local.Values.Select(line => line[1]));
+        foreach (string name in latest.Values.Select(line => line[1]).Where(name => !inApp.Contains(name)).Append(ResURL.MD5_FILE_NAME))
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(to, name)));
+            File.Copy(Path.Combine(from, name), Path.Combine(to, name));
+        }
+        ZipFile.CreateFromDirectory(apk, Path.Combine(remote, GameConfig.GAME_NAME + ".apk"));
+        Directory.Delete(apk, true);
+
+        File.WriteAllText(Path.Combine(remote, ResURL.VERSION_FILE_NAME), remoteVersion);
+        File.WriteAllText(Path.Combine(remote, ResURL.CHECK_FILE_NAME), "version = " + remoteName + "\nIsOpenUpdate = 0\n");
+        string[] versions = { remoteName, GameVersion.Create(localVersion).ToString() };
+        File.WriteAllText(Path.Combine(remote, NOTICE_FILE_NAME), JsonSerializer.Serialize(versions.Select(v => new Dictionary<string, string>
+        {
+            { "name", "Version " + v }, { "content", "What is new in app version " + v + "." }, { "apk_vsn", v },
+        })));
+    }
+
+    /// <summary>Writes an app folder; gives its file list, key to { key, stored name, size }.</summary>
+    static Dictionary<string, string[]> WriteApp(string appDir, string version, string game, SortedDictionary<string, byte[]> files)
+    {
+        Clear(appDir);
+        string assets = Path.Combine(appDir, "assets"), bundles = Path.Combine(assets, ResURL.DIR_BUNDLE);
+        Dictionary<string, string[]> list = new Dictionary<string, string[]>();
+        foreach (KeyValuePair<string, byte[]> file in files) Store(bundles, list, file.Key, file.Value);
+        Dictionary<string, string[]> manifest = list.Values.Where(line => line[0].EndsWith(ResURL.AB_EXTENSION)).ToDictionary(line => line[1], line => new string[0]);
+        Store(bundles, list, ResURL.MANIFEST_FILE_NAME, Zip("AssetBundleManifest.json", JsonSerializer.SerializeToUtf8Bytes(manifest)));
+
+        string text = string.Concat(list.Values.OrderBy(line => line[0], StringComparer.Ordinal).Select(line => string.Join("\t", line) + "\n"));
+        File.WriteAllText(Path.Combine(bundles, ResURL.MD5_FILE_NAME), text);
+        File.WriteAllText(Path.Combine(bundles, ResURL.MD5_INIT_FILE_NAME), text);
+        File.WriteAllText(Path.Combine(assets, ResURL.VERSION_FILE_NAME), version);
+        File.WriteAllText(Path.Combine(assets, ResURL.GAME_DEFINE_FILE_NAME), game);
+        return list;
+    }
+
+    static void Store(string bundles, Dictionary<string, string[]> list, string key, byte[] data)
+    {
+        string extension = Path.GetExtension(key);
+        string name = key.Substring(0, key.Length - extension.Length) + "_" + Convert.ToHexStringLower(MD5.HashData(data)) + extension;
+        string path = Path.Combine(bundles, name);
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.WriteAllBytes(path, data);
+        list[key] = new[] { key, name, data.Length.ToString() };
+    }
+
+    /// <summary>The bundles of the source files, the second folder laid over the first, and the ajmdata placeholder.</summary>
+    static SortedDictionary<string, byte[]> Bundles(string sourceDir, string changedDir)
+    {
+        SortedDictionary<string, byte[]> bundles = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
+        foreach (string dir in new[] { sourceDir, changedDir }.Where(Directory.Exists))
+        {
+            foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
+            {
+                string relative = Path.GetRelativePath(dir, file).Replace('\\', '/'), name = Path.GetFileName(file);
+                string key = (relative.Substring(0, relative.Length - name.Length) + name.Split('.')[0]).ToLowerInvariant() + ResURL.AB_EXTENSION;
+                bundles[key] = Zip(name, File.ReadAllBytes(file));
+            }
+        }
+        bundles[ResURL.ENCRYPT_FILE_NAME] = new byte[0];
+        return bundles;
+    }
+
+    static byte[] Zip(string name, byte[] data)
+    {
+        MemoryStream zip = new MemoryStream();
+        using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+        {
+            ZipArchiveEntry entry = archive.CreateEntry(name);
+            entry.LastWriteTime = new DateTimeOffset(2000, 1, 1, 0, 0, 0, TimeSpan.Zero);
+            using (Stream stream = entry.Open()) stream.Write(data, 0, data.Length);
+        }
+        return zip.ToArray();
+    }
+
+    static void Clear(string dir)
+    {
+        if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        Directory.CreateDirectory(dir);
+    }
+}

@@ -1,0 +1,42 @@
+// Stand-ins of the game's servers, bound to 127.0.0.1 only: the update server (HTTP files).
+using System;
+using System.IO;
+using System.Linq;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.Extensions.FileProviders;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging;
+
+/// <summary>
+/// Servers update ROOT PORT: serves the files under ROOT (the app build step's OUT/remote) over HTTP on
+/// 127.0.0.1:PORT until it is stopped; query strings are ignored and a missing file answers 404.
+/// </summary>
+public static class Servers
+{
+    public static int Main(string[] args)
+    {
+        if (args.Length != 3 || args[0] != "update")
+        {
+            Console.Error.WriteLine("usage: Servers update ROOT PORT");
+            return 2;
+        }
+        WebApplication server = StartUpdateServer(args[1], int.Parse(args[2]));
+        Console.WriteLine("[server] update files from " + args[1] + " at " + server.Urls.First() + "/");
+        server.WaitForShutdown();
+        return 0;
+    }
+
+    /// <summary>Started in the background; PORT 0 takes a free port, which server.Urls names.</summary>
+    public static WebApplication StartUpdateServer(string root, int port)
+    {
+        WebApplicationBuilder builder = WebApplication.CreateSlimBuilder();
+        builder.Logging.ClearProviders();
+        builder.WebHost.UseUrls("http://127.0.0.1:" + port);
+        WebApplication server = builder.Build();
+        Directory.CreateDirectory(root);
+        server.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(Path.GetFullPath(root)), ServeUnknownFileTypes = true });
+        server.Start();
+        return server;
+    }
+}
