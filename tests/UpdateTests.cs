@@ -43,6 +43,9 @@ public class UpdateTests : IDisposable
         UpdateWorkPanel2.Close();
         UnityEngine.Object.Destroy(_start);
         Engine.RunFrame();
+        GameDefine.UpdateResUrl = GameDefine.UpdateWorkNoticeDownloadUrl = null;
+        ResURL.localMd5Dic.Clear();
+        ResURL.upgradeMd5Dic.Clear();
     }
 
     static void Write(string path, string text)
