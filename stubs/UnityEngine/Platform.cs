@@ -10,7 +10,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    /// <summary>Real clock; time and deltaTime are scaled by timeScale.</summary>
+    /// <summary>Real clock; time and deltaTime are scaled by timeScale, unscaledDeltaTime is not.</summary>
     public static class Time
     {
         static readonly Stopwatch s_clock = Stopwatch.StartNew();
@@ -18,6 +18,7 @@ namespace UnityEngine
 
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup { get { return (float)s_clock.Elapsed.TotalSeconds; } }
@@ -25,7 +26,8 @@ namespace UnityEngine
         internal static void NextFrame()
         {
             double now = s_clock.Elapsed.TotalSeconds;
-            deltaTime = (float)(now - s_lastFrame) * timeScale;
+            unscaledDeltaTime = (float)(now - s_lastFrame);
+            deltaTime = unscaledDeltaTime * timeScale;
             s_lastFrame = now;
             time += deltaTime;
             frameCount++;
