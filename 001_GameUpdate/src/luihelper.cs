@@ -115,7 +115,7 @@ public class LuiHelper
         int startIndex = 0;
         for (int i = 0; i < text.Length;) {
             char item = text[i];
-            switch (item) {
+            switch (i < text.Length - 1 ? item : ' ') {
                 case '<':
                     for (int j = i + 1; j < text.Length; j++) {
                         char item2 = text[j];
@@ -136,7 +136,7 @@ public class LuiHelper
                             i = j;
                             break;
                         } else if (item2 == ']') {
-                            i = j + 1;
+                            i = j;
                             break;
                         } else if (j == text.Length - 1) {
                             i++;
@@ -161,7 +161,7 @@ public class LuiHelper
                             i = k;
                             break;
                         } else if (item3 == '>') {
-                            i = k + 1;
+                            i = k;
                             break;
                         } else if (k == text.Length - 1) {
                             i++;
@@ -169,8 +169,9 @@ public class LuiHelper
                     }
                     break;
                 default:
-                    // Trailing plain text is emitted only on reaching the last character, so text
-                    // that ends in a token adds nothing more.
+                    // The last character is always plain (a '<' or '[' there opens no token), so
+                    // trailing plain text is emitted on reaching it; text that ends in a token adds
+                    // nothing more.
                     if (i == text.Length - 1) {
                         each = text.Substring(startIndex, i - startIndex + 1);
                         symbols.Add(each);

@@ -53,5 +53,19 @@ namespace UnityEngine
     public sealed class Font : Object
     {
         internal static float Advance(int fontSize) { return fontSize; }
+
+        /// <summary>Every character is at hand: nothing is rendered into a texture.</summary>
+        public void RequestCharactersInTexture(string characters, int size) { }
+
+        public bool GetCharacterInfo(char ch, out CharacterInfo info, int size)
+        {
+            info = new CharacterInfo { advance = (int)Advance(size) };
+            return true;
+        }
+    }
+
+    public struct CharacterInfo
+    {
+        public int advance;
     }
 }

@@ -148,6 +148,14 @@ namespace UnityEngine.UI
         }
     }
 
+    /// <summary>Keeps its color: no pixels are drawn.</summary>
+    public class Outline : UIBehaviour
+    {
+        [SerializeField] Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
+
+        public Color effectColor { get { return m_EffectColor; } set { m_EffectColor = value; } }
+    }
+
     public class Selectable : UIBehaviour
     {
         [SerializeField] bool m_Interactable = true;
