@@ -17,7 +17,8 @@ namespace UnityEngine.StandIn
     /// <item>QuitRequested: Application.Quit was called. Shutdown(): OnApplicationQuit to all, then every object destroyed.</item>
     /// <item>Find(path): a live object by its full path "Root/Child/Leaf", inactive ones included; PathOf(gameObject) gives it.</item>
     /// <item>Click(path): a pointer click on an active object, as a touch would give it: enter, down, up, click and exit go to
-    /// the IPointer*Handler components of the object or of the nearest parent that has one (Button.onClick among them).</item>
+    /// the IPointer*Handler components of the object or of the nearest parent that has one (Button.onClick among them);
+    /// none go when a raycast-target Graphic of the object refuses the point (IsRaycastLocationValid).</item>
     /// <item>PressKey(key), Touch(): Input.GetKeyDown(key) / one touch in phase Began during the next frame.</item>
     /// <item>SetNetwork(reachability): Application.internetReachability.</item>
     /// <item>SendMessage(path, method, arg): GameObject.SendMessage on a live object, as native callbacks arrive.</item>
@@ -72,12 +73,27 @@ namespace UnityEngine.StandIn
             RectTransform rect = go.transform as RectTransform;
             PointerEventData data = new PointerEventData(null);
             data.position = go.transform.TransformPoint(rect == null ? Vector2.zero : rect.rect.center);
+            if (Refuses(go, data.position)) return true;
             Execute<IPointerEnterHandler>(go, h => h.OnPointerEnter(data));
             Execute<IPointerDownHandler>(go, h => h.OnPointerDown(data));
             Execute<IPointerUpHandler>(go, h => h.OnPointerUp(data));
             Execute<IPointerClickHandler>(go, h => h.OnPointerClick(data));
             Execute<IPointerExitHandler>(go, h => h.OnPointerExit(data));
             return true;
+        }
+
+        /// <summary>An exception in a graphic's test is logged and counts as a refusal.</summary>
+        static bool Refuses(GameObject go, Vector2 position)
+        {
+            try
+            {
+                return go.m_components.OfType<Graphic>().Any(g => g.raycastTarget && g.isActiveAndEnabled && !g.IsRaycastLocationValid(position, null));
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+                return true;
+            }
         }
 
         static void Execute<T>(GameObject go, Action<T> call) where T : class
