@@ -175,11 +175,11 @@ public class RichTextTests
     [InlineData("ab<c]", "ab<c]")]
     [InlineData("x[y>", "x[y>")]
     [InlineData("", "")]
-    public void ParseContentSplitsPlainRunsAndTokensAndKeepsEveryCharacter(string text, string parts)
+    public async Task ParseContentSplitsPlainRunsAndTokensAndKeepsEveryCharacter(string text, string parts)
     {
-        string[] split = null;
-        Assert.True(Task.Run(() => split = Chat.ChatUtils.ParseContent(text)).Wait(5000), "the split never ends");
-        Assert.Equal(parts, string.Join("|", split));
+        Task<string[]> split = Task.Run(() => Chat.ChatUtils.ParseContent(text));
+        Assert.Same(split, await Task.WhenAny(split, Task.Delay(5000)));
+        Assert.Equal(parts, string.Join("|", await split));
     }
 
     [Fact]
