@@ -27,7 +27,7 @@ public class TweenTests
         Transform target = new GameObject("Tweened").transform;
         List<float> xs = new List<float>();
         int completed = 0;
-        target.DOLocalMoveX(100, 0.1f).OnComplete(() => completed++);
+        target.DOLocalMoveX(100, 0.3f).OnComplete(() => completed++);
         Stopwatch clock = Stopwatch.StartNew();
         RunUntil(() =>
         {
@@ -35,7 +35,7 @@ public class TweenTests
             return completed > 0;
         });
 
-        Assert.InRange(clock.Elapsed.TotalSeconds, 0.1, 2);
+        Assert.InRange(clock.Elapsed.TotalSeconds, 0.25, 2);
         Assert.Contains(xs, x => x > 0 && x < 100);
         Assert.Equal(100f, target.localPosition.x);
         Assert.Equal(1, completed);
@@ -71,7 +71,7 @@ public class TweenTests
         {
             if (v < last) restarts++;
             last = v;
-        }, 0, 1, 0.05f).SetEase(Ease.Linear).SetLoops(3).OnComplete(() => completed++);
+        }, 0, 1, 0.2f).SetEase(Ease.Linear).SetLoops(3).OnComplete(() => completed++);
         RunUntil(() => completed > 0);
         for (int i = 0; i < 5; i++) Engine.RunFrame();
 
@@ -88,9 +88,9 @@ public class TweenTests
         Time.timeScale = 0;
         try
         {
-            DOTween.To(v => unscaled = v, 0, 1, 0.05f).SetUpdate(true).SetDelay(0.05f).OnComplete(() => done = true);
+            DOTween.To(v => unscaled = v, 0, 1, 0.05f).SetUpdate(true).SetDelay(0.3f).OnComplete(() => done = true);
             DOTween.To(v => scaled = v, 0, 1, 0.05f);
-            Tween tween = DOTween.To(v => killed = v, 0, 1, 0.05f).SetUpdate(true).OnComplete(() => killed = -1);
+            Tween tween = DOTween.To(v => killed = v, 0, 1, 1f).SetUpdate(true).OnComplete(() => killed = -1);
             Engine.RunFrame();
             tween.Kill();
             Engine.RunFrame();

@@ -39,7 +39,9 @@ namespace DG.Tweening
     /// </summary>
     public abstract class Tween
     {
-        internal float m_duration, m_delay, m_position;
+        internal float m_duration, m_delay;
+        /// <summary>The time since the start, delay included; -1 until the first frame after the tween is made, which starts it at 0.</summary>
+        internal float m_position = -1;
         internal int m_loops = 1;
         internal Ease m_ease;
         internal bool m_unscaled, m_started, m_completed, m_killed;
@@ -128,8 +130,8 @@ namespace DG.Tweening
     /// <summary>Plays its tweens one after the other and calls its callbacks at their places; its ease bends its whole time.</summary>
     public sealed class Sequence : Tween
     {
-        readonly List<KeyValuePair<float, Tween>> m_tweens = new List<KeyValuePair<float, Tween>>();
-        readonly List<KeyValuePair<float, TweenCallback>> m_callbacks = new List<KeyValuePair<float, TweenCallback>>();
+        /// <summary>Tweens and callbacks in the order appended, with their places in the sequence's time.</summary>
+        readonly List<KeyValuePair<float, object>> m_items = new List<KeyValuePair<float, object>>();
         float m_time = -1;
 
         internal Sequence() : base(0, Ease.Linear) { }
@@ -137,14 +139,14 @@ namespace DG.Tweening
         public Sequence Append(Tween t)
         {
             t.m_owner = this;
-            m_tweens.Add(new KeyValuePair<float, Tween>(m_duration, t));
+            m_items.Add(new KeyValuePair<float, object>(m_duration, t));
             m_duration += t.FullDuration;
             return this;
         }
 
         public Sequence AppendCallback(TweenCallback callback)
         {
-            m_callbacks.Add(new KeyValuePair<float, TweenCallback>(m_duration, callback));
+            m_items.Add(new KeyValuePair<float, object>(m_duration, callback));
             return this;
         }
 
@@ -154,13 +156,11 @@ namespace DG.Tweening
         {
             float time = e * m_duration;
             if (time < m_time) m_time = -1;
-            foreach (KeyValuePair<float, Tween> t in m_tweens)
+            foreach (KeyValuePair<float, object> item in m_items)
             {
-                if (!t.Value.m_killed) t.Value.Goto(time - t.Key);
-            }
-            foreach (KeyValuePair<float, TweenCallback> c in m_callbacks)
-            {
-                if (c.Key > m_time && c.Key <= time) c.Value();
+                Tween t = item.Value as Tween;
+                if (t != null && !t.m_killed) t.Goto(time - item.Key);
+                if (t == null && item.Key > m_time && item.Key <= time) ((TweenCallback)item.Value)();
             }
             m_time = time;
         }
@@ -202,7 +202,7 @@ namespace DG.Tweening
                 if (t.m_killed || t.m_owner != null) continue;
                 try
                 {
-                    t.m_killed = !t.Goto(t.m_position + (t.m_unscaled ? Time.unscaledDeltaTime : Time.deltaTime));
+                    t.m_killed = !t.Goto(t.m_position < 0 ? 0 : t.m_position + (t.m_unscaled ? Time.unscaledDeltaTime : Time.deltaTime));
                 }
                 catch (Exception e)
                 {
