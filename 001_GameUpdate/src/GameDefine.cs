@@ -16,4 +16,10 @@ public class GameDefine
     public static string ServerListUrl;
     public static string ServerListParam;
     public static string PostManualSelectServerUrl;
+    /// <summary>1 sends logins through the platform's sign-in (SDK.loginPlatform).</summary>
+    public static bool IsLoginPlatform;
+    /// <summary>1 records the game's logs in GameLog.txt under persistentDataPath.</summary>
+    public static bool IsRecordLog;
+    /// <summary>The debug patch's root, ending with "/": debugVersion.txt, filelist.txt and the dll bundle it names.</summary>
+    public static string DebugPatchUrl;
 }

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Debugger;
-using MiniJSON;
 
 /// <summary>
 /// Thin JNI bridge to the Java activity; every query returns an empty or zero value while no

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.IO;
 using GameBase.ColorExt;
 using GameBase.StringExt;
 using GameBase.UtilsExt;
@@ -25,6 +26,12 @@ public sealed class GameLogManager
     /// it is given.
     /// </summary>
     private Dictionary<string, bool> m_DictEnabledLog = new Dictionary<string, bool>();
+
+    // Recording starts as the setting IsRecordLog says; records go to GameLog.txt under persistentDataPath.
+    private GameLogManager()
+    {
+        m_IsRecordLogs = GameDefine.IsRecordLog;
+    }
 
     // ------------------------------------------------------------------------
     /// <summary>
@@ -73,7 +80,7 @@ public sealed class GameLogManager
     /// <summary>
     /// 获取记录log文件是否有效
     /// </summary>
-    internal bool IsRecordLogs { get { return m_IsRecordLogs; } set { } }
+    internal bool IsRecordLogs { get { return m_IsRecordLogs; } set { m_IsRecordLogs = value; } }
 
     // ------------------------------------------------------------------------
     /// <summary>
@@ -84,6 +91,10 @@ public sealed class GameLogManager
     // ------------------------------------------------------------------------
     private void RecordLog(string msg)
     {
+        if (m_IsRecordLogs)
+        {
+            File.AppendAllText(Path.Combine(Application.persistentDataPath, "GameLog.txt"), msg + "\n");
+        }
     }
 
     // ------------------------------------------------------------------------
@@ -180,6 +191,7 @@ public sealed class GameLogManager
     [Conditional(CSHARP_LOG)]
     public void Log(string name, object message)
     {
+        Log(name, message.ToString());
     }
 
     // ------------------------------------------------------------------------

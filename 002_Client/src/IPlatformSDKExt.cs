@@ -1,6 +1,4 @@
 using UnityEngine;
-using MiniJSON;
-using Debugger;
 
 /// <summary>
 /// Base for platform SDK extensions; every member is a no-op or returns an empty or false default

@@ -21,11 +21,12 @@ public class UniClipboard
 
     public static void SetText(string str)
     {
+        board.SetText(str);
     }
 
     public static string GetText()
     {
-        return string.Empty;
+        return board.GetText();
     }
 }
 

@@ -166,7 +166,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute
     {
-        public AddComponentMenu(string menuName, int order) { }
+        public AddComponentMenu(string menuName, int order = 0) { }
     }
 
     /// <summary>AddComponent adds the named component first when the object lacks it.</summary>

@@ -314,6 +314,14 @@ namespace UnityEngine
             }
         }
 
+        internal static void DestroyNow(Object obj)
+        {
+            GameObject go = obj as GameObject;
+            if (go != null) DestroyNow(go, true);
+            else if (obj is Component) DestroyNow((Component)obj);
+            else obj.m_destroyed = true;
+        }
+
         /// <summary>OnDisable and OnDestroy go to each behaviour of the hierarchy, which then leaves the scene.</summary>
         internal static void DestroyNow(GameObject go, bool detach)
         {

@@ -60,6 +60,8 @@ namespace UnityEngine
             }
         }
 
+        public Texture2D texture { get { return Texture2D.FromPng(bytes); } }
+
         public override bool keepWaiting { get { return !m_isDone; } }
 
         public void Dispose() { }

@@ -46,5 +46,11 @@ namespace UnityEngine
 
         /// <summary>Destroys the object at the end of the frame.</summary>
         public static void Destroy(Object obj) { Loop.Destroy(obj); }
+
+        /// <summary>No scene is ever unloaded here, so every object stays anyway.</summary>
+        public static void DontDestroyOnLoad(Object target) { }
+
+        /// <summary>Destroys the object now.</summary>
+        public static void DestroyImmediate(Object obj) { Loop.DestroyNow(obj); }
     }
 }

@@ -58,6 +58,12 @@ namespace UnityEngine
         public static void Quit() { s_quitRequested = true; }
 
         public static void OpenURL(string url) { Console.WriteLine("[app] OpenURL " + url); }
+
+        /// <summary>Writes a blank PNG of the screen's size (nothing is drawn here); a relative name goes under persistentDataPath.</summary>
+        public static void CaptureScreenshot(string filename)
+        {
+            File.WriteAllBytes(Path.Combine(persistentDataPath, filename), Texture2D.Png(Screen.width, Screen.height));
+        }
     }
 
     /// <summary>Kept in PlayerPrefs.json under persistentDataPath, written at each change.</summary>
