@@ -6,6 +6,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using GameBase;
 
 /// <summary>
@@ -26,13 +27,16 @@ using GameBase;
 ///   as a zip.
 ///
 /// Every source file is one bundle; its key is its relative path, lower-cased, with the file name's extensions
-/// replaced by ".unity3d" (Prefab/UI/A.prefab.json gives prefab/ui/a.unity3d). A bundle is a zip that holds the
-/// file under its own name. A key is stored as "base_md5ext", md5 being the hex MD5 of the stored bytes and ext
-/// the key's extension, so ResURL.RemoveMd5 gives the key back (prefab/ui/a_0f1e....unity3d). Two more keys:
-/// "ajmdata", the launcher's encrypted data file, a blank placeholder; and "assetbundles", the manifest: a zip
-/// with one entry, AssetBundleManifest.json, a JSON object that maps the stored name of every .unity3d bundle to
-/// the array of stored names it depends on (empty while no source asset has a dependency). Zip entries carry a
-/// fixed date, so the same sources give the same stored names.
+/// replaced by ".unity3d" (Prefab/UI/A.prefab.json gives prefab/ui/a.unity3d). A folder whose name ends in
+/// ".unity3d" is one bundle instead, keyed the same way, of all the files under it (config/Android.unity3d/ gives
+/// config/android.unity3d). A bundle is a zip that holds its files under their own names, with the key as the
+/// zip's comment (the bundle's name; see the engine stand-in's AssetBundle for the asset kinds). A key is stored
+/// as "base_md5ext", md5 being the hex MD5 of the stored bytes and ext the key's extension, so ResURL.RemoveMd5
+/// gives the key back (prefab/ui/a_0f1e....unity3d). Two more keys: "ajmdata", the launcher's encrypted data file,
+/// a blank placeholder; and "assetbundles", the manifest: a zip with one entry, AssetBundleManifest.json, a JSON
+/// object that maps the stored name of every .unity3d bundle to the array of stored names it depends on: the
+/// bundles that its prefabs name in their { "bundle": key, "asset": name } references. Zip entries carry a fixed
+/// date, so the same sources give the same stored names.
 /// </summary>
 public static class AppBuilder
 {
@@ -95,8 +99,9 @@ public static class AppBuilder
         string assets = Path.Combine(appDir, "assets"), bundles = Path.Combine(assets, ResURL.DIR_BUNDLE);
         Dictionary<string, string[]> list = new Dictionary<string, string[]>();
         foreach (KeyValuePair<string, byte[]> file in files) Store(bundles, list, file.Key, file.Value);
-        Dictionary<string, string[]> manifest = list.Values.Where(line => line[0].EndsWith(ResURL.AB_EXTENSION)).ToDictionary(line => line[1], line => new string[0]);
-        Store(bundles, list, ResURL.MANIFEST_FILE_NAME, Zip("AssetBundleManifest.json", JsonSerializer.SerializeToUtf8Bytes(manifest)));
+        Dictionary<string, string[]> manifest = list.Values.Where(line => line[0].EndsWith(ResURL.AB_EXTENSION))
+            .ToDictionary(line => line[1], line => Dependencies(files[line[0]]).Select(key => list[key][1]).ToArray());
+        Store(bundles, list, ResURL.MANIFEST_FILE_NAME, Zip(ResURL.MANIFEST_FILE_NAME, new Dictionary<string, byte[]> { { "AssetBundleManifest.json", JsonSerializer.SerializeToUtf8Bytes(manifest) } }));
 
         string text = string.Concat(list.Values.OrderBy(line => line[0], StringComparer.Ordinal).Select(line => string.Join("\t", line) + "\n"));
         File.WriteAllText(Path.Combine(bundles, ResURL.MD5_FILE_NAME), text);
@@ -119,28 +124,48 @@ public static class AppBuilder
     /// <summary>The bundles of the source files, the second folder laid over the first, and the ajmdata placeholder.</summary>
     static SortedDictionary<string, byte[]> Bundles(string sourceDir, string changedDir)
     {
-        SortedDictionary<string, byte[]> bundles = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
+        SortedDictionary<string, SortedDictionary<string, byte[]>> entries = new SortedDictionary<string, SortedDictionary<string, byte[]>>(StringComparer.Ordinal);
         foreach (string dir in new[] { sourceDir, changedDir }.Where(Directory.Exists))
         {
             foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
             {
-                string relative = Path.GetRelativePath(dir, file).Replace('\\', '/'), name = Path.GetFileName(file);
-                string key = (relative.Substring(0, relative.Length - name.Length) + name.Split('.')[0]).ToLowerInvariant() + ResURL.AB_EXTENSION;
-                bundles[key] = Zip(name, File.ReadAllBytes(file));
+                string relative = Path.GetRelativePath(dir, file).Replace('\\', '/');
+                int folder = relative.IndexOf(ResURL.AB_EXTENSION + "/");
+                string source = folder < 0 ? relative : relative.Substring(0, folder), name = Path.GetFileName(source);
+                string key = (source.Substring(0, source.Length - name.Length) + name.Split('.')[0]).ToLowerInvariant() + ResURL.AB_EXTENSION;
+                if (!entries.ContainsKey(key)) entries[key] = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
+                entries[key][Path.GetFileName(file)] = File.ReadAllBytes(file);
             }
         }
+        SortedDictionary<string, byte[]> bundles = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
+        foreach (KeyValuePair<string, SortedDictionary<string, byte[]>> bundle in entries) bundles[bundle.Key] = Zip(bundle.Key, bundle.Value);
         bundles[ResURL.ENCRYPT_FILE_NAME] = new byte[0];
         return bundles;
     }
 
-    static byte[] Zip(string name, byte[] data)
+    /// <summary>The keys that the bundle's prefabs name in their references to other bundles.</summary>
+    static string[] Dependencies(byte[] bundle)
+    {
+        using (ZipArchive zip = new ZipArchive(new MemoryStream(bundle)))
+        {
+            return zip.Entries.Where(entry => entry.Name.EndsWith(".prefab.json"))
+                .SelectMany(entry => Regex.Matches(new StreamReader(entry.Open()).ReadToEnd(), "\"bundle\"\\s*:\\s*\"([^\"]+)\"").Select(m => m.Groups[1].Value))
+                .Distinct().ToArray();
+        }
+    }
+
+    static byte[] Zip(string key, IDictionary<string, byte[]> files)
     {
         MemoryStream zip = new MemoryStream();
         using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
         {
-            ZipArchiveEntry entry = archive.CreateEntry(name);
-            entry.LastWriteTime = new DateTimeOffset(2000, 1, 1, 0, 0, 0, TimeSpan.Zero);
-            using (Stream stream = entry.Open()) stream.Write(data, 0, data.Length);
+            archive.Comment = key;
+            foreach (KeyValuePair<string, byte[]> file in files)
+            {
+                ZipArchiveEntry entry = archive.CreateEntry(file.Key);
+                entry.LastWriteTime = new DateTimeOffset(2000, 1, 1, 0, 0, 0, TimeSpan.Zero);
+                using (Stream stream = entry.Open()) stream.Write(file.Value, 0, file.Value.Length);
+            }
         }
         return zip.ToArray();
     }

@@ -1,5 +1,10 @@
-// Stand-in of the engine's built-in components and assets: Camera, Canvas, renderers, Material, colliders, Sprite, Font (placeholders: nothing is drawn).
+// Stand-in of the engine's built-in components and assets: Camera, Canvas, renderers, Material, Shader, textures, colliders, Sprite, Font (placeholders: nothing is drawn).
 using System.Collections.Generic;
+
+namespace UnityEngine.Rendering
+{
+    public enum TextureDimension { Tex2D }
+}
 
 namespace UnityEngine
 {
@@ -34,7 +39,55 @@ namespace UnityEngine
     {
         readonly Dictionary<string, float> m_floats = new Dictionary<string, float>();
 
+        public Material() { }
+
+        public Material(Shader shader) { this.shader = shader; }
+
+        public Shader shader { get; set; }
+        public Texture mainTexture { get; set; }
+
         public void SetFloat(string name, float value) { m_floats[name] = value; }
+    }
+
+    /// <summary>Every shader is at hand: nothing is drawn.</summary>
+    public sealed class Shader : Object
+    {
+        public static Shader Find(string name) { return new Shader { name = name }; }
+    }
+
+    public enum TextureWrapMode { Clamp }
+
+    public enum FilterMode { Bilinear }
+
+    public enum RenderTextureFormat { ARGB32 }
+
+    /// <summary>Blank placeholder art: a size and no pixels.</summary>
+    public class Texture : Object
+    {
+        public int width { get; protected set; }
+        public int height { get; protected set; }
+        public TextureWrapMode wrapMode { get; set; }
+        public FilterMode filterMode { get; set; }
+    }
+
+    public sealed class Texture2D : Texture
+    {
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+        }
+    }
+
+    public sealed class RenderTexture : Texture
+    {
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
+        {
+            this.width = width;
+            this.height = height;
+        }
+
+        public Rendering.TextureDimension dimension { get; set; }
     }
 
     public class Renderer : Component
@@ -56,7 +109,10 @@ namespace UnityEngine
     }
 
     /// <summary>Blank placeholder art.</summary>
-    public sealed class Sprite : Object { }
+    public sealed class Sprite : Object
+    {
+        public Rect rect { get; internal set; }
+    }
 
     /// <summary>Placeholder metrics: every character advances by the font size.</summary>
     public sealed class Font : Object

@@ -1,11 +1,10 @@
-// Stand-in of the engine's loaders: WWW (http, file and jar:file URLs, for real) and Resources (JSON prefabs beside the player).
+// Stand-in of the engine's loaders: WWW (http, file and jar:file URLs, for real) and Resources (placeholder assets beside the player).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Net.Http;
 using System.Threading.Tasks;
-using UnityEngine.StandIn;
 
 namespace UnityEngine
 {
@@ -105,7 +104,7 @@ namespace UnityEngine
             Finish();
         }
 
-        static byte[] ReadLocal(string url)
+        internal static byte[] ReadLocal(string url)
         {
             if (url.StartsWith("jar:file://"))
             {
@@ -140,8 +139,9 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Load(path) reads the prefab Resources/&lt;path&gt;.prefab.json beside the player (see
-    /// UnityEngine.StandIn.PrefabJson); the same asset comes back for the same path, null when missing.
+    /// Load(path) reads the asset file Resources/&lt;path&gt;.* beside the player, a prefab (&lt;path&gt;.prefab.json, see
+    /// UnityEngine.StandIn.PrefabJson) or another placeholder asset that AssetBundle reads; the same asset comes back
+    /// for the same path, null when missing. Memory is the runtime's, so UnloadUnusedAssets has nothing to do.
     /// </summary>
     public static class Resources
     {
@@ -152,12 +152,17 @@ namespace UnityEngine
             Object asset;
             if (!s_loaded.TryGetValue(path, out asset))
             {
-                string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".prefab.json");
-                if (!File.Exists(file)) return null;
-                asset = PrefabJson.Read(File.ReadAllBytes(file));
+                string dir = Path.GetDirectoryName(Path.Combine(AppContext.BaseDirectory, "Resources", path));
+                string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*") : new string[0];
+                if (files.Length == 0) return null;
+                asset = AssetBundle.ReadAssets(Path.GetFileName(files[0]), File.ReadAllBytes(files[0]))[0];
                 s_loaded[path] = asset;
             }
             return asset;
         }
+
+        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
+
+        public static void UnloadUnusedAssets() { }
     }
 }

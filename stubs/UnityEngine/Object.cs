@@ -46,5 +46,8 @@ namespace UnityEngine
 
         /// <summary>Destroys the object at the end of the frame.</summary>
         public static void Destroy(Object obj) { Loop.Destroy(obj); }
+
+        /// <summary>No scene is ever unloaded here, so every object outlives scene loads already.</summary>
+        public static void DontDestroyOnLoad(Object target) { }
     }
 }

@@ -60,11 +60,13 @@ namespace UnityEngine.UI
     {
         [SerializeField] Color m_Color = Color.white;
         [SerializeField] bool m_RaycastTarget = true;
+        [SerializeField] Material m_Material;
         internal bool m_dirty = true;
         /// <summary>The vertices of the last OnPopulateMesh.</summary>
         internal List<UIVertex> m_mesh = new List<UIVertex>();
 
         public virtual Color color { get { return m_Color; } set { m_Color = value; SetVerticesDirty(); } }
+        public virtual Material material { get { return m_Material; } set { m_Material = value; SetVerticesDirty(); } }
         public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
 
@@ -102,9 +104,20 @@ namespace UnityEngine.UI
 
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; SetVerticesDirty(); } }
         public bool preserveAspect { get { return m_PreserveAspect; } set { m_PreserveAspect = value; SetVerticesDirty(); } }
+
+        /// <summary>The rect takes the sprite's size.</summary>
+        public void SetNativeSize()
+        {
+            if (m_Sprite != null) rectTransform.sizeDelta = m_Sprite.rect.size;
+        }
     }
 
-    public class RawImage : MaskableGraphic { }
+    public class RawImage : MaskableGraphic
+    {
+        [SerializeField] Texture m_Texture;
+
+        public Texture texture { get { return m_Texture; } set { m_Texture = value; SetVerticesDirty(); } }
+    }
 
     /// <summary>One quad of four vertices per character, tags and line breaks included, laid out from the rect's top left.</summary>
     public class Text : MaskableGraphic
@@ -202,6 +215,13 @@ namespace UnityEngine.UI
 
         public virtual float minHeight { get { return m_MinHeight; } set { m_MinHeight = value; } }
         public virtual float preferredHeight { get { return m_PreferredHeight; } set { m_PreferredHeight = value; } }
+    }
+
+    public class CanvasScaler : UIBehaviour
+    {
+        [SerializeField] float m_MatchWidthOrHeight;
+
+        public float matchWidthOrHeight { get { return m_MatchWidthOrHeight; } set { m_MatchWidthOrHeight = value; } }
     }
 
     public class ScrollRect : UIBehaviour { }

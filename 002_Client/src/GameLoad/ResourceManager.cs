@@ -6,9 +6,6 @@ using GameBase.StringExt;
 using GameBase.SingletonExt;
 using UnityEngine.Events;
 using GameData;
-using GameBase.DebugExt;
-using MiniJSON;
-using Logs = Debugger.Logger;
 
 namespace GameLoad
 {

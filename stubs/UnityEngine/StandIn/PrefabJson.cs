@@ -27,7 +27,8 @@ namespace UnityEngine.StandIn
     /// numbers in their field order ([x, y, z], [r, g, b, a]); arrays and List&lt;T&gt; as JSON arrays. A
     /// field whose type is a UnityEngine.Object names its target by its path inside the prefab ("" for
     /// the root, "List/A" for child A of the root's child List): a GameObject field takes the object, a
-    /// component field the component of that type on it. The result is an asset outside the scene;
+    /// component field the component of that type on it; { "bundle": name, "asset": name } names an asset of a
+    /// loaded asset bundle instead (see AssetBundle). The result is an asset outside the scene;
     /// Object.Instantiate makes live copies. Resources keeps such prefabs as files named
     /// &lt;path&gt;.prefab.json; Read takes the text or its UTF-8 bytes from anywhere.
     /// </summary>
@@ -114,6 +115,7 @@ namespace UnityEngine.StandIn
             if (type.IsPrimitive) return Convert.ChangeType(v.GetDouble(), type, CultureInfo.InvariantCulture);
             if (typeof(Object).IsAssignableFrom(type))
             {
+                if (v.ValueKind == JsonValueKind.Object) return AssetBundle.FindLoaded(v.GetProperty("bundle").GetString(), v.GetProperty("asset").GetString(), type);
                 GameObject go = find(v.GetString());
                 if (go == null) throw new InvalidDataException("No object at " + v.GetString());
                 return type.IsAssignableFrom(typeof(GameObject)) ? go : go.GetComponent(type);
