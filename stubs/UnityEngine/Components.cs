@@ -1,5 +1,10 @@
-// Stand-in of the engine's built-in components and assets: Camera, Canvas, renderers, Material, colliders, Sprite, Font (placeholders: nothing is drawn).
+// Stand-in of the engine's built-in components and assets: Camera, Canvas, renderers, Material, Shader, textures, colliders, Sprite, Font (placeholders: nothing is drawn).
 using System.Collections.Generic;
+
+namespace UnityEngine.Rendering
+{
+    public enum TextureDimension { Tex2D }
+}
 
 namespace UnityEngine
 {
@@ -34,7 +39,20 @@ namespace UnityEngine
     {
         readonly Dictionary<string, float> m_floats = new Dictionary<string, float>();
 
+        public Material() { }
+
+        public Material(Shader shader) { this.shader = shader; }
+
+        public Shader shader { get; set; }
+        public Texture mainTexture { get; set; }
+
         public void SetFloat(string name, float value) { m_floats[name] = value; }
+    }
+
+    /// <summary>Every shader is at hand: nothing is drawn.</summary>
+    public sealed class Shader : Object
+    {
+        public static Shader Find(string name) { return new Shader { name = name }; }
     }
 
     public class Renderer : Component
@@ -56,7 +74,10 @@ namespace UnityEngine
     }
 
     /// <summary>Blank placeholder art.</summary>
-    public sealed class Sprite : Object { }
+    public sealed class Sprite : Object
+    {
+        public Rect rect { get; internal set; }
+    }
 
     /// <summary>Placeholder metrics: every character advances by the font size.</summary>
     public sealed class Font : Object

@@ -14,17 +14,27 @@ namespace UnityEngine
 
     public enum RenderTextureFormat
     {
+        ARGB32 = 0,
         Default = 7,
     }
+
+    public enum TextureWrapMode { Clamp }
+
+    public enum FilterMode { Bilinear }
 
     public class Texture : Object
     {
         public int width { get; protected set; }
         public int height { get; protected set; }
+        public TextureWrapMode wrapMode { get; set; }
+        public FilterMode filterMode { get; set; }
     }
 
     public class Texture2D : Texture
     {
+        /// <summary>Blank placeholder art: a size and no pixels.</summary>
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.ARGB32, false) { }
+
         public Texture2D(int width, int height, TextureFormat format, bool mipChain)
         {
             this.width = width;
@@ -87,7 +97,17 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
+        public RenderTexture() { }
+
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
+        {
+            this.width = width;
+            this.height = height;
+        }
+
         public static RenderTexture active { get; set; }
+
+        public Rendering.TextureDimension dimension { get; set; }
 
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format)
         {
