@@ -123,4 +123,42 @@ public class TweenTests
         Assert.Equal(new[] { "start", "x 10, y 0", "middle", "end" }, log);
         Assert.True(target.localPosition == new Vector3(10, 20, 0));
     }
+
+    [Fact]
+    public void LuaStopsTheTweensOfDoTweenToolsByTheirKeysAndFillsSequencesThroughIt()
+    {
+        RectTransform moved = new GameObject("ToolMoved").AddComponent<RectTransform>(), stopped = new GameObject("ToolStopped").AddComponent<RectTransform>();
+        UnityEngine.UI.Image faded = new GameObject("ToolFaded").AddComponent<UnityEngine.UI.Image>();
+        using (LuaInterface.LuaState L = UITests.NewState())
+        {
+            object[] started = L.DoString(@"log = {}
+                local T, Linear = com.game.TweenTool.DoTweenTools, DG.Tweening.Ease.Linear
+                local function add(p) log[#log + 1] = p end
+                function stop(stopped, faded) return T.StopTweenForLua(stopped), T.StopTweenForLua(stopped), T.StopTweenForLua(faded) end
+                return function(moved, stopped, faded)
+                    T.DoLocalMoveXForLua(moved, 100, 0.1, Linear, add, 'moved')
+                    T.DoLocalMoveYForLua(stopped, 100, 5, Linear)
+                    T.DoFadeForLua(faded, 0, 5, 1, Linear)
+                    local seq = T.CreateSequence()
+                    T.AppendCallbackToSequenceForLua(seq, add, 'first')
+                    T.AppendTweenerToSequenceForLua(seq, T.DoScaleForLua(moved, 2, 0.05, Linear))
+                    T.AppendCallbackToSequenceForLua(seq, add, 'scaled')
+                    return tostring(seq)
+                end");
+            Assert.Equal(new object[] { "DG.Tweening.Sequence" }, ((LuaInterface.LuaFunction)started[0]).Call(moved, stopped, faded));
+            Engine.RunFrame();
+            Thread.Sleep(20);
+            Engine.RunFrame();
+            object[] stops = L.GetFunction("stop").Call(stopped, faded.rectTransform);
+            RunUntil(() => (double)L.DoString("return #log")[0] == 3);
+
+            Assert.Equal(new object[] { true, false, true }, stops);
+
+            Assert.Equal(new object[] { "first", "scaled", "moved" }, L.DoString("return log[1], log[2], log[3]"));
+            Assert.Equal(new Vector3(100, 0, 0), moved.localPosition);
+            Assert.Equal(Vector3.one * 2, moved.localScale);
+            Assert.InRange(stopped.localPosition.y, 0.01f, 2);
+            Assert.InRange(faded.color.a, 0.9f, 0.999f);
+        }
+    }
 }

@@ -349,7 +349,7 @@ public class FixScrollRect : MonoBehaviour, IEndDragHandler
         }
         else
         {
-            btnRight.gameObject.SetActive(true);
+            btnLeft.gameObject.SetActive(true);
             
         }
 
@@ -359,7 +359,7 @@ public class FixScrollRect : MonoBehaviour, IEndDragHandler
         }
         else
         {
-            btnLeft.gameObject.SetActive(true);
+            btnRight.gameObject.SetActive(true);
             
         }
     }

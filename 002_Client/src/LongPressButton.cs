@@ -89,3 +89,6 @@ public class LongPressButton : UnityEngine.MonoBehaviour, IPointerDownHandler, I
             _action();
     }
 }
+
+/// <summary>The name under which UtilsForUI adds a LongPressButton and Lua reaches it (PressButtonWrap).</summary>
+public class PressButton : LongPressButton { }

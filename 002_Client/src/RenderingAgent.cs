@@ -130,6 +130,7 @@ public class RenderingAgent:UIBehaviour
         if (isOverlaped != _isOverlaped)
         {
             _isOverlaped = isOverlaped;
+            IncludeInRendering(isOverlaped);
         }
     }
     #endregion

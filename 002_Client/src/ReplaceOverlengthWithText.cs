@@ -26,8 +26,8 @@ public class ReplaceOverlengthWithText : MonoBehaviour
             float width = GetStringWidth(replaceStr);
             float useWidth = rect.rect.width - width;
 
-            int show = GetCountBySize(text, rect.rect.width);
-            // Keeps two fewer than the characters that fit. For example, 20 fitting characters
+            int show = GetCountBySize(text, useWidth);
+            // Keeps two fewer than the characters that fit beside replaceStr. For example, 20 fitting characters
             // give 18 plus replaceStr. Substring throws if fewer than two fit.
             string str = text.Substring(0, show - 2) + replaceStr;
             textCom.text = str;

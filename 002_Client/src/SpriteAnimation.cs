@@ -1,4 +1,3 @@
-using UnityEngine.Sprites;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -46,7 +46,7 @@ public class UGUIEventHandlerDic : MonoBehaviour {
         return () =>
         {
             btnCallList.Remove(call);
-            luafuncCallDic.Remove(luaFunc);
+            if (luaFunc != null) luafuncCallDic.Remove(luaFunc);
             target.onClick.RemoveListener(call);
             luaFunc = null;
         };
@@ -83,7 +83,7 @@ public class UGUIEventHandlerDic : MonoBehaviour {
         return () =>
         {
             btnCallList.Remove(call);
-            luafuncCallDic.Remove(luaFunc);
+            if (luaFunc != null) luafuncCallDic.Remove(luaFunc);
             target.onClick.RemoveListener(call);
             luaFunc = null;
         };
@@ -114,7 +114,7 @@ public class UGUIEventHandlerDic : MonoBehaviour {
         return () =>
         {
             btnCallList.Remove(call);
-            luafuncCallDic.Remove(luaFunc);
+            if (luaFunc != null) luafuncCallDic.Remove(luaFunc);
             target.onClick.RemoveListener(call);
             luaFunc = null;
         };

@@ -18,6 +18,13 @@ namespace UnityEngine
             float aspect = (float)Screen.width / Screen.height;
             return transform.TransformPoint(new Vector3((position.x - 0.5f) * 2f * orthographicSize * aspect, (position.y - 0.5f) * 2f * orthographicSize, position.z));
         }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 p = transform.InverseTransformPoint(position);
+            float aspect = (float)Screen.width / Screen.height;
+            return new Vector3((p.x / (2f * orthographicSize * aspect) + 0.5f) * Screen.width, (p.y / (2f * orthographicSize) + 0.5f) * Screen.height, p.z);
+        }
     }
 
     public enum RenderingPath
@@ -34,6 +41,19 @@ namespace UnityEngine
         public bool overrideSorting;
         public int sortingOrder;
     }
+
+    public sealed class CanvasGroup : Behaviour { }
+
+    /// <summary>Decides whether a point on the screen hits its object.</summary>
+    public interface ICanvasRaycastFilter
+    {
+        bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera);
+    }
+
+    /// <summary>No animation clips play here.</summary>
+    public class Animator : Behaviour { }
+
+    public sealed class Animation : Behaviour { }
 
     public class Material : Object
     {
@@ -85,13 +105,21 @@ namespace UnityEngine
         internal static float Advance(int fontSize) { return fontSize; }
 
         /// <summary>Every character is at hand: nothing is rendered into a texture.</summary>
-        public void RequestCharactersInTexture(string characters, int size) { }
+        public void RequestCharactersInTexture(string characters, int size, FontStyle style = FontStyle.Normal) { }
 
         public bool GetCharacterInfo(char ch, out CharacterInfo info, int size)
         {
             info = new CharacterInfo { advance = (int)Advance(size) };
             return true;
         }
+    }
+
+    public enum FontStyle
+    {
+        Normal,
+        Bold,
+        Italic,
+        BoldAndItalic,
     }
 
     public struct CharacterInfo

@@ -46,6 +46,9 @@ namespace UnityEngine
             if (was != activeInHierarchy) Loop.ActiveChanged(this, !was);
         }
 
+        /// <summary>An active object by name.</summary>
+        public static GameObject Find(string name) { return Scene.s_objects.Find(go => go.activeInHierarchy && go.name == name); }
+
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type type)
@@ -149,6 +152,11 @@ namespace UnityEngine
 
         /// <summary>Stops this behaviour's coroutines; one that calls it runs on to its next yield.</summary>
         public void StopAllCoroutines() { Loop.StopCoroutines(this); }
+
+        /// <summary>Calls the method of that name after that many seconds of scaled game time.</summary>
+        public void Invoke(string methodName, float time) { Loop.Invoke(this, methodName, time); }
+
+        public void CancelInvoke() { Loop.CancelInvoke(this); }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -162,6 +170,9 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ExecuteInEditMode : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class DisallowMultipleComponent : Attribute { }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute

@@ -15,6 +15,10 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { m_calls.Add(call); }
 
+        public void RemoveListener(UnityAction call) { m_calls.Remove(call); }
+
+        public void RemoveAllListeners() { m_calls.Clear(); }
+
         public void Invoke()
         {
             foreach (UnityAction call in m_calls.ToArray()) call();

@@ -64,6 +64,7 @@ namespace UnityEngine
         }
 
         internal static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
+        static readonly List<Routine> s_invokes = new List<Routine>();
         static readonly List<Routine> s_routines = new List<Routine>();
         static readonly List<Object> s_toDestroy = new List<Object>();
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> s_methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
@@ -82,6 +83,7 @@ namespace UnityEngine
                 }
             }
             CallAll("Update");
+            RunInvokes();
             RunRoutines(false);
             CallAll("LateUpdate");
             UI.StandInRenderer.Render();
@@ -212,6 +214,25 @@ namespace UnityEngine
             {
                 b.m_enableSent = false;
                 Send(b, "OnDisable", null);
+            }
+        }
+
+        /// <summary>An invoke is kept as a routine that waits until its time, with the method's name as what it waits on.</summary>
+        internal static void Invoke(MonoBehaviour b, string method, float time)
+        {
+            s_invokes.Add(new Routine { owner = b, wait = method, until = Time.time + time });
+        }
+
+        internal static void CancelInvoke(MonoBehaviour b) { s_invokes.RemoveAll(i => ReferenceEquals(i.owner, b)); }
+
+        /// <summary>The invokes that are due, in the order they were made; those of destroyed behaviours go.</summary>
+        static void RunInvokes()
+        {
+            foreach (Routine i in s_invokes.ToArray())
+            {
+                if (Time.time < i.until && !i.owner.m_destroyed) continue;
+                s_invokes.Remove(i);
+                if (!i.owner.m_destroyed) Send(i.owner, (string)i.wait, null);
             }
         }
 

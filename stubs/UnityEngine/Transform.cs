@@ -16,6 +16,18 @@ namespace UnityEngine
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
 
         public Transform parent { get { return m_parent; } set { SetParent(value); } }
+        public Vector3 position { get { return TransformPoint(Vector3.zero); } }
+        public int childCount { get { return m_children.Count; } }
+
+        public Transform GetChild(int index) { return m_children[index]; }
+
+        /// <summary>First in the sibling order, so drawn first, behind its siblings.</summary>
+        public void SetAsFirstSibling()
+        {
+            if (ReferenceEquals(m_parent, null)) return;
+            Loop.RemoveSame(m_parent.m_children, this);
+            m_parent.m_children.Insert(0, this);
+        }
 
         public void SetParent(Transform parent) { SetParent(parent, true); }
 
@@ -50,6 +62,9 @@ namespace UnityEngine
             }
             return t;
         }
+
+        /// <summary>The engine's older name of Find.</summary>
+        public Transform FindChild(string path) { return Find(path); }
 
         public Vector3 TransformPoint(Vector3 point)
         {
@@ -100,10 +115,10 @@ namespace UnityEngine
         [SerializeField] Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
         [SerializeField] Vector2 m_SizeDelta = new Vector2(100, 100);
 
-        public Vector2 anchorMin { get { return m_AnchorMin; } set { m_AnchorMin = value; } }
-        public Vector2 anchorMax { get { return m_AnchorMax; } set { m_AnchorMax = value; } }
-        public Vector2 pivot { get { return m_Pivot; } set { m_Pivot = value; } }
-        public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
+        public Vector2 anchorMin { get { return m_AnchorMin; } set { KeepChildren(() => m_AnchorMin = value); } }
+        public Vector2 anchorMax { get { return m_AnchorMax; } set { KeepChildren(() => m_AnchorMax = value); } }
+        public Vector2 pivot { get { return m_Pivot; } set { KeepChildren(() => m_Pivot = value); } }
+        public Vector2 sizeDelta { get { return m_SizeDelta; } set { KeepChildren(() => m_SizeDelta = value); } }
 
         public Rect rect
         {
@@ -130,7 +145,7 @@ namespace UnityEngine
             set
             {
                 Vector2 offset = value - offsetMin;
-                m_SizeDelta -= offset;
+                sizeDelta -= offset;
                 anchoredPosition += Vector2.Scale(offset, Vector2.one - m_Pivot);
             }
         }
@@ -141,8 +156,37 @@ namespace UnityEngine
             set
             {
                 Vector2 offset = value - offsetMax;
-                m_SizeDelta += offset;
+                sizeDelta += offset;
                 anchoredPosition += Vector2.Scale(offset, m_Pivot);
+            }
+        }
+
+        /// <summary>Bottom left, top left, top right, bottom right, in world space.</summary>
+        public void GetWorldCorners(Vector3[] fourCornersArray)
+        {
+            Rect r = rect;
+            fourCornersArray[0] = TransformPoint(new Vector3(r.xMin, r.yMin));
+            fourCornersArray[1] = TransformPoint(new Vector3(r.xMin, r.yMax));
+            fourCornersArray[2] = TransformPoint(new Vector3(r.xMax, r.yMax));
+            fourCornersArray[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
+        }
+
+        /// <summary>A change of this rect keeps the anchored positions below it: they are what the engine keeps.</summary>
+        void KeepChildren(System.Action change)
+        {
+            List<RectTransform> below = new List<RectTransform>();
+            Collect(this, below);
+            Vector2[] kept = below.ConvertAll(r => r.anchoredPosition).ToArray();
+            change();
+            for (int i = 0; i < kept.Length; i++) below[i].anchoredPosition = kept[i];
+        }
+
+        static void Collect(Transform t, List<RectTransform> below)
+        {
+            foreach (Transform child in t.m_children)
+            {
+                if (child is RectTransform) below.Add((RectTransform)child);
+                Collect(child, below);
             }
         }
 
@@ -169,5 +213,8 @@ namespace UnityEngine
             localPoint = rect.InverseTransformPoint(world);
             return true;
         }
+
+        /// <summary>With no camera world points are screen points.</summary>
+        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint) { return cam == null ? (Vector2)worldPoint : cam.WorldToScreenPoint(worldPoint); }
     }
 }

@@ -11,6 +11,17 @@ namespace UnityEngine
         public Color32 color;
         public Vector2 uv0;
     }
+
+    /// <summary>What its graphic shows: the vertices the stand-in renderer kept.</summary>
+    public sealed class CanvasRenderer
+    {
+        readonly UI.Graphic m_graphic;
+
+        internal CanvasRenderer(UI.Graphic graphic) { m_graphic = graphic; }
+
+        /// <summary>Shows nothing until the graphic is built again.</summary>
+        public void Clear() { m_graphic.m_mesh.Clear(); }
+    }
 }
 
 namespace UnityEngine.UI
@@ -64,13 +75,18 @@ namespace UnityEngine.UI
         internal bool m_dirty = true;
         /// <summary>The vertices of the last OnPopulateMesh.</summary>
         internal List<UIVertex> m_mesh = new List<UIVertex>();
+        CanvasRenderer m_canvasRenderer;
 
         public virtual Color color { get { return m_Color; } set { m_Color = value; SetVerticesDirty(); } }
         public virtual Material material { get { return m_Material; } set { m_Material = value; SetVerticesDirty(); } }
         public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
+        public CanvasRenderer canvasRenderer { get { return m_canvasRenderer ?? (m_canvasRenderer = new CanvasRenderer(this)); } }
 
         public virtual void SetVerticesDirty() { m_dirty = true; }
+
+        /// <summary>No materials are drawn here.</summary>
+        public virtual void SetMaterialDirty() { }
 
         public Rect GetPixelAdjustedRect() { return rectTransform.rect; }
 
@@ -101,9 +117,11 @@ namespace UnityEngine.UI
     {
         [SerializeField] Sprite m_Sprite;
         [SerializeField] bool m_PreserveAspect;
+        [SerializeField] float m_FillAmount = 1f;
 
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; SetVerticesDirty(); } }
         public bool preserveAspect { get { return m_PreserveAspect; } set { m_PreserveAspect = value; SetVerticesDirty(); } }
+        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); SetVerticesDirty(); } }
 
         /// <summary>The rect takes the sprite's size.</summary>
         public void SetNativeSize()
@@ -125,6 +143,7 @@ namespace UnityEngine.UI
         [SerializeField] protected string m_Text = string.Empty;
         [SerializeField] Font m_Font;
         [SerializeField] int m_FontSize = 14;
+        [SerializeField] FontStyle m_FontStyle;
         /// <summary>What the stand-in renderer last printed, null while hidden.</summary>
         internal string m_shown;
 
@@ -141,6 +160,7 @@ namespace UnityEngine.UI
 
         public Font font { get { return m_Font; } set { m_Font = value; SetVerticesDirty(); } }
         public int fontSize { get { return m_FontSize; } set { m_FontSize = value; SetVerticesDirty(); } }
+        public FontStyle fontStyle { get { return m_FontStyle; } set { m_FontStyle = value; SetVerticesDirty(); } }
 
         protected override void OnPopulateMesh(VertexHelper toFill)
         {
@@ -172,6 +192,8 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         [SerializeField] bool m_Interactable = true;
+
+        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
 
         public virtual bool IsInteractable() { return m_Interactable; }
     }
@@ -220,9 +242,11 @@ namespace UnityEngine.UI
     {
         [SerializeField] float m_MinHeight = -1;
         [SerializeField] float m_PreferredHeight = -1;
+        [SerializeField] float m_PreferredWidth = -1;
 
         public virtual float minHeight { get { return m_MinHeight; } set { m_MinHeight = value; } }
         public virtual float preferredHeight { get { return m_PreferredHeight; } set { m_PreferredHeight = value; } }
+        public virtual float preferredWidth { get { return m_PreferredWidth; } set { m_PreferredWidth = value; } }
     }
 
     public class CanvasScaler : UIBehaviour
@@ -232,7 +256,112 @@ namespace UnityEngine.UI
         public float matchWidthOrHeight { get { return m_MatchWidthOrHeight; } set { m_MatchWidthOrHeight = value; } }
     }
 
-    public class ScrollRect : UIBehaviour { }
+    /// <summary>A LayoutElement's preferred size where it sets one, else the rect's own.</summary>
+    public static class LayoutUtility
+    {
+        public static float GetPreferredHeight(RectTransform rect)
+        {
+            LayoutElement e = rect.GetComponent<LayoutElement>();
+            return e != null && e.preferredHeight >= 0 ? e.preferredHeight : rect.rect.height;
+        }
+
+        public static float GetPreferredWidth(RectTransform rect)
+        {
+            LayoutElement e = rect.GetComponent<LayoutElement>();
+            return e != null && e.preferredWidth >= 0 ? e.preferredWidth : rect.rect.width;
+        }
+    }
+
+    /// <summary>Keep their settings; the widgets on them (LoopScrollRect) place the children.</summary>
+    public abstract class LayoutGroup : UIBehaviour { }
+
+    public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
+    {
+        [SerializeField] protected float m_Spacing;
+
+        public float spacing { get { return m_Spacing; } set { m_Spacing = value; } }
+    }
+
+    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+
+    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+
+    public class GridLayoutGroup : LayoutGroup
+    {
+        public enum Constraint { Flexible, FixedColumnCount, FixedRowCount }
+
+        [SerializeField] protected Vector2 m_CellSize = new Vector2(100, 100);
+        [SerializeField] protected Constraint m_Constraint;
+
+        public Vector2 cellSize { get { return m_CellSize; } set { m_CellSize = value; } }
+        public Constraint constraint { get { return m_Constraint; } set { m_Constraint = value; } }
+    }
+
+    public class ContentSizeFitter : UIBehaviour { }
+
+    /// <summary>
+    /// Scrolls its content inside its own rect. Nothing drags it here: code moves the content, and at LateUpdate a
+    /// content that moved fires onValueChanged with normalizedPosition.
+    /// </summary>
+    [RequireComponent(typeof(RectTransform))]
+    public class ScrollRect : UIBehaviour
+    {
+        public class ScrollRectEvent : UnityEvent<Vector2> { }
+
+        [SerializeField] RectTransform m_Content;
+        [SerializeField] ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
+        Vector3 m_PrevPosition;
+
+        public RectTransform content { get { return m_Content; } set { m_Content = value; } }
+        public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } }
+
+        /// <summary>Per axis, 0 where the content's left (bottom) edge is at the view's, 1 where its right (top) edge is.</summary>
+        public Vector2 normalizedPosition
+        {
+            get
+            {
+                RectTransform view = (RectTransform)transform;
+                Rect v = view.rect;
+                Vector2 min = view.InverseTransformPoint(m_Content.TransformPoint(m_Content.rect.min));
+                Vector2 max = view.InverseTransformPoint(m_Content.TransformPoint(m_Content.rect.max));
+                return new Vector2(Share(v.xMin - min.x, max.x - min.x - v.width), Share(v.yMin - min.y, max.y - min.y - v.height));
+            }
+        }
+
+        static float Share(float offset, float hidden) { return hidden <= 0 ? 0 : offset / hidden; }
+
+        /// <summary>Nothing moves the content by inertia here.</summary>
+        public void StopMovement() { }
+
+        void LateUpdate()
+        {
+            if (m_Content == null || m_Content.localPosition == m_PrevPosition) return;
+            m_PrevPosition = m_Content.localPosition;
+            m_OnValueChanged.Invoke(normalizedPosition);
+        }
+    }
+
+    /// <summary>Each canvas layer has one to take clicks; Engine.Click reaches every active object.</summary>
+    public class GraphicRaycaster : UIBehaviour
+    {
+        public enum BlockingObjects { None, TwoD, ThreeD, All }
+
+        [SerializeField] bool m_IgnoreReversedGraphics = true;
+        [SerializeField] BlockingObjects m_BlockingObjects = BlockingObjects.None;
+
+        public bool ignoreReversedGraphics { get { return m_IgnoreReversedGraphics; } set { m_IgnoreReversedGraphics = value; } }
+        public BlockingObjects blockingObjects { get { return m_BlockingObjects; } set { m_BlockingObjects = value; } }
+    }
+
+    public class Toggle : Selectable { }
+
+    public class ToggleGroup : UIBehaviour { }
+
+    public class InputField : Selectable { }
+
+    public class Scrollbar : Selectable { }
+
+    public class Dropdown : Selectable { }
 
     public class Mask : UIBehaviour { }
 
