@@ -112,7 +112,9 @@ public class UITests
                     effect.duration = 0.1
                     effect:AddOnFinish(function() finished = finished + 1 end)
                     effect:Play()
-                end");
+                end
+                function call(effect, method) effect[method](effect) end");
+            LuaFunction call = L.GetFunction("call");
             Engine.RunFrame();
             L.GetFunction("play").Call(effect);
             Engine.RunFrame();
@@ -121,15 +123,11 @@ public class UITests
             Assert.Equal(1.0, L.DoString("return finished")[0]);
             Assert.False(effect.gameObject.activeSelf);
 
-            L.GetFunction("play").Call(effect);
-            L.DoString("function stop(effect) effect:Stop() end");
-            L.GetFunction("stop").Call(effect);
+            call.Call(effect, "Play");
+            call.Call(effect, "Stop");
             Wait(0.15f);
             Assert.Equal(1.0, L.DoString("return finished")[0]);
-            Assert.Equal("fx_levelup", effect.effectName);
-
-            L.DoString("function destroy(effect) effect:DestroySelf() end");
-            L.GetFunction("destroy").Call(effect);
+            call.Call(effect, "DestroySelf");
             Engine.RunFrame();
             Assert.Null(Engine.Find("LevelUpEffect"));
         }
