@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using GameData;
 using GameLoad;
 using LuaInterface;
@@ -27,14 +26,7 @@ public class AssetTests : IDisposable
 
     public AssetTests()
     {
-        AppBuilder.Build(TestSetup.Root, "1.0.0", "1.0.0", 0, Path.Combine(AppContext.BaseDirectory, "ResourcesAb", "assetbundles"), null);
-        ClearLists();
-        foreach (string line in File.ReadAllLines(Path.Combine(TestSetup.App, "assets", "assetbundles", "filelist.txt")))
-        {
-            string[] parts = line.Split('\t');
-            ResURL.localMd5Dic[parts[0]] = parts;
-            ResURL.initLocalMd5List.Add(parts[1]);
-        }
+        TestSetup.BuildGame();
         Console.SetOut(_log);
         if (s_configsLoaded) return;
         ConfigImporter.platform = "Android";
@@ -47,24 +39,10 @@ public class AssetTests : IDisposable
     public void Dispose()
     {
         Console.SetOut(_stdout);
-        ClearLists();
+        TestSetup.ClearLists();
     }
 
-    static void ClearLists()
-    {
-        ResURL.localMd5Dic.Clear();
-        ResURL.upgradeMd5Dic.Clear();
-        ResURL.initLocalMd5List.Clear();
-    }
-
-    void RunUntil(Func<bool> done, string what)
-    {
-        for (DateTime end = DateTime.Now.AddSeconds(10); !done(); Thread.Sleep(1))
-        {
-            Assert.True(DateTime.Now < end, "never reached: " + what + "\n" + _log);
-            Engine.RunFrame();
-        }
-    }
+    void RunUntil(Func<bool> done, string what) { TestSetup.RunUntil(done, what, _log); }
 
     sealed class Recorder : IDownloadNotify
     {

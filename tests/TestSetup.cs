@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -21,5 +22,38 @@ internal static class TestSetup
         Directory.CreateDirectory(Path.Combine(App, "assets"));
         Engine.SetPaths(App, Path.Combine(Root, "persistent"));
         AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(Root, true);
+    }
+
+    /// <summary>
+    /// Builds the app from the game's own source assets (servers on the given ports) and reads its checksum list as the
+    /// launcher does.
+    /// </summary>
+    internal static void BuildGame(int port = 0, int gamePort = 0)
+    {
+        AppBuilder.Build(Root, "1.0.0", "1.0.0", port, gamePort, Path.Combine(AppContext.BaseDirectory, "ResourcesAb", "assetbundles"), null);
+        ClearLists();
+        foreach (string line in File.ReadAllLines(Path.Combine(App, "assets", "assetbundles", "filelist.txt")))
+        {
+            string[] parts = line.Split('\t');
+            ResURL.localMd5Dic[parts[0]] = parts;
+            ResURL.initLocalMd5List.Add(parts[1]);
+        }
+    }
+
+    internal static void ClearLists()
+    {
+        ResURL.localMd5Dic.Clear();
+        ResURL.upgradeMd5Dic.Clear();
+        ResURL.initLocalMd5List.Clear();
+    }
+
+    /// <summary>Runs frames until done, for at most the given seconds; log is shown when it fails.</summary>
+    internal static void RunUntil(Func<bool> done, string what, StringWriter log, int seconds = 10)
+    {
+        for (DateTime end = DateTime.Now.AddSeconds(seconds); !done(); Thread.Sleep(1))
+        {
+            Assert.True(DateTime.Now < end, "never reached: " + what + "\n" + log);
+            Engine.RunFrame();
+        }
     }
 }

@@ -57,7 +57,7 @@ public class UpdateTests : IDisposable
     static void Build(string local, string remote)
     {
         int port = new Uri(Server.Urls.First()).Port;
-        AppBuilder.Build(TestSetup.Root, local, remote, port, Path.Combine(TestSetup.Root, "source"), Path.Combine(TestSetup.Root, "changed"));
+        AppBuilder.Build(TestSetup.Root, local, remote, port, 0, Path.Combine(TestSetup.Root, "source"), Path.Combine(TestSetup.Root, "changed"));
     }
 
     /// <summary>A fresh start of the app, as a new process would begin it.</summary>

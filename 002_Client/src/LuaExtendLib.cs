@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using GameEvent;
 using GameLoad;
-using GameUI;
 
 public class LuaExtendLib
 {
@@ -64,7 +63,7 @@ public class LuaExtendLib
         Alert.Show("是否退出游戏？", (o) =>
         {
             Application.Quit();
-        });
+        }, null);
     }
 
     //为了测试修好要求不显示确定弹框就自动退出

@@ -10,27 +10,30 @@ using System.Text.RegularExpressions;
 using GameBase;
 
 /// <summary>
-/// AppBuilder OUT LOCAL_VERSION REMOTE_VERSION [--port N] [--source DIR] [--changed DIR]
+/// AppBuilder OUT LOCAL_VERSION REMOTE_VERSION [--port N] [--game-port M] [--source DIR] [--changed DIR]
 /// builds the app of LOCAL_VERSION into OUT/app (the player's APP_FOLDER, Application.dataPath) and the update
-/// server's files for REMOTE_VERSION into OUT/remote. N (default 8080) is the update server's port on 127.0.0.1.
+/// server's files for REMOTE_VERSION into OUT/remote. N (default 8080) is the update server's port on 127.0.0.1,
+/// M (default 8081) the game server's.
 /// The sources are DIR (default 002_Client/ResourcesAb/assetbundles); --changed lays the files of another folder
 /// over them, at the same relative paths, for the remote version only. A version may carry GameVersion's force
 /// mark ("1.0.1|1").
 ///
-/// OUT/app/assets/: version.txt; game.txt (GameDefine settings: IsOpenUpdate = 1, UpdateResUrl and
-///   UpdateWorkNoticeDownloadUrl on http://127.0.0.1:N/); assetbundles/filelist.txt and initfilelist.txt, one line
+/// OUT/app/assets/: version.txt; game.txt (GameDefine settings: IsOpenUpdate = 1, UpdateResUrl,
+///   UpdateWorkNoticeDownloadUrl and ServerListUrl on http://127.0.0.1:N/); assetbundles/filelist.txt and initfilelist.txt, one line
 ///   "key\tstored-name\tsize" per stored file, sorted by key; the stored files.
 /// OUT/remote/: version.txt; check.txt ("version = REMOTE" and IsOpenUpdate = 0: an app that is already at the
 ///   server's version starts without a resource check); notice.txt, the notice list (a JSON array of {name,
 ///   content, apk_vsn}, one notice for each of the two versions); REMOTE/assetbundles/ with the remote filelist.txt
 ///   and the stored files the app lacks; GameClient.apk (GameConfig.GAME_NAME), the remote version's app folder
-///   as a zip.
+///   as a zip; serverlist.txt, the server list: {"zone_list": [{"id", "name", "ip", "port"}]}, one zone, the game
+///   server at 127.0.0.1:M.
 ///
 /// Every source file is one bundle; its key is its relative path, lower-cased, with the file name's extensions
 /// replaced by ".unity3d" (Prefab/UI/A.prefab.json gives prefab/ui/a.unity3d). A folder whose name ends in
 /// ".unity3d" is one bundle instead, keyed the same way, of all the files under it (config/Android.unity3d/ gives
 /// config/android.unity3d). A bundle is a zip that holds its files under their own names, with the key as the
-/// zip's comment (the bundle's name; see the engine stand-in's AssetBundle for the asset kinds). A key is stored
+/// zip's comment (the bundle's name; see the engine stand-in's AssetBundle for the asset kinds). A Lua script
+/// "X.lua" is stored as "X.lua.bytes", a TextAsset named X, as the engine imports no ".lua" file. A key is stored
 /// as "base_md5ext", md5 being the hex MD5 of the stored bytes and ext the key's extension, so ResURL.RemoveMd5
 /// gives the key back (prefab/ui/a_0f1e....unity3d). Two more keys: "ajmdata", the launcher's encrypted data file,
 /// a blank placeholder; and "assetbundles", the manifest: a zip with one entry, AssetBundleManifest.json, a JSON
@@ -40,13 +43,13 @@ using GameBase;
 /// </summary>
 public static class AppBuilder
 {
-    public const string NOTICE_FILE_NAME = "notice.txt";
-    const string USAGE = "usage: AppBuilder OUT LOCAL_VERSION REMOTE_VERSION [--port N] [--source DIR] [--changed DIR]";
+    public const string NOTICE_FILE_NAME = "notice.txt", SERVER_LIST_FILE_NAME = "serverlist.txt";
+    const string USAGE = "usage: AppBuilder OUT LOCAL_VERSION REMOTE_VERSION [--port N] [--game-port M] [--source DIR] [--changed DIR]";
 
     public static int Main(string[] args)
     {
         List<string> plain = new List<string>();
-        Dictionary<string, string> options = new Dictionary<string, string> { { "--port", "8080" }, { "--source", "002_Client/ResourcesAb/assetbundles" }, { "--changed", null } };
+        Dictionary<string, string> options = new Dictionary<string, string> { { "--port", "8080" }, { "--game-port", "8081" }, { "--source", "002_Client/ResourcesAb/assetbundles" }, { "--changed", null } };
         for (int i = 0; i < args.Length; i++)
         {
             if (!args[i].StartsWith("--")) plain.Add(args[i]);
@@ -58,16 +61,17 @@ public static class AppBuilder
             Console.Error.WriteLine(USAGE);
             return 2;
         }
-        Build(plain[0], plain[1], plain[2], int.Parse(options["--port"]), options["--source"], options["--changed"]);
+        Build(plain[0], plain[1], plain[2], int.Parse(options["--port"]), int.Parse(options["--game-port"]), options["--source"], options["--changed"]);
         Console.WriteLine("[build] app " + plain[1] + " in " + Path.Combine(plain[0], "app") + ", update server files for " + plain[2] + " in " + Path.Combine(plain[0], "remote"));
         return 0;
     }
 
-    public static void Build(string outDir, string localVersion, string remoteVersion, int port, string sourceDir, string changedDir)
+    public static void Build(string outDir, string localVersion, string remoteVersion, int port, int gamePort, string sourceDir, string changedDir)
     {
         string remote = Path.Combine(outDir, "remote"), apk = Path.Combine(outDir, "apk");
         string server = "http://127.0.0.1:" + port + "/";
-        string game = "IsOpenUpdate = 1\nUpdateResUrl = " + server + "\nUpdateWorkNoticeDownloadUrl = " + server + NOTICE_FILE_NAME + "\n";
+        string game = "IsOpenUpdate = 1\nUpdateResUrl = " + server + "\nUpdateWorkNoticeDownloadUrl = " + server + NOTICE_FILE_NAME
+            + "\nServerListUrl = " + server + SERVER_LIST_FILE_NAME + "\n";
         Dictionary<string, string[]> local = WriteApp(Path.Combine(outDir, "app"), localVersion, game, Bundles(sourceDir, null));
         Dictionary<string, string[]> latest = WriteApp(apk, remoteVersion, game, Bundles(sourceDir, changedDir));
 
@@ -90,6 +94,10 @@ public static class AppBuilder
         {
             { "name", "Version " + v }, { "content", "What is new in app version " + v + "." }, { "apk_vsn", v },
         })));
+        File.WriteAllText(Path.Combine(remote, SERVER_LIST_FILE_NAME), JsonSerializer.Serialize(new
+        {
+            zone_list = new[] { new { id = 1, name = "Server 1", ip = "127.0.0.1", port = gamePort } },
+        }));
     }
 
     /// <summary>Writes an app folder; gives its file list, key to { key, stored name, size }.</summary>
@@ -134,7 +142,7 @@ public static class AppBuilder
                 string source = folder < 0 ? relative : relative.Substring(0, folder), name = Path.GetFileName(source);
                 string key = (source.Substring(0, source.Length - name.Length) + name.Split('.')[0]).ToLowerInvariant() + ResURL.AB_EXTENSION;
                 if (!entries.ContainsKey(key)) entries[key] = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
-                entries[key][Path.GetFileName(file)] = File.ReadAllBytes(file);
+                entries[key][Path.GetFileName(file) + (file.EndsWith(".lua") ? ".bytes" : "")] = File.ReadAllBytes(file);
             }
         }
         SortedDictionary<string, byte[]> bundles = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
