@@ -40,7 +40,7 @@ public class AlertTests : IDisposable
     internal static string WaitForAlert(string message, StringWriter log)
     {
         string dialog = Engine.PathOf(ViewTree.SysAlertCanvas) + "/Dialog(Clone)";
-        TestSetup.RunUntil(() => log.ToString().Contains("[screen] " + dialog + "/TxtMsg: " + message), message, log);
+        TestSetup.RunUntil(() => TestSetup.Read(log).Contains("[screen] " + dialog + "/TxtMsg: " + message), message, log);
         return dialog;
     }
 

@@ -15,6 +15,12 @@ public class LuaTests
     internal static LuaState NewState()
     {
         LuaState L = new LuaState();
+        Bind(L);
+        return L;
+    }
+
+    internal static void Bind(LuaState L)
+    {
         L.BeginModule(null);
         L.RegType(typeof(CSharpEvent));
         L.RegType(typeof(Global));
@@ -46,7 +52,6 @@ public class LuaTests
         L.EndModule();
         L.EndModule();
         L.EndModule();
-        return L;
     }
 
     [Fact]

@@ -52,8 +52,17 @@ internal static class TestSetup
     {
         for (DateTime end = DateTime.Now.AddSeconds(seconds); !done(); Thread.Sleep(1))
         {
-            Assert.True(DateTime.Now < end, "never reached: " + what + "\n" + log);
+            Assert.True(DateTime.Now < end, "never reached: " + what + "\n" + Read(log));
             Engine.RunFrame();
+        }
+    }
+
+    /// <summary>The text of the log that Console.Out writes to, read while no other thread (a server's) writes.</summary>
+    internal static string Read(StringWriter log)
+    {
+        lock (Console.Out)
+        {
+            return log.ToString();
         }
     }
 }

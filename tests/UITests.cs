@@ -183,6 +183,7 @@ public class UITests
                 end");
             Assert.Equal(new object[] { "UICamera", true, "FirstUICanvas" }, L.GetFunction("build").Call(root));
             Assert.Equal(1001.0, L.DoString("return shown")[0]);
+            L.DoString("GameEvent.CSharpDispatcher.RemoveEventListener(CSharpEvent.C2L_WINDOW_EVENT_SHOW_WINDOW, GameEvent.EventCallback(onShow))");
         }
 
         GameObject alert = Engine.Find("UIRoot/AlertUICanvas");

@@ -1,7 +1,6 @@
 using GameBase.SingletonExt;
 using GameBase.UtilsExt;
 using Client;
-using Client.DataCenter;
 
 /// <summary>
 /// Singleton that forwards connection calls to LoginControl and builds the login request.

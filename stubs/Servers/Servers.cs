@@ -1,7 +1,8 @@
-// Stand-ins of the game's servers, bound to 127.0.0.1 only: the update server (HTTP files).
+// Stand-ins of the game's servers, bound to 127.0.0.1 only: the update server (HTTP files) and the game server (GameServer.cs).
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.FileProviders;
@@ -9,16 +10,25 @@ using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 
 /// <summary>
-/// Servers update ROOT PORT: serves the files under ROOT (the app build step's OUT/remote) over HTTP on
-/// 127.0.0.1:PORT until it is stopped; query strings are ignored and a missing file answers 404.
+/// Servers update ROOT PORT: serves the files under ROOT (the app build step's OUT/remote: the update files, notices,
+/// check file and server list) over HTTP on 127.0.0.1:PORT until it is stopped; query strings are ignored and a
+/// missing file answers 404. Servers game PORT: the game server (GameServer) on 127.0.0.1:PORT until it is stopped.
 /// </summary>
 public static class Servers
 {
     public static int Main(string[] args)
     {
+        if (args.Length == 2 && args[0] == "game")
+        {
+            using (GameServer game = new GameServer(int.Parse(args[1])))
+            {
+                Console.WriteLine("[server] game server at 127.0.0.1:" + game.Port);
+                Thread.Sleep(Timeout.Infinite);
+            }
+        }
         if (args.Length != 3 || args[0] != "update")
         {
-            Console.Error.WriteLine("usage: Servers update ROOT PORT");
+            Console.Error.WriteLine("usage: Servers update ROOT PORT | Servers game PORT");
             return 2;
         }
         WebApplication server = StartUpdateServer(args[1], int.Parse(args[2]));

@@ -505,9 +505,14 @@ return err, wrap, newclass, setmetatable({}, {__mode = 'v'}), {}
             return Run(lua.LoadBuffer(Encoding.UTF8.GetBytes(chunk), "@" + chunkName));
         }
 
+        /// <summary>Reads a script by the name DoFile is given (a module path such as "network/protobuffer/proto_md5");
+        /// when it is null or gives null, DoFile reads the file of that name.</summary>
+        public Func<string, byte[]> FileReader;
+
         public object[] DoFile(string fileName)
         {
-            return Run(lua.LoadFile(fileName));
+            byte[] script = FileReader == null ? null : FileReader(fileName);
+            return Run(script == null ? lua.LoadFile(fileName) : lua.LoadBuffer(script, "@" + fileName));
         }
 
         // Runs the chunk just loaded (or throws its load error); its results as C# objects.

@@ -10,12 +10,13 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    /// <summary>Real clock; time and deltaTime are scaled by timeScale. No scene loads and no FixedUpdate run here, so
+    /// <summary>Real clock, which the host may move ahead (Engine.AdvanceClock); time and deltaTime are scaled by timeScale. No scene loads and no FixedUpdate run here, so
     /// timeSinceLevelLoad and fixedTime follow time.</summary>
     public static class Time
     {
         static readonly Stopwatch s_clock = Stopwatch.StartNew();
         static double s_lastFrame;
+        internal static double s_advanced;
 
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
@@ -26,11 +27,11 @@ namespace UnityEngine
         public static int captureFramerate { get; set; }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        public static float realtimeSinceStartup { get { return (float)s_clock.Elapsed.TotalSeconds; } }
+        public static float realtimeSinceStartup { get { return (float)(s_clock.Elapsed.TotalSeconds + s_advanced); } }
 
         internal static void NextFrame()
         {
-            double now = s_clock.Elapsed.TotalSeconds;
+            double now = s_clock.Elapsed.TotalSeconds + s_advanced;
             unscaledDeltaTime = (float)(now - s_lastFrame);
             deltaTime = unscaledDeltaTime * timeScale;
             s_lastFrame = now;
@@ -171,6 +172,8 @@ namespace UnityEngine
         public static string processorType { get { return RuntimeInformation.ProcessArchitecture + " x" + Environment.ProcessorCount; } }
         /// <summary>In MB.</summary>
         public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
+        /// <summary>No graphics device: the stand-in renderer draws nothing.</summary>
+        public static string graphicsDeviceName { get { return "none"; } }
     }
 
     /// <summary>Writes to stdout; warnings, errors and exceptions carry a [warning], [error] or [exception] prefix.

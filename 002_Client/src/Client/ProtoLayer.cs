@@ -289,7 +289,7 @@ namespace Client
             msm.WriteByte((byte)2);
             // Sends the oldest id still queued, the last sent id, the last received id, then the
             // guid, so the server can report how far it got.
-            proto.Encoder<int>(msm, m_sendPackID - m_sendPackQueue.Count);
+            proto.Encoder<int>(msm, m_sendPackID - m_sendPackQueue.Count + 1);
             proto.Encoder<int>(msm, m_sendPackID);
             proto.Encoder<int>(msm, m_recvPackID);
             msm.Write(m_guid, 0, m_guid.Length);

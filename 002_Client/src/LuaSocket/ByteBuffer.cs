@@ -150,7 +150,7 @@ namespace LuaSocket
         public byte[] GetBytes(int start, int len)
         {
             byte[] bytes = new byte[len];
-            stream.Read(bytes, start, len);
+            System.Array.Copy(stream.ToArray(), start, bytes, 0, len);
             return bytes;
         }
 
@@ -161,7 +161,7 @@ namespace LuaSocket
 
         public bool IsEnd()
         {
-            return stream.Position < stream.Length;
+            return stream.Position >= stream.Length;
         }
 
         public void PrintLog(string type, string str)

@@ -23,7 +23,7 @@ namespace LuaSocket
 
         public void Send(byte[] bytes)
         {
-            NetAppLayer.Instance.Send(bytes);
+            NetAppLayer.Instance.Send(bytes, null, !NetAppLayer.notSyncPackets.Contains(Client.CProto.DecodeInt16(bytes, 1)));
         }
 
         public void ReceiveForLua(byte[] bytes)

@@ -21,6 +21,7 @@ namespace UnityEngine.StandIn
     /// none go when a raycast-target Graphic of the object refuses the point (IsRaycastLocationValid).</item>
     /// <item>PressKey(key), Touch(): Input.GetKeyDown(key) / one touch in phase Began during the next frame.</item>
     /// <item>SetNetwork(reachability): Application.internetReachability.</item>
+    /// <item>AdvanceClock(seconds): the clock jumps ahead, as if the process had been suspended that long.</item>
     /// <item>SendMessage(path, method, arg): GameObject.SendMessage on a live object, as native callbacks arrive.</item>
     /// <item>FindType(name): a type by full or short name in the engine and in the assemblies that use it, loaded from bytes or not.</item>
     /// <item>SetField(target, name, text): sets a field or property from text read as a JSON value (plain text is a string);
@@ -124,6 +125,8 @@ namespace UnityEngine.StandIn
         }
 
         public static void SetNetwork(NetworkReachability reachability) { Application.internetReachability = reachability; }
+
+        public static void AdvanceClock(float seconds) { Time.s_advanced += seconds; }
 
         /// <summary>False when no live object has that path.</summary>
         public static bool SendMessage(string path, string method, object arg)
