@@ -222,7 +222,7 @@ public class NetTests : IDisposable
         Assert.Equal(new object[] { "403 true true", "1302 true true" }, Lua("return got[1], got[2]"));
         Assert.Equal(new[] { 1, 1 }, new[] { Main.m_sendPackID, Main.m_recvPackID });
         Assert.Contains("[game] lua 403, answered (received 0, sent 0)", Log);
-        Assert.Contains("[game] m_misc_sign_info_tos, answered (received 1, sent 1)", Log);
+        Assert.Contains("[game] m_misc_sign_info_tos {}, answered (received 1, sent 1)", Log);
     }
 
     static string Json(object o) { return JsonSerializer.Serialize(o, new JsonSerializerOptions { IncludeFields = true }); }

@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography;
+using System.Text.Json;
 using System.Threading;
 using Client;
 
@@ -19,7 +20,7 @@ using Client;
 /// those whose number NetAppLayer.notSyncPackets lists. A request gets the reply class of its number, when there is
 /// one, with the request's fields of the same name and type; the login (m_client_login_tos) gets m_client_login_toc
 /// with the account's role on this server (new accounts get the next one), or succ false for an empty account. A Lua
-/// message gets a Lua message of its number with no body. Each message is logged with the session's counts.
+/// message gets a Lua message of its number with no body. Each message is logged, with its fields, and the session's counts.
 /// </summary>
 public sealed class GameServer : IDisposable
 {
@@ -200,7 +201,7 @@ public sealed class GameServer : IDisposable
             CProto.CIdDef request = Def(id, "_tos");
             object tos = request == null ? null : _proto.Decoder(body, request.type);
             object toc = tos is m_client_login_tos ? Login((m_client_login_tos)tos) : Reply(Def(id, "_toc"), tos);
-            name = request == null ? "unknown " + id : request.type.Name;
+            name = request == null ? "unknown " + id : request.type.Name + " " + JsonSerializer.Serialize(tos, new JsonSerializerOptions { IncludeFields = true });
             reply = toc == null ? null : _proto.ProtoToBytes(toc);
         }
         if (reply != null)
