@@ -23,10 +23,10 @@ using Xunit;
 /// </summary>
 public class NetTests : IDisposable
 {
-    static readonly WebApplication Web = Servers.StartUpdateServer(Path.Combine(TestSetup.Root, "remote"), 0);
+    internal static readonly WebApplication Web = Servers.StartUpdateServer(Path.Combine(TestSetup.Root, "remote"), 0);
     readonly StringWriter _log = new StringWriter();
     readonly TextWriter _stdout = Console.Out;
-    readonly GameServer _game = new GameServer(0);
+    internal readonly GameServer _game = new GameServer(0);
     readonly GameObject _root = new GameObject("DriveWithLua");
 
     public NetTests()
@@ -55,7 +55,7 @@ public class NetTests : IDisposable
         Engine.RunFrame();
         _game.Dispose();
         TestSetup.ClearLists();
-        GameDefine.UpdateResUrl = GameDefine.UpdateWorkNoticeDownloadUrl = GameDefine.ServerListUrl = null;
+        GameDefine.UpdateResUrl = GameDefine.UpdateWorkNoticeDownloadUrl = GameDefine.ServerListUrl = GameDefine.TrackingServerUrl = null;
     }
 
     /// <summary>
@@ -88,13 +88,13 @@ public class NetTests : IDisposable
         L.DoFile("main");
     }
 
-    static object[] Lua(string chunk) { return LuaScrManager.Instance.DoString(chunk); }
+    internal static object[] Lua(string chunk) { return LuaScrManager.Instance.DoString(chunk); }
 
-    void RunUntil(Func<bool> done, string what) { TestSetup.RunUntil(done, what, _log); }
+    internal void RunUntil(Func<bool> done, string what) { TestSetup.RunUntil(done, what, _log); }
 
-    void RunUntil(string shown) { RunUntil(() => Log.Contains(shown), shown); }
+    internal void RunUntil(string shown) { RunUntil(() => Log.Contains(shown), shown); }
 
-    string Log { get { return TestSetup.Read(_log); } }
+    internal string Log { get { return TestSetup.Read(_log); } }
 
     int Count(string text) { return Regex.Matches(Log, Regex.Escape(text)).Count; }
 
@@ -106,7 +106,7 @@ public class NetTests : IDisposable
         Lua("local m = ServerListManager.Instance m.selectIp = '127.0.0.1' m.selectPort = " + port + " LoginManager.Instance:EnterGame()");
     }
 
-    void Connect(int port)
+    internal void Connect(int port)
     {
         EnterGame(port);
         RunUntil(() => LoginManager.Instance.isConnectSuccess, "listening");

@@ -22,4 +22,6 @@ public class GameDefine
     public static bool IsRecordLog;
     /// <summary>The debug patch's root, ending with "/": debugVersion.txt, filelist.txt and the dll bundle it names.</summary>
     public static string DebugPatchUrl;
+    /// <summary>Where TrackingServer posts its onboarding records.</summary>
+    public static string TrackingServerUrl;
 }

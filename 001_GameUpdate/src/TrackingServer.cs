@@ -91,12 +91,26 @@ public class TrackingServer : SingletonMonoBehaviour<TrackingServer>
     /// <param name="classfield">纲</param>
     private void Send_Equipment(string equipment, string kingdom, int phylum, string classfield)
     {
+        _equipmentPhylum = phylum;
+        string[] fields =
+        {
+            "snid", GetSnid(), "timekey", GetTimeKey(), "udid", GetUdid(), "clientid", GetClientId(), "simulator", GetSimulator(),
+            "creative", GetCreative(), "clientversion", GetClientVersion(), "ratio", GetRatio(), "phone", GetPhone(), "system", GetSystem(),
+            "date", GetDate(), "time", GetTime(), "equipment", equipment, "kingdom", kingdom, "phylum", _equipmentPhylum.ToString(),
+            "classfield", classfield, "value", GetEquipmentValue(), "extra", GetEquipmentExtra(),
+        };
+        StringBuilder sb = new StringBuilder();
+        for (int i = 0; i < fields.Length; i += 2)
+        {
+            sb.Append(i == 0 ? "" : "&").Append(fields[i]).Append('=').Append(Uri.EscapeDataString(fields[i + 1]));
+        }
+        TryPost(sb.ToString());
     }
 
 
     private static string GetUrl()
     {
-        return string.Empty;
+        return GameDefine.TrackingServerUrl;
     }
 
     private string GetSnid()
@@ -271,7 +285,6 @@ public class TrackingServer : SingletonMonoBehaviour<TrackingServer>
 
             _request = null;
             _isPost = false;
-            throw;
         }
         finally
         {
@@ -319,8 +332,6 @@ public class TrackingServer : SingletonMonoBehaviour<TrackingServer>
             {
                 request.Abort();
             }
-
-            throw;
         }
         finally
         {

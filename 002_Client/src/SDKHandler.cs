@@ -76,6 +76,7 @@ public class SDKHandler
     {
         if (!SDK.loginPlatform)
         return;
+        _platformSdk.ExitSDK(callbackMethod);
     }
 
     /// <summary>

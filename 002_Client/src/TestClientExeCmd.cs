@@ -11,7 +11,6 @@
  */
 using UnityEngine;
 using System.Collections.Generic;
-using Game;
 using UnityEngine.Events;
 using LuaInterface;
 
@@ -45,7 +44,7 @@ public class TestClientExeCmd : MonoBehaviour
 
     private void AutoConverParam(int cmdCount)
     {
-        if (cmdCount > 0)
+        if (cmdCount > 1)
         {
             return;
         }
@@ -76,7 +75,7 @@ public class TestClientExeCmd : MonoBehaviour
 
     private void RevertConvertedParam(int cmdCount)
     {
-        if (cmdCount > 0)
+        if (cmdCount > 1)
         {
             return;
         }

@@ -19,7 +19,7 @@ using GameBase;
 /// mark ("1.0.1|1").
 ///
 /// OUT/app/assets/: version.txt; game.txt (GameDefine settings: IsOpenUpdate = 1, UpdateResUrl,
-///   UpdateWorkNoticeDownloadUrl and ServerListUrl on http://127.0.0.1:N/); assetbundles/filelist.txt and initfilelist.txt, one line
+///   UpdateWorkNoticeDownloadUrl, ServerListUrl and TrackingServerUrl (the update server's tracking endpoint) on http://127.0.0.1:N/); assetbundles/filelist.txt and initfilelist.txt, one line
 ///   "key\tstored-name\tsize" per stored file, sorted by key; the stored files.
 /// OUT/remote/: version.txt; check.txt ("version = REMOTE" and IsOpenUpdate = 0: an app that is already at the
 ///   server's version starts without a resource check); notice.txt, the notice list (a JSON array of {name,
@@ -71,7 +71,7 @@ public static class AppBuilder
         string remote = Path.Combine(outDir, "remote"), apk = Path.Combine(outDir, "apk");
         string server = "http://127.0.0.1:" + port + "/";
         string game = "IsOpenUpdate = 1\nUpdateResUrl = " + server + "\nUpdateWorkNoticeDownloadUrl = " + server + NOTICE_FILE_NAME
-            + "\nServerListUrl = " + server + SERVER_LIST_FILE_NAME + "\n";
+            + "\nServerListUrl = " + server + SERVER_LIST_FILE_NAME + "\nTrackingServerUrl = " + server + "tracking\n";
         Dictionary<string, string[]> local = WriteApp(Path.Combine(outDir, "app"), localVersion, game, Bundles(sourceDir, null));
         Dictionary<string, string[]> latest = WriteApp(apk, remoteVersion, game, Bundles(sourceDir, changedDir));
 

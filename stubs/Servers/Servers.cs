@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.FileProviders;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
@@ -12,7 +13,8 @@ using Microsoft.Extensions.Logging;
 /// <summary>
 /// Servers update ROOT PORT: serves the files under ROOT (the app build step's OUT/remote: the update files, notices,
 /// check file and server list) over HTTP on 127.0.0.1:PORT until it is stopped; query strings are ignored and a
-/// missing file answers 404. Servers game PORT: the game server (GameServer) on 127.0.0.1:PORT until it is stopped.
+/// missing file answers 404. A form POSTed to /tracking (the game's onboarding records) is logged as "[tracking] key=value ..."
+/// and answered "0", the tracking server's success. Servers game PORT: the game server (GameServer) on 127.0.0.1:PORT until it is stopped.
 /// </summary>
 public static class Servers
 {
@@ -46,6 +48,12 @@ public static class Servers
         WebApplication server = builder.Build();
         Directory.CreateDirectory(root);
         server.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(Path.GetFullPath(root)), ServeUnknownFileTypes = true });
+        server.MapPost("/tracking", async (HttpRequest request) =>
+        {
+            IFormCollection form = await request.ReadFormAsync();
+            Console.WriteLine("[tracking] " + string.Join(" ", form.Select(field => field.Key + "=" + field.Value)));
+            return "0";
+        });
         server.Start();
         return server;
     }
