@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using GameUpdate;
 using GameBase.SingletonExt;
 using com.game.uiBase;
-using UnityEngine.Assertions;
 using GameData;
 using UnityEngine.Events;
 using GameLoad;

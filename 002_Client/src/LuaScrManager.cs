@@ -45,6 +45,7 @@ public class LuaScrManager
     {
         _mainState = new LuaState();
         _mainState.FileReader = name => CacheFile(Path.GetFileName(name) + ".lua");
+        LuaBinder.Bind(_mainState);
         _bundle = AssetBundle.LoadFromFile(ResURL.GetABFullPath(LUA_BUNDLE, false, true));
         _mainState.DoFile(ENTRY_SCRIPT);
         if (LoadLuaFinishCallBack != null)

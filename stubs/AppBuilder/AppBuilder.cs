@@ -18,7 +18,7 @@ using GameBase;
 /// over them, at the same relative paths, for the remote version only. A version may carry GameVersion's force
 /// mark ("1.0.1|1").
 ///
-/// OUT/app/assets/: version.txt; game.txt (GameDefine settings: IsOpenUpdate = 1, UpdateResUrl,
+/// OUT/app/assets/: version.txt; game.txt (GameDefine settings: IsOpenUpdate = 1, IsOpenLog = 1, UpdateResUrl,
 ///   UpdateWorkNoticeDownloadUrl, ServerListUrl and TrackingServerUrl (the update server's tracking endpoint) on http://127.0.0.1:N/); assetbundles/filelist.txt and initfilelist.txt, one line
 ///   "key\tstored-name\tsize" per stored file, sorted by key; the stored files.
 /// OUT/remote/: version.txt; check.txt ("version = REMOTE" and IsOpenUpdate = 0: an app that is already at the
@@ -35,15 +35,20 @@ using GameBase;
 /// zip's comment (the bundle's name; see the engine stand-in's AssetBundle for the asset kinds). A Lua script
 /// "X.lua" is stored as "X.lua.bytes", a TextAsset named X, as the engine imports no ".lua" file. A key is stored
 /// as "base_md5ext", md5 being the hex MD5 of the stored bytes and ext the key's extension, so ResURL.RemoveMd5
-/// gives the key back (prefab/ui/a_0f1e....unity3d). Two more keys: "ajmdata", the launcher's encrypted data file,
+/// gives the key back (prefab/ui/a_0f1e....unity3d). More keys: "ajmdata", the launcher's encrypted data file,
 /// a blank placeholder; and "assetbundles", the manifest: a zip with one entry, AssetBundleManifest.json, a JSON
 /// object that maps the stored name of every .unity3d bundle to the array of stored names it depends on: the
-/// bundles that its prefabs name in their { "bundle": key, "asset": name } references. Zip entries carry a fixed
+/// bundles that its prefabs name in their { "bundle": key, "asset": name } references. The dll bundles, keyed by
+/// the dll's name as ResURL names it (GameData.unity3d, GameEvent.unity3d, GameCore.unity3d, Assembly-CSharp.unity3d,
+/// case kept), are the plain dlls of the built projects (EncDec.Dec2 hands them on unchanged) and have no entry in
+/// the manifest. Zip entries carry a fixed
 /// date, so the same sources give the same stored names.
 /// </summary>
 public static class AppBuilder
 {
     public const string NOTICE_FILE_NAME = "notice.txt", SERVER_LIST_FILE_NAME = "serverlist.txt";
+    /// <summary>The keys of the dll bundles: the game's dlls, in the order DllLoader loads them.</summary>
+    static readonly string[] Dlls = ResURL.DllList.Append(ResURL.MAIN_DLL_NAME).Select(name => name + ResURL.AB_EXTENSION).ToArray();
     const string USAGE = "usage: AppBuilder OUT LOCAL_VERSION REMOTE_VERSION [--port N] [--game-port M] [--source DIR] [--changed DIR]";
 
     public static int Main(string[] args)
@@ -70,7 +75,7 @@ public static class AppBuilder
     {
         string remote = Path.Combine(outDir, "remote"), apk = Path.Combine(outDir, "apk");
         string server = "http://127.0.0.1:" + port + "/";
-        string game = "IsOpenUpdate = 1\nUpdateResUrl = " + server + "\nUpdateWorkNoticeDownloadUrl = " + server + NOTICE_FILE_NAME
+        string game = "IsOpenUpdate = 1\nIsOpenLog = 1\nUpdateResUrl = " + server + "\nUpdateWorkNoticeDownloadUrl = " + server + NOTICE_FILE_NAME
             + "\nServerListUrl = " + server + SERVER_LIST_FILE_NAME + "\nTrackingServerUrl = " + server + "tracking\n";
         Dictionary<string, string[]> local = WriteApp(Path.Combine(outDir, "app"), localVersion, game, Bundles(sourceDir, null));
         Dictionary<string, string[]> latest = WriteApp(apk, remoteVersion, game, Bundles(sourceDir, changedDir));
@@ -107,7 +112,7 @@ public static class AppBuilder
         string assets = Path.Combine(appDir, "assets"), bundles = Path.Combine(assets, ResURL.DIR_BUNDLE);
         Dictionary<string, string[]> list = new Dictionary<string, string[]>();
         foreach (KeyValuePair<string, byte[]> file in files) Store(bundles, list, file.Key, file.Value);
-        Dictionary<string, string[]> manifest = list.Values.Where(line => line[0].EndsWith(ResURL.AB_EXTENSION))
+        Dictionary<string, string[]> manifest = list.Values.Where(line => line[0].EndsWith(ResURL.AB_EXTENSION) && !Dlls.Contains(line[0]))
             .ToDictionary(line => line[1], line => Dependencies(files[line[0]]).Select(key => list[key][1]).ToArray());
         Store(bundles, list, ResURL.MANIFEST_FILE_NAME, Zip(ResURL.MANIFEST_FILE_NAME, new Dictionary<string, byte[]> { { "AssetBundleManifest.json", JsonSerializer.SerializeToUtf8Bytes(manifest) } }));
 
@@ -148,6 +153,7 @@ public static class AppBuilder
         SortedDictionary<string, byte[]> bundles = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
         foreach (KeyValuePair<string, SortedDictionary<string, byte[]>> bundle in entries) bundles[bundle.Key] = Zip(bundle.Key, bundle.Value);
         bundles[ResURL.ENCRYPT_FILE_NAME] = new byte[0];
+        foreach (string dll in Dlls) bundles[dll] = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, Path.ChangeExtension(dll, ".dll")));
         return bundles;
     }
 

@@ -55,6 +55,9 @@ namespace UnityEngine
         public static string dataPath { get; internal set; } = string.Empty;
         public static string persistentDataPath { get; internal set; } = string.Empty;
         public static NetworkReachability internetReachability { get; internal set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        /// <summary>Kept only: the player runs its own 30 frames a second, in the background too.</summary>
+        public static int targetFrameRate { get; set; }
+        public static bool runInBackground { get; set; }
 
         public static void Quit() { s_quitRequested = true; }
 
@@ -153,6 +156,13 @@ namespace UnityEngine
     {
         public static int width { get { return 1280; } }
         public static int height { get { return 720; } }
+        /// <summary>Kept only: this host's screen never sleeps.</summary>
+        public static int sleepTimeout { get; set; }
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
     }
 
     /// <summary>This host's own values.</summary>
@@ -178,8 +188,15 @@ namespace UnityEngine
 
     /// <summary>Writes to stdout; warnings, errors and exceptions carry a [warning], [error] or [exception] prefix.
     /// Nothing is drawn and no debugger or console is attached, so lines, rays and breaks do nothing.</summary>
+    /// <summary>Debug's log switch: while logEnabled is off, Debug writes nothing.</summary>
+    public class Logger
+    {
+        public bool logEnabled = true;
+    }
+
     public static class Debug
     {
+        public static readonly Logger logger = new Logger();
         public static bool developerConsoleVisible { get; set; }
         public static bool isDebugBuild { get { return true; } }
         public static void Break() { }
@@ -195,6 +212,6 @@ namespace UnityEngine
         public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception exception) { Write("[exception] ", exception); }
 
-        static void Write(string prefix, object message) { Console.WriteLine(prefix + (message == null ? "Null" : message.ToString())); }
+        static void Write(string prefix, object message) { if (logger.logEnabled) Console.WriteLine(prefix + (message == null ? "Null" : message.ToString())); }
     }
 }
