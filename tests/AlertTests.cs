@@ -51,8 +51,8 @@ public class AlertTests : IDisposable
     {
         LuaExtendLib.ExitApp();
         string dialog = WaitForAlert("是否退出游戏？", _log);
-        Assert.Contains("[screen] " + dialog + "/BtnOk/TxtOk: 确定", _log.ToString());
-        Assert.Contains("[screen] " + dialog + "/BtnCancel/TxtCancel: 取消", _log.ToString());
+        Assert.Contains("[screen] " + dialog + "/BtnOk/TxtOk: 确定", TestSetup.Read(_log));
+        Assert.Contains("[screen] " + dialog + "/BtnCancel/TxtCancel: 取消", TestSetup.Read(_log));
         Assert.Equal(1, ResourceManager.Instance.GetAssetReferencedCount(Prefab, Alert.PrefabPath));
 
         Assert.True(Engine.Click(dialog + "/BtnOk"));
@@ -68,7 +68,7 @@ public class AlertTests : IDisposable
         object ok = null, cancel = null;
         Alert.Show("two", p => ok = p, p => cancel = p, "okParam", "cancelParam", "Yes", "No");
         string dialog = WaitForAlert("two", _log);
-        Assert.Contains("[screen] " + dialog + "/BtnCancel/TxtCancel: No", _log.ToString());
+        Assert.Contains("[screen] " + dialog + "/BtnCancel/TxtCancel: No", TestSetup.Read(_log));
         Engine.Click(dialog + "/BtnCancel");
         Engine.RunFrame();
         Assert.Equal(new object[] { null, "cancelParam" }, new[] { ok, cancel });
@@ -87,7 +87,7 @@ public class AlertTests : IDisposable
         object ok = null;
         Alert.ShowSingleBtn("single", p => ok = p, null, 7);
         string dialog = WaitForAlert("single", _log);
-        Assert.Contains("[screen] " + dialog + "/BtnOk/TxtOk: 确定", _log.ToString());
+        Assert.Contains("[screen] " + dialog + "/BtnOk/TxtOk: 确定", TestSetup.Read(_log));
         Assert.False(Engine.Find(dialog + "/BtnCancel").activeSelf);
         Assert.Same(ViewTree.SysAlertCanvas, Engine.Find(dialog).transform.parent.gameObject);
         Engine.Click(dialog + "/BtnOk");
@@ -96,8 +96,8 @@ public class AlertTests : IDisposable
 
         Alert.ShowSysAlertSingle("system", p => ok = "sys", "Retry");
         WaitForAlert("system", _log);
-        Assert.Contains("[screen] " + dialog + "/BtnOk/TxtOk: Retry", _log.ToString());
-        Assert.DoesNotContain(dialog + "/BtnCancel/TxtCancel", _log.ToString());
+        Assert.Contains("[screen] " + dialog + "/BtnOk/TxtOk: Retry", TestSetup.Read(_log));
+        Assert.DoesNotContain(dialog + "/BtnCancel/TxtCancel", TestSetup.Read(_log));
         Engine.Click(dialog + "/BtnOk");
         Assert.Equal("sys", ok);
     }

@@ -106,7 +106,7 @@ public class AssetTests : IDisposable
     public void AnUnknownAssetIsLoggedAndOneListedButNotDownloadedCallsBackWithNothing()
     {
         Assert.Throws<ArgumentOutOfRangeException>(() => Loader.LoadAsset<GameObject>(AssetType.UIPrefab, "Prefab/UI/Nope", null));
-        Assert.Contains("[error] Asset Missing：prefab/ui/nope.unity3d", _log.ToString());
+        Assert.Contains("[error] Asset Missing：prefab/ui/nope.unity3d", TestSetup.Read(_log));
 
         ResURL.upgradeMd5Dic["prefab/ui/later.unity3d"] = new[] { "prefab/ui/later.unity3d", "prefab/ui/later_0.unity3d", "1" };
         bool called = false;
@@ -114,7 +114,7 @@ public class AssetTests : IDisposable
         Loader.LoadAsset<GameObject>(AssetType.UIPrefab, "Prefab/UI/Later", o => { loaded = o; called = true; });
         RunUntil(() => called, "the callback");
         Assert.Null(loaded);
-        Assert.Contains("[error] Asset load failed: " + ResURL.upgradeBundleUrl + "prefab/ui/later_0.unity3d", _log.ToString());
+        Assert.Contains("[error] Asset load failed: " + ResURL.upgradeBundleUrl + "prefab/ui/later_0.unity3d", TestSetup.Read(_log));
         Assert.Equal(LoadState.Unload, Loader.GetAssetLoadState(AssetType.UIPrefab, "Prefab/UI/Later"));
     }
 
@@ -241,6 +241,6 @@ public class AssetTests : IDisposable
         Assert.Null(words[3]);
         Assert.False(words.ContainsKey(3));
         Assert.Empty(new ConfigSerCsv<ConfigSerDataIcon>("NoTable", true));
-        Assert.Contains("[error] Config table missing: NoTable", _log.ToString());
+        Assert.Contains("[error] Config table missing: NoTable", TestSetup.Read(_log));
     }
 }

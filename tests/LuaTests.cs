@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using GameEvent;
 using LuaInterface;
 using UnityEngine;
@@ -8,50 +10,53 @@ using Xunit;
 
 public class LuaTests
 {
-    /// <summary>
-    /// A Lua state with the game's wraps registered as LuaBinder.Bind does, and the types that have no wrap yet
-    /// registered through RegType, as LuaBinder's missing wraps will be.
-    /// </summary>
+    /// <summary>A Lua state with the game's types registered by LuaBinder.Bind.</summary>
     internal static LuaState NewState()
     {
         LuaState L = new LuaState();
-        Bind(L);
+        LuaBinder.Bind(L);
         return L;
     }
 
-    internal static void Bind(LuaState L)
+    [Fact]
+    public void LuaBinderMakesEveryWrapAndDelegateConstructorReachableAndEachKindUsable()
     {
-        L.BeginModule(null);
-        L.RegType(typeof(CSharpEvent));
-        L.RegType(typeof(Global));
-        L.RegType(typeof(vp_TimerForLua));
-        TimeUtilWrap.Register(L);
-        UIHexagramWidgetWrap.Register(L);
-        UpdateWorkPanel2Wrap.Register(L);
-        L.BeginModule("UnityEngine");
-        L.RegType(typeof(Component));
-        L.RegType(typeof(GameObject));
-        UnityEngine_RenderingPathWrap.Register(L);
-        L.BeginModule("UI");
-        L.RegType(typeof(Graphic));
-        L.EndModule();
-        L.EndModule();
-        L.BeginModule("GameEvent");
-        L.RegType(typeof(CSharpDispatcher));
-        L.RegFunction("EventCallback", l =>
+        string[] wraps = typeof(LuaBinder).Assembly.GetTypes().Where(t => t.GetMethod("Register", new[] { typeof(LuaState) }) != null).Select(t => t.Name[..^4]).ToArray();
+        string[] constructors = typeof(LuaBinder).GetMethods(BindingFlags.NonPublic | BindingFlags.Static)
+            .Where(m => m.GetParameters().Select(p => p.ParameterType).SequenceEqual(new[] { typeof(IntPtr) })).Select(m => m.Name).ToArray();
+        Assert.Equal(new[] { 135, 26 }, new[] { wraps.Length, constructors.Length });
+        GameObject go = new GameObject("bound");
+        using (LuaState L = NewState())
         {
-            ToLua.Push(l, DelegateFactory.CreateDelegate(typeof(EventCallback), ToLua.CheckLuaFunction(l, 1)));
-            return 1;
-        });
-        L.EndModule();
-        L.BeginModule("com");
-        L.BeginModule("game");
-        L.BeginModule("uiBase");
-        com_game_uiBase_ViewLayersWrap.Register(L);
-        L.EndModule();
-        L.EndModule();
-        L.EndModule();
-        L.EndModule();
+            // A wrap's name is its Lua path with '_' between the tables (UnityEngine_UI_Dropdown_OptionData).
+            L.DoString(@"function find(t, name)
+                local v = rawget(t, name)
+                for i in name:gmatch('()_') do
+                    local sub = v == nil and rawget(t, name:sub(1, i - 1))
+                    v = type(sub) == 'table' and find(sub, name:sub(i + 1)) or v
+                end
+                return v
+            end");
+            Assert.Equal(new string[0], wraps.Where(w => (string)L.DoString("return type(find(_G, '" + w + "'))")[0] != "table").ToArray());
+            Assert.Equal(new string[0], constructors.Where(c => (string)L.DoString("return type(find(_G, '" + c + "')(function() end))")[0] != "userdata").ToArray());
+
+            L.DoString(@"function check(go)
+                local rich = UtilsForUI.AddComponent(go, 'LRichText')
+                rich.maxLineWidth = 120
+                local points = System.Collections.Generic.List_UnityEngine_Vector3.New()
+                points:Add(go.transform.localPosition)
+                local named = System.Action_UnityEngine_GameObject_int(function(o, n) named = o.name .. n end)
+                return rich.maxLineWidth, points.Count, tostring(DG.Tweening.Ease.OutQuad), DG.Tweening.Ease.OutQuad == DG.Tweening.Ease.InQuad,
+                    next(LanguageManager), TrackingAgent.__name, named
+            end");
+            object[] r = L.GetFunction("check").Call(go);
+            ((Action<GameObject, int>)r[6])(go, 7);
+
+            Assert.Equal(new object[] { 120.0, 1.0, "OutQuad", false, null, "TrackingServer", "bound7" }, r[..6].Append(L.DoString("return named")[0]));
+            Assert.Equal(120, go.GetComponent<Lui.LRichText>().maxLineWidth);
+        }
+        UnityEngine.Object.Destroy(go);
+        Engine.RunFrame();
     }
 
     [Fact]

@@ -8,9 +8,6 @@ using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Client;
-using GameBase.SingletonExt;
-using LuaInterface;
-using LuaSocket;
 using Microsoft.AspNetCore.Builder;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -58,34 +55,10 @@ public class NetTests : IDisposable
         GameDefine.UpdateResUrl = GameDefine.UpdateWorkNoticeDownloadUrl = GameDefine.ServerListUrl = GameDefine.TrackingServerUrl = null;
     }
 
-    /// <summary>
-    /// LuaScrManager's main state, once for the test run, with the types the scripts call here registered as LuaBinder
-    /// registers them. Until LuaBinder.Bind joins Init, the entry script stops at its first listener (GameEvent is not
-    /// bound yet): it runs again once the types are in.
-    /// </summary>
+    /// <summary>LuaScrManager's main state, with LuaBinder's types and the entry script's listeners, once for the test run.</summary>
     static void StartLua()
     {
-        if (LuaScrManager.Instance.GetMainState() != null) return;
-        try
-        {
-            LuaScrManager.Instance.Init();
-        }
-        catch (LuaException)
-        {
-        }
-        LuaState L = LuaScrManager.Instance.GetMainState();
-        LuaTests.Bind(L);
-        L.BeginModule(null);
-        L.RegType(typeof(ServerListManager));
-        L.RegType(typeof(LoginManager));
-        L.RegType(typeof(SingletonMonoBehaviour<CrossServerManager>), "SingletonMonoBehaviour_CrossServerManager");
-        CrossServerManagerWrap.Register(L);
-        L.BeginModule("LuaSocket");
-        L.RegType(typeof(ByteBuffer));
-        L.RegType(typeof(LuaSocketManager));
-        L.EndModule();
-        L.EndModule();
-        L.DoFile("main");
+        if (LuaScrManager.Instance.GetMainState() == null) LuaScrManager.Instance.Init();
     }
 
     internal static object[] Lua(string chunk) { return LuaScrManager.Instance.DoString(chunk); }

@@ -73,7 +73,7 @@ public class UpdateTests : IDisposable
         _start.AddComponent<GameStart>();
     }
 
-    void RunUntil(string shown) { RunUntil(() => _log.ToString().Contains(shown), shown); }
+    void RunUntil(string shown) { RunUntil(() => TestSetup.Read(_log).Contains(shown), shown); }
 
     void RunUntil(Func<bool> done, string what)
     {
@@ -104,7 +104,9 @@ public class UpdateTests : IDisposable
         Build("1.0.0", "1.0.1");
         string bundles = Path.Combine(TestSetup.App, "assets", "assetbundles");
         string[][] lines = File.ReadAllLines(Path.Combine(bundles, "filelist.txt")).Select(l => l.Split('\t')).ToArray();
-        Assert.Equal(new[] { "ajmdata", "assetbundles", "b.unity3d", "config/a.unity3d" }, lines.Select(l => ResURL.RemoveMd5(l[1])));
+        Assert.Equal(new[] { "Assembly-CSharp.unity3d", "GameCore.unity3d", "GameData.unity3d", "GameEvent.unity3d", "ajmdata", "assetbundles", "b.unity3d", "config/a.unity3d" },
+            lines.Select(l => ResURL.RemoveMd5(l[1])));
+        Assert.Equal(File.ReadAllBytes(typeof(LuaBinder).Assembly.Location), File.ReadAllBytes(Path.Combine(bundles, lines[0][1])));
         foreach (string[] line in lines)
         {
             byte[] data = File.ReadAllBytes(Path.Combine(bundles, line[1]));
@@ -112,8 +114,8 @@ public class UpdateTests : IDisposable
             Assert.Contains("_" + Convert.ToHexStringLower(MD5.HashData(data)), line[1]);
         }
         Assert.Equal(File.ReadAllText(Path.Combine(bundles, "filelist.txt")), File.ReadAllText(Path.Combine(bundles, "initfilelist.txt")));
-        Assert.Contains(lines[3][1], new WWW("jar:file://" + Path.Combine(bundles, lines[1][1]) + "!/AssetBundleManifest.json").text);
-        Assert.Equal("a", new WWW("jar:file://" + Path.Combine(bundles, lines[3][1]) + "!/a.txt").text);
+        Assert.Contains(lines[7][1], new WWW("jar:file://" + Path.Combine(bundles, lines[5][1]) + "!/AssetBundleManifest.json").text);
+        Assert.Equal("a", new WWW("jar:file://" + Path.Combine(bundles, lines[7][1]) + "!/a.txt").text);
 
         Assert.Equal(new[] { "assetbundles", "c.unity3d", "config/a.unity3d" }, Keys(Path.Combine(Remote, "1.0.1", "assetbundles")));
         Assert.Equal("1.0.1", new WWW("jar:file://" + Path.Combine(Remote, "GameClient.apk") + "!/assets/version.txt").text);
@@ -155,7 +157,7 @@ public class UpdateTests : IDisposable
         UpdateToEnter();
         Launch();
         RunUntil(EnterShown);
-        Assert.DoesNotContain("游戏需加载", _log.ToString());
+        Assert.DoesNotContain("游戏需加载", TestSetup.Read(_log));
 
         string changed = ResURL.GetABFullPath("config/a.unity3d", true, true), same = ResURL.GetABFullPath("b.unity3d", true, true);
         Assert.Equal("file:///" + ResURL.upgradeBundleUrl + ResURL.upgradeMd5Dic["config/a.unity3d"][1], changed);
@@ -164,7 +166,6 @@ public class UpdateTests : IDisposable
         Assert.Null(new WWW(same).error);
 
         Assert.True(Engine.Click(Panel + "NoticeView/BtnSure"));
-        RunUntil("[error] Asset Missing：GameData.unity3d");
         Assert.NotNull(_start.GetComponent<DllLoader>());
     }
 
@@ -206,10 +207,10 @@ public class UpdateTests : IDisposable
             + "{\"name\":\"Old\",\"content\":\"old\",\"apk_vsn\":\"1.0.0\"},{\"name\":\"N2\",\"content\":\"two\",\"apk_vsn\":\"2.0.0\"}]");
         Launch();
         RunUntil(ResReady);
-        Assert.Contains("/notice.txt?channel=", _log.ToString());
+        Assert.Contains("/notice.txt?channel=", TestSetup.Read(_log));
         List<NoticeInfoItem> items = (List<NoticeInfoItem>)typeof(UpdateWorkPanel2).GetField("list", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(UpdateWorkPanel2.Instance);
         Assert.Equal(new[] { "N1", "N2" }, items.Select(i => i.txtTitle.text));
-        Assert.Contains(Panel + "NoticeView/Content/NoticeItem(Clone)/ImgContent/TxtContent: one", _log.ToString());
+        Assert.Contains(Panel + "NoticeView/Content/NoticeItem(Clone)/ImgContent/TxtContent: one", TestSetup.Read(_log));
         Assert.Equal(new[] { 188f, 50f }, items.Select(i => i.layoutElement.preferredHeight));
 
         items[1].itemGo.name = "Second";
@@ -225,7 +226,7 @@ public class UpdateTests : IDisposable
         Launch();
         RunUntil(Panel + "MsgBox/TxtContent: <color=red>当前网络不可用，请检查是否连接了可用的WIFI或移动网络</color>");
         for (int i = 0; i < 10; i++) Engine.RunFrame();
-        Assert.DoesNotContain("remoteVersion", _log.ToString());
+        Assert.DoesNotContain("remoteVersion", TestSetup.Read(_log));
         Engine.SetNetwork(NetworkReachability.ReachableViaCarrierDataNetwork);
         RunUntil(ResReady);
     }
