@@ -47,7 +47,7 @@ public class LuaTests
                 points:Add(go.transform.localPosition)
                 local named = System.Action_UnityEngine_GameObject_int(function(o, n) named = o.name .. n end)
                 return rich.maxLineWidth, points.Count, tostring(DG.Tweening.Ease.OutQuad), DG.Tweening.Ease.OutQuad == DG.Tweening.Ease.InQuad,
-                    next(LanguageManager), TrackingAgent.__name, named
+                    next(AudioManager), TrackingAgent.__name, named
             end");
             object[] r = L.GetFunction("check").Call(go);
             ((Action<GameObject, int>)r[6])(go, 7);

@@ -2,7 +2,8 @@ using LuaInterface;
 
 // LuaBinder's wraps that the tree lacks. A type that exists is registered by reflection (LuaState.RegType: its public
 // methods, properties, fields and New), under the Lua name the wrap's name gives; a type that nothing defines and no
-// C# line calls is an empty table of that name.
+// C# line calls is an empty table of that name. Two classes that no C# line calls, kept for the scripts, stand under
+// the Lua names of their wraps: TrackingServer as TrackingAgent, Lang (the language table's texts) as LanguageManager.
 public class DebuggerWrap { public static void Register(LuaState L) { L.RegType(typeof(Debugger)); } }
 public class ReplaceOverlengthWithTextWrap { public static void Register(LuaState L) { L.RegType(typeof(ReplaceOverlengthWithText)); } }
 public class CSharpEventWrap { public static void Register(LuaState L) { L.RegType(typeof(CSharpEvent)); } }
@@ -17,7 +18,7 @@ public class SpriteManagerWrap { public static void Register(LuaState L) { L.Reg
 public class ServerListManagerWrap { public static void Register(LuaState L) { L.RegType(typeof(ServerListManager)); } }
 public class ElementListWrap { public static void Register(LuaState L) { L.RegType(typeof(ElementList)); } }
 public class vp_TimeUtilityWrap { public static void Register(LuaState L) { L.RegType(typeof(vp_TimeUtility)); } }
-public class LanguageManagerWrap { public static void Register(LuaState L) { L.BeginStaticLibs("LanguageManager"); L.EndStaticLibs(); } }
+public class LanguageManagerWrap { public static void Register(LuaState L) { L.RegType(typeof(Lang), "LanguageManager"); } }
 public class WordFilterWrap { public static void Register(LuaState L) { L.RegType(typeof(WordFilter)); } }
 public class DontDestoryOnLoadWrap { public static void Register(LuaState L) { L.RegType(typeof(DontDestoryOnLoad)); } }
 public class AudioManagerWrap { public static void Register(LuaState L) { L.BeginStaticLibs("AudioManager"); L.EndStaticLibs(); } }

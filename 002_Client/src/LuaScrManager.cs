@@ -40,7 +40,7 @@ public class LuaScrManager
     AssetBundle _bundle;
     readonly Dictionary<string, byte[]> _files = new Dictionary<string, byte[]>();
 
-    /// <summary>Creates the main state, opens the Lua bundle, runs the entry script, then calls LoadLuaFinishCallBack.</summary>
+    /// <summary>Creates the main state with LuaBinder's types, opens the Lua bundle, runs the entry script, then calls LoadLuaFinishCallBack.</summary>
     public void Init()
     {
         _mainState = new LuaState();
