@@ -186,14 +186,14 @@ namespace UnityEngine
         public static string graphicsDeviceName { get { return "none"; } }
     }
 
-    /// <summary>Writes to stdout; warnings, errors and exceptions carry a [warning], [error] or [exception] prefix.
-    /// Nothing is drawn and no debugger or console is attached, so lines, rays and breaks do nothing.</summary>
     /// <summary>Debug's log switch: while logEnabled is off, Debug writes nothing.</summary>
     public class Logger
     {
         public bool logEnabled = true;
     }
 
+    /// <summary>Writes to stdout; warnings, errors and exceptions carry a [warning], [error] or [exception] prefix.
+    /// Nothing is drawn and no debugger or console is attached, so lines, rays and breaks do nothing.</summary>
     public static class Debug
     {
         public static readonly Logger logger = new Logger();
