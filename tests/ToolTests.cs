@@ -130,11 +130,11 @@ public class ToolTests : IDisposable
         _net.Connect(_net._game.Port);
         TestClientExeCmd gm = _tools.AddComponent<TestClientExeCmd>();
         Engine.RunFrame();
-        Engine.SetField(gm, "Cmd", "\"showwd,12\\nlxlogopen,10.0.0.1,1\\nitem,100001,100000\"");
+        Engine.SetField(gm, "Cmd", "\"showwd,12\\nlxlogopen,127.0.0.1,1\\nitem,100001,100000\"");
         Engine.SetField(gm, "RunNow", "true");
         Engine.RunFrame();
         Assert.Contains("[lua] C2L_WINDOW_EVENT_SHOW_WINDOW 12", Log);
-        Assert.Contains("[lua] C2L_LX_LOG 10.0.0.1,1", Log);
+        Assert.Contains("[lua] C2L_LX_LOG 127.0.0.1,1", Log);
         _net.RunUntil("[game] m_client_exe_cmd_tos {\"cmd\":\"item,100001,100000\"}");
         Assert.False(gm.RunNow);
     }
