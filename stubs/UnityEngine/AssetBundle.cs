@@ -107,7 +107,7 @@ namespace UnityEngine
             using (JsonDocument doc = JsonDocument.Parse(data))
             {
                 JsonElement root = doc.RootElement, sprites;
-                assets.Add(new Texture2D(root.GetProperty("width").GetInt32(), root.GetProperty("height").GetInt32()) { name = name });
+                assets.Add(new Texture2D(root.GetProperty("width").GetInt32(), root.GetProperty("height").GetInt32(), TextureFormat.ARGB32, false) { name = name });
                 if (root.TryGetProperty("sprites", out sprites))
                 {
                     foreach (JsonProperty sprite in sprites.EnumerateObject())
@@ -139,6 +139,9 @@ namespace UnityEngine
         internal byte[] m_bytes;
 
         public byte[] bytes { get { return m_bytes; } }
-        public string text { get { return new StreamReader(new MemoryStream(m_bytes), Encoding.UTF8, true).ReadToEnd(); } }
+        public string text { get { return Decode(m_bytes); } }
+
+        /// <summary>UTF-8 text, its byte order mark (UTF-8 or another) read and left out.</summary>
+        internal static string Decode(byte[] bytes) { return new StreamReader(new MemoryStream(bytes), Encoding.UTF8, true).ReadToEnd(); }
     }
 }

@@ -1,6 +1,4 @@
 // Stand-in of the engine's built-in components and assets: Camera, Canvas, renderers, Material, Shader, textures, colliders, Sprite, Font (placeholders: nothing is drawn).
-using System.Collections.Generic;
-
 namespace UnityEngine.Rendering
 {
     public enum TextureDimension { Tex2D }
@@ -57,8 +55,6 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly Dictionary<string, float> m_floats = new Dictionary<string, float>();
-
         public Material() { }
 
         public Material(Shader shader) { this.shader = shader; }
@@ -66,7 +62,8 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public Texture mainTexture { get; set; }
 
-        public void SetFloat(string name, float value) { m_floats[name] = value; }
+        /// <summary>No shader reads it: nothing is drawn.</summary>
+        public void SetFloat(string name, float value) { }
     }
 
     /// <summary>Every shader is at hand: nothing is drawn.</summary>

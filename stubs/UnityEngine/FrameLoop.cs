@@ -6,31 +6,19 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public class YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator
+    public abstract class CustomYieldInstruction
     {
         /// <summary>The coroutine waits while this is true.</summary>
         public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal bool m_done;
     }
 
-    /// <summary>Waits for that many seconds of scaled game time.</summary>
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float m_Seconds;
-        public WaitForSeconds(float seconds) { m_Seconds = seconds; }
-    }
-
     /// <summary>Resumes after the frame is drawn, before destroyed objects go.</summary>
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForEndOfFrame { }
 
     public sealed class WaitWhile : CustomYieldInstruction
     {
@@ -39,15 +27,9 @@ namespace UnityEngine
         public override bool keepWaiting { get { return m_Predicate(); } }
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; protected set; }
-        public float progress { get; protected set; }
-    }
-
     /// <summary>
     /// One frame, in order: Start for behaviours not started yet, Update, coroutines (null, numbers,
-    /// WaitForSeconds, WaitWhile, WWW, AsyncOperation, Coroutine), LateUpdate, the stand-in renderer,
+    /// WaitWhile, WWW, Coroutine), LateUpdate, the stand-in renderer,
     /// coroutines waiting for the end of the frame, then the objects destroyed during the frame go.
     /// An exception in one message or coroutine is logged and the frame goes on.
     /// </summary>
@@ -274,17 +256,13 @@ namespace UnityEngine
             if (!more) r.handle.m_done = true;
             if (r.handle.m_done) return;
             r.wait = r.body.Current;
-            WaitForSeconds seconds = r.wait as WaitForSeconds;
-            if (seconds != null) r.until = Time.time + seconds.m_Seconds;
         }
 
         static bool Ready(Routine r)
         {
             object wait = r.wait;
             if (r.frame == Time.frameCount || wait is WaitForEndOfFrame) return false;
-            if (wait is WaitForSeconds) return Time.time >= r.until;
             if (wait is CustomYieldInstruction) return !((CustomYieldInstruction)wait).keepWaiting;
-            if (wait is AsyncOperation) return ((AsyncOperation)wait).isDone;
             if (wait is Coroutine) return ((Coroutine)wait).m_done;
             return true;
         }
@@ -328,9 +306,7 @@ namespace UnityEngine
                 s_toDestroy.Clear();
                 foreach (Object o in batch)
                 {
-                    GameObject go = o as GameObject;
-                    if (go != null) DestroyNow(go, true);
-                    else if (!(o is Transform)) DestroyNow((Component)o);
+                    if (!(o is Transform)) DestroyNow(o);
                 }
             }
         }

@@ -48,16 +48,7 @@ namespace UnityEngine
         public string error { get { return m_isDone ? m_error : null; } }
         public byte[] bytes { get { return m_isDone && m_bytes != null ? m_bytes : new byte[0]; } }
 
-        public string text
-        {
-            get
-            {
-                using (StreamReader reader = new StreamReader(new MemoryStream(bytes), System.Text.Encoding.UTF8, true))
-                {
-                    return reader.ReadToEnd();
-                }
-            }
-        }
+        public string text { get { return TextAsset.Decode(bytes); } }
 
         public Texture2D texture { get { return Texture2D.FromPng(bytes); } }
 

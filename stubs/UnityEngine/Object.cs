@@ -12,8 +12,6 @@ namespace UnityEngine
 
         public virtual string name { get { return m_name; } set { m_name = value ?? string.Empty; } }
 
-        public int GetInstanceID() { return m_instanceId; }
-
         static bool IsAlive(Object o) { return !ReferenceEquals(o, null) && !o.m_destroyed; }
 
         public static bool operator ==(Object x, Object y)
@@ -28,12 +26,7 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) { return IsAlive(o); }
 
-        public override bool Equals(object other)
-        {
-            Object o = other as Object;
-            if (o == null && other != null && !(other is Object)) return false;
-            return this == o;
-        }
+        public override bool Equals(object other) { return (other == null || other is Object) && this == (Object)other; }
 
         public override int GetHashCode() { return m_instanceId; }
 

@@ -33,8 +33,6 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         /// <summary>Blank placeholder art: a size and no pixels.</summary>
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.ARGB32, false) { }
-
         public Texture2D(int width, int height, TextureFormat format, bool mipChain)
         {
             this.width = width;
@@ -97,8 +95,6 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        public RenderTexture() { }
-
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
         {
             this.width = width;
@@ -111,7 +107,7 @@ namespace UnityEngine
 
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format)
         {
-            return new RenderTexture { width = width, height = height };
+            return new RenderTexture(width, height, depthBuffer, format);
         }
 
         public static void ReleaseTemporary(RenderTexture temp) { }

@@ -121,7 +121,7 @@ namespace UnityEngine.StandIn
 
         public static void Touch()
         {
-            Input.s_pendingTouches.Add(new UnityEngine.Touch { phase = TouchPhase.Began, position = new Vector2(Screen.width / 2f, Screen.height / 2f) });
+            Input.s_pendingTouches.Add(new UnityEngine.Touch { phase = TouchPhase.Began });
         }
 
         public static void SetNetwork(NetworkReachability reachability) { Application.internetReachability = reachability; }

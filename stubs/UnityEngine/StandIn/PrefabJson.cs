@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Text.Json;
 
 namespace UnityEngine.StandIn
@@ -30,19 +29,14 @@ namespace UnityEngine.StandIn
     /// component field the component of that type on it; { "bundle": name, "asset": name } names an asset of a
     /// loaded asset bundle instead (see AssetBundle). The result is an asset outside the scene;
     /// Object.Instantiate makes live copies. Resources keeps such prefabs as files named
-    /// &lt;path&gt;.prefab.json; Read takes the text or its UTF-8 bytes from anywhere.
+    /// &lt;path&gt;.prefab.json; Read takes its UTF-8 bytes from anywhere.
     /// </summary>
     public static class PrefabJson
     {
         public static GameObject Read(byte[] utf8)
         {
-            return Read(new StreamReader(new MemoryStream(utf8), Encoding.UTF8, true).ReadToEnd());
-        }
-
-        public static GameObject Read(string json)
-        {
             JsonDocumentOptions options = new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip };
-            using (JsonDocument doc = JsonDocument.Parse(json, options))
+            using (JsonDocument doc = JsonDocument.Parse(TextAsset.Decode(utf8), options))
             {
                 List<KeyValuePair<Component, JsonElement>> components = new List<KeyValuePair<Component, JsonElement>>();
                 GameObject root = Build(doc.RootElement, null, components);
