@@ -12,7 +12,8 @@ using UnityEngine.StandIn;
 /// <summary>
 /// Player APP_FOLDER PERSISTENT_FOLDER [FRAME_LIMIT]: APP_FOLDER is Application.dataPath (the unpacked app,
 /// or an app zip), PERSISTENT_FOLDER is Application.persistentDataPath. It puts GameStart on a new
-/// GameObject and runs 30 frames a second until Application.Quit, the frame limit or the end of stdin.
+/// GameObject and runs Application.targetFrameRate frames a second (30 while it is unset) until
+/// Application.Quit, the frame limit or the end of stdin.
 /// Commands on stdin, one a line, run before the next frame:
 ///   click PATH                       a pointer click on the object at PATH ("Root/Child")
 ///   key KEYCODE | touch              a key press / a touch during the next frame
@@ -25,7 +26,7 @@ using UnityEngine.StandIn;
 /// </summary>
 public static class Program
 {
-    const double FrameSeconds = 1.0 / 30;
+    const int DefaultFrameRate = 30;
 
     public static int Main(string[] args)
     {
@@ -52,6 +53,7 @@ public static class Program
 
         new GameObject("GameStart").AddComponent<GameStart>();
         Stopwatch clock = Stopwatch.StartNew();
+        double next = 0;
         bool quit = false;
         for (long frame = 0; frame < frameLimit && !quit && !Engine.QuitRequested; frame++)
         {
@@ -59,7 +61,8 @@ public static class Program
             while (commands.TryTake(out command)) quit |= Run(command.Trim());
             quit |= commands.IsCompleted;
             Engine.RunFrame();
-            int wait = (int)((frame + 1) * FrameSeconds * 1000 - clock.ElapsedMilliseconds);
+            next += 1000.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : DefaultFrameRate);
+            int wait = (int)(next - clock.ElapsedMilliseconds);
             if (wait > 0) Thread.Sleep(wait);
         }
         Engine.Shutdown();

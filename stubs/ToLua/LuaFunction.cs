@@ -60,13 +60,7 @@ namespace LuaInterface
         {
             KeraLua.Lua l = state.lua;
             l.RawGetInteger(LuaState.Registry, reference);
-            object[] items = new object[l.RawLen(-1)];
-            for (int i = 0; i < items.Length; i++)
-            {
-                l.RawGetInteger(-1, i + 1);
-                items[i] = ToLua.ToObject(l.Handle, -1);
-                l.Pop(1);
-            }
+            object[] items = (object[])ToLua.ChangeType(l.Handle, -1, typeof(object[]));
             l.Pop(1);
             return items;
         }

@@ -103,7 +103,7 @@ return err, wrap, newclass, setmetatable({}, {__mode = 'v'}), {}
             lua.LoadString(Boot, "=tolua");
             foreach (LuaCSFunction f in new LuaCSFunction[] { CallDelegate, Collect, ValueEquals, ObjectToString, Print })
             {
-                PushCFunction(lua, f);
+                PushCFunction(f);
             }
             if (lua.PCall(5, 5, 0) != LuaStatus.OK)
             {
@@ -130,19 +130,19 @@ return err, wrap, newclass, setmetatable({}, {__mode = 'v'}), {}
             }
         }
 
-        void PushCFunction(Lua l, LuaCSFunction func)
+        void PushCFunction(LuaCSFunction func)
         {
             functions.Add(func);
-            l.PushInteger(functions.Count - 1);
-            l.PushCClosure(dispatch, 1);
+            lua.PushInteger(functions.Count - 1);
+            lua.PushCClosure(dispatch, 1);
         }
 
         // Pushes func wrapped in the Lua trampoline that turns a returned exception into a Lua error.
-        void PushFunction(Lua l, LuaCSFunction func)
+        void PushFunction(LuaCSFunction func)
         {
-            l.RawGetInteger(Registry, wrapRef);
-            PushCFunction(l, func);
-            l.PCall(1, 1, 0);
+            lua.RawGetInteger(Registry, wrapRef);
+            PushCFunction(func);
+            lua.PCall(1, 1, 0);
         }
 
         public void BeginModule(string name)
@@ -185,7 +185,7 @@ return err, wrap, newclass, setmetatable({}, {__mode = 'v'}), {}
         public void RegFunction(string name, LuaCSFunction func)
         {
             lua.PushString(name);
-            PushFunction(lua, func);
+            PushFunction(func);
             lua.RawSet(-3);
         }
 
@@ -527,23 +527,13 @@ return err, wrap, newclass, setmetatable({}, {__mode = 'v'}), {}
         }
 
         /// <summary>
-        /// The function at a global name (dots walk into tables), or null when there is none.
+        /// The function at a global name, or null when there is none.
         /// </summary>
         public LuaFunction GetFunction(string name, bool beLogMiss = true)
         {
-            int top = lua.GetTop();
-            lua.PushGlobalTable();
-            foreach (string key in name.Split('.'))
-            {
-                if (lua.Type(-1) != LuaType.Table)
-                {
-                    break;
-                }
-                lua.PushString(key);
-                lua.RawGet(-2);
-            }
+            lua.GetGlobal(name);
             LuaFunction func = ToLua.ToLuaFunction(handle, -1);
-            lua.SetTop(top);
+            lua.Pop(1);
             if (func == null && beLogMiss)
             {
                 Debugger.Log("Lua function {0} not exists", name);
