@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using GameBase.SingletonExt;
 using LuaInterface;
 using UnityEngine;
 
@@ -9,24 +10,10 @@ using UnityEngine;
 /// TextAsset a script named after its file; DoFile finds a script by the file name of its module path, so
 /// "network/protobuffer/proto_md5" reads proto_md5.lua.
 /// </summary>
-public class LuaScrManager
+public class LuaScrManager : Singleton<LuaScrManager>
 {
     const string LUA_BUNDLE = "lua/lua.unity3d";
     const string ENTRY_SCRIPT = "main";
-
-    static LuaScrManager s_instance;
-
-    public static LuaScrManager Instance
-    {
-        get
-        {
-            if (s_instance == null)
-            {
-                s_instance = new LuaScrManager();
-            }
-            return s_instance;
-        }
-    }
 
     public static LuaScrManager GetInstance()
     {

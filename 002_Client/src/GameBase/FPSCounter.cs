@@ -2,24 +2,8 @@ using UnityEngine;
 
 namespace GameBase.FPSExt
 {
-    /// <summary>The GM tools' frame counter: the frames of each second of unscaled time.</summary>
+    /// <summary>The frame counter DriveWithLua adds; no code reads a frame rate from it, so it keeps none.</summary>
     public class FPSCounter : MonoBehaviour
     {
-        public float fps;
-
-        int _frames;
-        float _since;
-
-        void Update()
-        {
-            _frames++;
-            _since += Time.unscaledDeltaTime;
-            if (_since >= 1f)
-            {
-                fps = _frames / _since;
-                _frames = 0;
-                _since = 0f;
-            }
-        }
     }
 }
