@@ -7,21 +7,17 @@ using UnityEngine.StandIn;
 using Xunit;
 
 /// <summary>Alerts loaded from the Dialog bundle of the app that the build step packs, on the UI root as the game makes it.</summary>
-public class AlertTests : IDisposable
+public class AlertTests : ConsoleLogTests
 {
-    readonly StringWriter _log = new StringWriter();
-    readonly TextWriter _stdout = Console.Out;
-
     public AlertTests()
     {
         TestSetup.BuildGame();
-        Console.SetOut(_log);
         InitUIRoot(_log);
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        Console.SetOut(_stdout);
+        base.Dispose();
         TestSetup.ClearLists();
     }
 
@@ -51,8 +47,8 @@ public class AlertTests : IDisposable
     {
         LuaExtendLib.ExitApp();
         string dialog = WaitForAlert("是否退出游戏？", _log);
-        Assert.Contains("[screen] " + dialog + "/BtnOk/TxtOk: 确定", TestSetup.Read(_log));
-        Assert.Contains("[screen] " + dialog + "/BtnCancel/TxtCancel: 取消", TestSetup.Read(_log));
+        Assert.Contains("[screen] " + dialog + "/BtnOk/TxtOk: 确定", Log);
+        Assert.Contains("[screen] " + dialog + "/BtnCancel/TxtCancel: 取消", Log);
         Assert.Equal(1, ResourceManager.Instance.GetAssetReferencedCount(Prefab, Alert.PrefabPath));
 
         Assert.True(Engine.Click(dialog + "/BtnOk"));
@@ -68,7 +64,7 @@ public class AlertTests : IDisposable
         object ok = null, cancel = null;
         Alert.Show("two", p => ok = p, p => cancel = p, "okParam", "cancelParam", "Yes", "No");
         string dialog = WaitForAlert("two", _log);
-        Assert.Contains("[screen] " + dialog + "/BtnCancel/TxtCancel: No", TestSetup.Read(_log));
+        Assert.Contains("[screen] " + dialog + "/BtnCancel/TxtCancel: No", Log);
         Engine.Click(dialog + "/BtnCancel");
         Engine.RunFrame();
         Assert.Equal(new object[] { null, "cancelParam" }, new[] { ok, cancel });
@@ -87,7 +83,7 @@ public class AlertTests : IDisposable
         object ok = null;
         Alert.ShowSingleBtn("single", p => ok = p, null, 7);
         string dialog = WaitForAlert("single", _log);
-        Assert.Contains("[screen] " + dialog + "/BtnOk/TxtOk: 确定", TestSetup.Read(_log));
+        Assert.Contains("[screen] " + dialog + "/BtnOk/TxtOk: 确定", Log);
         Assert.False(Engine.Find(dialog + "/BtnCancel").activeSelf);
         Assert.Same(ViewTree.SysAlertCanvas, Engine.Find(dialog).transform.parent.gameObject);
         Engine.Click(dialog + "/BtnOk");
@@ -96,8 +92,8 @@ public class AlertTests : IDisposable
 
         Alert.ShowSysAlertSingle("system", p => ok = "sys", "Retry");
         WaitForAlert("system", _log);
-        Assert.Contains("[screen] " + dialog + "/BtnOk/TxtOk: Retry", TestSetup.Read(_log));
-        Assert.DoesNotContain(dialog + "/BtnCancel/TxtCancel", TestSetup.Read(_log));
+        Assert.Contains("[screen] " + dialog + "/BtnOk/TxtOk: Retry", Log);
+        Assert.DoesNotContain(dialog + "/BtnCancel/TxtCancel", Log);
         Engine.Click(dialog + "/BtnOk");
         Assert.Equal("sys", ok);
     }

@@ -15,19 +15,16 @@ using Xunit;
 /// The loader, sprites, textures and configs on the app that the build step packs from the game's own source assets
 /// into the test run's app folder, with the checksum lists read as the launcher reads them.
 /// </summary>
-public class AssetTests : IDisposable
+public class AssetTests : ConsoleLogTests
 {
     const string Dialog = "Prefab/UI/Popup/Dialog", Font = "Font/SysFont/MainFont", Texture = "UI/RenderTexture";
     static bool s_configsLoaded;
-    readonly StringWriter _log = new StringWriter();
-    readonly TextWriter _stdout = Console.Out;
 
     static ResourceManager Loader { get { return ResourceManager.Instance; } }
 
     public AssetTests()
     {
         TestSetup.BuildGame();
-        Console.SetOut(_log);
         if (s_configsLoaded) return;
         ConfigImporter.platform = "Android";
         ConfigImporter importer = new GameObject("Configs").AddComponent<ConfigImporter>();
@@ -36,13 +33,11 @@ public class AssetTests : IDisposable
         RunUntil(() => s_configsLoaded, "configs");
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        Console.SetOut(_stdout);
+        base.Dispose();
         TestSetup.ClearLists();
     }
-
-    void RunUntil(Func<bool> done, string what) { TestSetup.RunUntil(done, what, _log); }
 
     sealed class Recorder : IDownloadNotify
     {
@@ -106,7 +101,7 @@ public class AssetTests : IDisposable
     public void AnUnknownAssetIsLoggedAndOneListedButNotDownloadedCallsBackWithNothing()
     {
         Assert.Throws<ArgumentOutOfRangeException>(() => Loader.LoadAsset<GameObject>(AssetType.UIPrefab, "Prefab/UI/Nope", null));
-        Assert.Contains("[error] Asset Missing：prefab/ui/nope.unity3d", TestSetup.Read(_log));
+        Assert.Contains("[error] Asset Missing：prefab/ui/nope.unity3d", Log);
 
         ResURL.upgradeMd5Dic["prefab/ui/later.unity3d"] = new[] { "prefab/ui/later.unity3d", "prefab/ui/later_0.unity3d", "1" };
         bool called = false;
@@ -114,7 +109,7 @@ public class AssetTests : IDisposable
         Loader.LoadAsset<GameObject>(AssetType.UIPrefab, "Prefab/UI/Later", o => { loaded = o; called = true; });
         RunUntil(() => called, "the callback");
         Assert.Null(loaded);
-        Assert.Contains("[error] Asset load failed: " + ResURL.upgradeBundleUrl + "prefab/ui/later_0.unity3d", TestSetup.Read(_log));
+        Assert.Contains("[error] Asset load failed: " + ResURL.upgradeBundleUrl + "prefab/ui/later_0.unity3d", Log);
         Assert.Equal(LoadState.Unload, Loader.GetAssetLoadState(AssetType.UIPrefab, "Prefab/UI/Later"));
     }
 
@@ -241,6 +236,6 @@ public class AssetTests : IDisposable
         Assert.Null(words[3]);
         Assert.False(words.ContainsKey(3));
         Assert.Empty(new ConfigSerCsv<ConfigSerDataIcon>("NoTable", true));
-        Assert.Contains("[error] Config table missing: NoTable", TestSetup.Read(_log));
+        Assert.Contains("[error] Config table missing: NoTable", Log);
     }
 }

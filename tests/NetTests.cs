@@ -18,11 +18,9 @@ using Xunit;
 /// state as the game's scripts would call them, against the update and game server stand-ins on free ports, or against
 /// a bare peer that the test drives frame by frame. The entry script's listeners print what reaches Lua.
 /// </summary>
-public class NetTests : IDisposable
+public class NetTests : ConsoleLogTests
 {
     internal static readonly WebApplication Web = Servers.StartUpdateServer(Path.Combine(TestSetup.Root, "remote"), 0);
-    readonly StringWriter _log = new StringWriter();
-    readonly TextWriter _stdout = Console.Out;
     internal readonly GameServer _game = new GameServer(0);
     readonly GameObject _root = new GameObject("DriveWithLua");
 
@@ -33,7 +31,6 @@ public class NetTests : IDisposable
         config.Load(File.ReadAllText(Path.Combine(TestSetup.App, "assets", "game.txt")));
         config.Analyze();
         CheckDefineInitializer.SetDefines(config);
-        Console.SetOut(_log);
         AlertTests.InitUIRoot(_log);
         StartLua();
         GameObject socket = new GameObject("ClientSocket");
@@ -45,9 +42,9 @@ public class NetTests : IDisposable
         Engine.RunFrame();
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        Console.SetOut(_stdout);
+        base.Dispose();
         UnityEngine.Object.Destroy(_root);
         Engine.RunFrame();
         _game.Dispose();
@@ -62,12 +59,6 @@ public class NetTests : IDisposable
     }
 
     internal static object[] Lua(string chunk) { return LuaScrManager.Instance.DoString(chunk); }
-
-    internal void RunUntil(Func<bool> done, string what) { TestSetup.RunUntil(done, what, _log); }
-
-    internal void RunUntil(string shown) { RunUntil(() => Log.Contains(shown), shown); }
-
-    internal string Log { get { return TestSetup.Read(_log); } }
 
     int Count(string text) { return Regex.Matches(Log, Regex.Escape(text)).Count; }
 

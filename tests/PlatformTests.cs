@@ -160,14 +160,16 @@ public class PlatformTests
         }
     }
 
+    /// <summary>A pay request with every field that PlatformSDK.Pay reads.</summary>
+    internal static readonly string Order = ("{'orderId':'o1','productId':'p1','productName':'gems','productCount':'1','payMoney':'6','serverId':'1',"
+        + "'serverName':'s1','roleId':'r1','roleName':'hero','rate':'10','paymentDesc':'d','notifyUrl':'','appleProductId':'','currencyCode':'CNY'}").Replace('\'', '"');
+
     [Fact]
     public void PayRequestsReadTheOrderLoginCallbacksKeepTheTokenAndThePlatformLoginFollowsItsSetting()
     {
-        string order = "{'orderId':'o1','productId':'p1','productName':'gems','productCount':'1','payMoney':'6','serverId':'1',"
-            + "'serverName':'s1','roleId':'r1','roleName':'hero','rate':'10','paymentDesc':'d','notifyUrl':'','appleProductId':'','currencyCode':'CNY'}";
         PlatformSDK sdk = new PlatformSDK();
 
-        sdk.Pay(order.Replace('\'', '"'));
+        sdk.Pay(Order);
         Assert.Throws<KeyNotFoundException>(() => sdk.Pay("{\"orderId\":\"o1\"}"));
 
         PlatformSDKCB cb = new PlatformSDKCB();

@@ -23,8 +23,7 @@ public class ResURLTests
         }
         finally
         {
-            ResURL.localMd5Dic.Clear();
-            ResURL.upgradeMd5Dic.Clear();
+            TestSetup.ClearLists();
         }
     }
 

@@ -14,7 +14,7 @@ using UnityEngine.StandIn;
 using Xunit;
 
 /// <summary>The launcher's start, the launcher's hand-over in the player, and DriveWithLua's chain on the app the build step packs.</summary>
-public class StartTests
+public class StartTests : ConsoleLogTests
 {
     [Fact]
     public void LauncherStartOpensTheUpdatePanelInItsLoadingState()
@@ -23,21 +23,11 @@ public class StartTests
         File.WriteAllText(Path.Combine(assets, "version.txt"), "1.2.3\n");
         File.WriteAllText(Path.Combine(assets, "game.txt"), "IsOpenUpdate = 1\nUpdateWorkNoticeDownloadUrl = file:///no/notice\n");
         const string tip = "[screen] UpdateWorkPanel2(Clone)/LoadingBox/TxtSlider: 正在初始化游戏";
-        StringWriter screen = new StringWriter();
-        TextWriter stdout = Console.Out;
-        Console.SetOut(screen);
         GameObject start = new GameObject("GameStart");
-        try
-        {
-            start.AddComponent<GameStart>();
-            for (int i = 0; i < 20 && !screen.ToString().Contains(tip); i++) Engine.RunFrame();
-        }
-        finally
-        {
-            Console.SetOut(stdout);
-        }
+        start.AddComponent<GameStart>();
+        for (int i = 0; i < 20 && !Log.Contains(tip); i++) Engine.RunFrame();
 
-        Assert.Contains(tip, screen.ToString());
+        Assert.Contains(tip, Log);
         Assert.Equal("1.2.3", VersionManager.localVersion.ToString());
         Assert.Same(VersionManager.localVersion, VersionManager.curVersion);
         Assert.Equal(1, GameDefine.IsOpenUpdate);
@@ -54,14 +44,11 @@ public class StartTests
     {
         TestSetup.BuildGame();
         GameDefine.IsOpenLog = true;
-        StringWriter log = new StringWriter();
-        TextWriter stdout = Console.Out;
-        Console.SetOut(log);
         GameObject game = new GameObject("DriveWithLua");
         try
         {
             game.AddComponent<DriveWithLua>();
-            TestSetup.RunUntil(() => TestSetup.Read(log).Contains("[lua] C2L_WINDOW_EVENT_SHOW_WINDOW 10001"), "the login panel", log);
+            RunUntil("[lua] C2L_WINDOW_EVENT_SHOW_WINDOW 10001");
             Assert.Null(Engine.Find("UpdateWorkPanel2(Clone)"));
             Assert.Equal("MainFont", LRichText.DefaultFont.name);
             Assert.NotNull(LRichText.SetSpriteAction);
@@ -74,15 +61,14 @@ public class StartTests
             Assert.True(Util.EnableProto && Debugger.useLog && GameLogManager.Instance.IsEnableLog);
 
             Engine.PressKey(KeyCode.Escape);
-            Engine.Click(AlertTests.WaitForAlert("是否退出游戏？", log) + "/BtnCancel");
+            Engine.Click(AlertTests.WaitForAlert("是否退出游戏？", _log) + "/BtnCancel");
             Engine.Touch();
-            TestSetup.RunUntil(() => TestSetup.Read(log).Contains("[lua] C2L_TOUCH_EVENT"), "the touch", log);
+            RunUntil("[lua] C2L_TOUCH_EVENT");
             game.SendMessage("OnApplicationQuit");
-            Assert.Contains("[lua] C2L_APPLICATION_QUIT", TestSetup.Read(log));
+            Assert.Contains("[lua] C2L_APPLICATION_QUIT", Log);
         }
         finally
         {
-            Console.SetOut(stdout);
             // The parts go; DriveWithLua stays, still, with LuaScrManager's main state that other tests use.
             foreach (Component part in game.GetComponentsInChildren<Component>(true))
             {

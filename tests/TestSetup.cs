@@ -47,10 +47,10 @@ internal static class TestSetup
         ResURL.initLocalMd5List.Clear();
     }
 
-    /// <summary>Runs frames until done, for at most the given seconds; log is shown when it fails.</summary>
-    internal static void RunUntil(Func<bool> done, string what, StringWriter log, int seconds = 10)
+    /// <summary>Runs frames until done, for at most ten seconds; log is shown when it fails.</summary>
+    internal static void RunUntil(Func<bool> done, string what, StringWriter log)
     {
-        for (DateTime end = DateTime.Now.AddSeconds(seconds); !done(); Thread.Sleep(1))
+        for (DateTime end = DateTime.Now.AddSeconds(10); !done(); Thread.Sleep(1))
         {
             Assert.True(DateTime.Now < end, "never reached: " + what + "\n" + Read(log));
             Engine.RunFrame();
@@ -65,4 +65,30 @@ internal static class TestSetup
             return log.ToString();
         }
     }
+}
+
+/// <summary>
+/// Base of the test classes that read what the game writes: Console.Out goes to _log from the constructor until Dispose,
+/// and Log is its text.
+/// </summary>
+public abstract class ConsoleLogTests : IDisposable
+{
+    protected readonly StringWriter _log = new StringWriter();
+    readonly TextWriter _stdout = Console.Out;
+
+    protected ConsoleLogTests()
+    {
+        Console.SetOut(_log);
+    }
+
+    public virtual void Dispose()
+    {
+        Console.SetOut(_stdout);
+    }
+
+    internal string Log { get { return TestSetup.Read(_log); } }
+
+    internal void RunUntil(Func<bool> done, string what) { TestSetup.RunUntil(done, what, _log); }
+
+    internal void RunUntil(string shown) { RunUntil(() => Log.Contains(shown), shown); }
 }

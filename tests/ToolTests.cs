@@ -103,9 +103,7 @@ public class ToolTests : IDisposable
     {
         SDK.isLogin = true;
         Assert.Throws<LuaException>(() => Lua("SDKHandler.Instance:Pay('{}')"));
-        Lua("SDKHandler.Instance:Pay('{\"orderId\":\"o1\",\"productId\":\"p1\",\"productName\":\"gems\",\"productCount\":\"1\",\"payMoney\":\"6\","
-            + "\"serverId\":\"1\",\"serverName\":\"s1\",\"roleId\":\"r1\",\"roleName\":\"hero\",\"rate\":\"10\",\"paymentDesc\":\"d\",\"notifyUrl\":\"\","
-            + "\"appleProductId\":\"\",\"currencyCode\":\"CNY\"}')");
+        Lua("SDKHandler.Instance:Pay('" + PlatformTests.Order + "')");
         Send("payCallback", "{\"resultCode\":8}");
         Assert.Contains("SDK_Unity pay fail", Log);
         Assert.DoesNotContain("pay success", Log);

@@ -129,7 +129,7 @@ public class TweenTests
     {
         RectTransform moved = new GameObject("ToolMoved").AddComponent<RectTransform>(), stopped = new GameObject("ToolStopped").AddComponent<RectTransform>();
         UnityEngine.UI.Image faded = new GameObject("ToolFaded").AddComponent<UnityEngine.UI.Image>();
-        using (LuaInterface.LuaState L = UITests.NewState())
+        using (LuaInterface.LuaState L = LuaTests.NewState())
         {
             object[] started = L.DoString(@"log = {}
                 local T, Linear = com.game.TweenTool.DoTweenTools, DG.Tweening.Ease.Linear

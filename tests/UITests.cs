@@ -1,5 +1,4 @@
 using System.Threading;
-using DG.Tweening;
 using LuaInterface;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -8,38 +7,6 @@ using Xunit;
 
 public class UITests
 {
-    /// <summary>LuaTests' state with the UI's wraps, and RegType for the UI types LuaBinder names whose wraps are missing.</summary>
-    internal static LuaState NewState()
-    {
-        LuaState L = LuaTests.NewState();
-        L.BeginModule(null);
-        L.RegType(typeof(UGUIEventHandler));
-        L.RegType(typeof(PressButton));
-        UIEffectWrap.Register(L);
-        UtilsForUIWrap.Register(L);
-        L.BeginModule("UGUIExtend");
-        UGUIExtend_UGUIEventTypeWrap.Register(L);
-        L.EndModule();
-        L.BeginModule("DG");
-        L.BeginModule("Tweening");
-        L.RegType(typeof(Ease));
-        DG_Tweening_SequenceWrap.Register(L);
-        L.EndModule();
-        L.EndModule();
-        L.BeginModule("com");
-        L.BeginModule("game");
-        L.BeginModule("TweenTool");
-        L.RegType(typeof(com.game.TweenTool.DoTweenTools));
-        L.EndModule();
-        L.BeginModule("uiBase");
-        com_game_uiBase_ViewTreeWrap.Register(L);
-        L.EndModule();
-        L.EndModule();
-        L.EndModule();
-        L.EndModule();
-        return L;
-    }
-
     static void Wait(float seconds)
     {
         Thread.Sleep((int)(seconds * 1000));
@@ -51,7 +18,7 @@ public class UITests
     {
         GameObject button = new GameObject("LuaButton");
         button.AddComponent<Button>();
-        using (LuaState L = NewState())
+        using (LuaState L = LuaTests.NewState())
         {
             L.DoString(@"clicks, downs = 0, 0
                 function onClick(go, data) clicks = clicks + 1; clicked = go.name end
@@ -81,7 +48,7 @@ public class UITests
     public void ButtonClickListenersRunHeadFirstAndRemovingOneTwiceIsHarmless()
     {
         Button button = new GameObject("OrderedButton").AddComponent<Button>();
-        using (LuaState L = NewState())
+        using (LuaState L = LuaTests.NewState())
         {
             L.DoString(@"log = ''
                 function a() log = log .. 'a' end
@@ -104,7 +71,7 @@ public class UITests
     public void AUIEffectPlaysForItsDurationThenCallsItsFinishFunctionsAndAStoppedOneDoesNot()
     {
         UIEffect effect = new GameObject("LevelUpEffect").AddComponent<UIEffect>();
-        using (LuaState L = NewState())
+        using (LuaState L = LuaTests.NewState())
         {
             L.DoString(@"finished = 0
                 function play(effect)
@@ -137,7 +104,7 @@ public class UITests
     public void APressButtonFiresOnceOnAShortPressAndRepeatsWhileHeldUntilItsListenerIsRemoved()
     {
         PressButton press = new GameObject("PressButton").AddComponent<PressButton>();
-        using (LuaState L = NewState())
+        using (LuaState L = LuaTests.NewState())
         {
             L.DoString(@"presses = 0
                 function listen(press) remove = press:AddListener(function() presses = presses + 1 end, 0.2, 0.05) end");
@@ -168,7 +135,7 @@ public class UITests
         root.AddComponent<RectTransform>().sizeDelta = new Vector2(1334, 750);
         root.layer = 5;
         new GameObject("UICamera").AddComponent<Camera>().transform.SetParent(root.transform);
-        using (LuaState L = NewState())
+        using (LuaState L = LuaTests.NewState())
         {
             L.DoString(@"function onShow(id) shown = id end
                 GameEvent.CSharpDispatcher.AddEventListener(CSharpEvent.C2L_WINDOW_EVENT_SHOW_WINDOW, GameEvent.EventCallback(onShow))
@@ -208,7 +175,7 @@ public class UITests
         child.AddComponent<Image>();
         child.transform.SetParent(root.transform);
         child.transform.localPosition = new Vector3(5, 5, 0);
-        using (LuaState L = NewState())
+        using (LuaState L = LuaTests.NewState())
         {
             object[] r = L.DoString(@"return function(root)
                     local U = UtilsForUI

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
-using System.Threading;
 using GameUpdate;
 using Microsoft.AspNetCore.Builder;
 using UnityEngine;
@@ -15,15 +14,13 @@ using Xunit;
 /// The launcher from GameStart on the app that the build step writes into the test run's app folder, against the
 /// update server stand-in on a free port. Sources: Config/a.txt and b.txt; the remote changes Config/a.txt and adds c.txt.
 /// </summary>
-public class UpdateTests : IDisposable
+public class UpdateTests : ConsoleLogTests
 {
     const string Panel = "UpdateWorkPanel2(Clone)/", Confirm = Panel + "MsgBox/BtnConfirm", EnterShown = Panel + "NoticeView/BtnSure/TxtSure: 进入游戏";
     const string ResReady = Panel + "MsgBox/TxtContent: <color=#2C2217>游戏需加载<color=red>0.0MB</color>的资源档";
     static readonly string Remote = Path.Combine(TestSetup.Root, "remote");
-    static readonly WebApplication Server = Servers.StartUpdateServer(Remote, 0);
+    static readonly WebApplication Server = NetTests.Web;
 
-    readonly StringWriter _log = new StringWriter();
-    readonly TextWriter _stdout = Console.Out;
     GameObject _start;
 
     public UpdateTests()
@@ -33,19 +30,17 @@ public class UpdateTests : IDisposable
         Write("changed/Config/a.txt", "a2");
         Write("changed/c.txt", "c");
         if (Directory.Exists(ResURL.upgradeResUrl)) Directory.Delete(ResURL.upgradeResUrl, true);
-        Console.SetOut(_log);
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        Console.SetOut(_stdout);
+        base.Dispose();
         Engine.SetNetwork(NetworkReachability.ReachableViaLocalAreaNetwork);
         UpdateWorkPanel2.Close();
         UnityEngine.Object.Destroy(_start);
         Engine.RunFrame();
         GameDefine.UpdateResUrl = GameDefine.UpdateWorkNoticeDownloadUrl = null;
-        ResURL.localMd5Dic.Clear();
-        ResURL.upgradeMd5Dic.Clear();
+        TestSetup.ClearLists();
     }
 
     static void Write(string path, string text)
@@ -66,22 +61,10 @@ public class UpdateTests : IDisposable
         UpdateWorkPanel2.Close();
         UnityEngine.Object.Destroy(_start);
         Engine.RunFrame();
-        ResURL.localMd5Dic.Clear();
-        ResURL.upgradeMd5Dic.Clear();
+        TestSetup.ClearLists();
         _log.GetStringBuilder().Clear();
         _start = new GameObject("GameStart");
         _start.AddComponent<GameStart>();
-    }
-
-    void RunUntil(string shown) { RunUntil(() => TestSetup.Read(_log).Contains(shown), shown); }
-
-    void RunUntil(Func<bool> done, string what)
-    {
-        for (DateTime end = DateTime.Now.AddSeconds(10); !done(); Thread.Sleep(1))
-        {
-            Assert.True(DateTime.Now < end, "never reached: " + what + "\n" + _log);
-            Engine.RunFrame();
-        }
     }
 
     void UpdateToEnter()
@@ -157,7 +140,7 @@ public class UpdateTests : IDisposable
         UpdateToEnter();
         Launch();
         RunUntil(EnterShown);
-        Assert.DoesNotContain("游戏需加载", TestSetup.Read(_log));
+        Assert.DoesNotContain("游戏需加载", Log);
 
         string changed = ResURL.GetABFullPath("config/a.unity3d", true, true), same = ResURL.GetABFullPath("b.unity3d", true, true);
         Assert.Equal("file:///" + ResURL.upgradeBundleUrl + ResURL.upgradeMd5Dic["config/a.unity3d"][1], changed);
@@ -207,10 +190,10 @@ public class UpdateTests : IDisposable
             + "{\"name\":\"Old\",\"content\":\"old\",\"apk_vsn\":\"1.0.0\"},{\"name\":\"N2\",\"content\":\"two\",\"apk_vsn\":\"2.0.0\"}]");
         Launch();
         RunUntil(ResReady);
-        Assert.Contains("/notice.txt?channel=", TestSetup.Read(_log));
+        Assert.Contains("/notice.txt?channel=", Log);
         List<NoticeInfoItem> items = (List<NoticeInfoItem>)typeof(UpdateWorkPanel2).GetField("list", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(UpdateWorkPanel2.Instance);
         Assert.Equal(new[] { "N1", "N2" }, items.Select(i => i.txtTitle.text));
-        Assert.Contains(Panel + "NoticeView/Content/NoticeItem(Clone)/ImgContent/TxtContent: one", TestSetup.Read(_log));
+        Assert.Contains(Panel + "NoticeView/Content/NoticeItem(Clone)/ImgContent/TxtContent: one", Log);
         Assert.Equal(new[] { 188f, 50f }, items.Select(i => i.layoutElement.preferredHeight));
 
         items[1].itemGo.name = "Second";
@@ -226,7 +209,7 @@ public class UpdateTests : IDisposable
         Launch();
         RunUntil(Panel + "MsgBox/TxtContent: <color=red>当前网络不可用，请检查是否连接了可用的WIFI或移动网络</color>");
         for (int i = 0; i < 10; i++) Engine.RunFrame();
-        Assert.DoesNotContain("remoteVersion", TestSetup.Read(_log));
+        Assert.DoesNotContain("remoteVersion", Log);
         Engine.SetNetwork(NetworkReachability.ReachableViaCarrierDataNetwork);
         RunUntil(ResReady);
     }

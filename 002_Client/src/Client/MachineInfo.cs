@@ -23,7 +23,7 @@ namespace Client
         public static string Udid { get { return Native.GetUdid(); } }
         public static string MacAddr { get { return Native.GetMacAddress(); } }
         public static string ClientVersion { get { return System.Convert.ToString(VersionManager.curVersion); } }
-        public static string SdkVersion { get { return string.Empty; } }
+        public static string SdkVersion { get { return SDKHandler.Instance.GetSdkVersion(); } }
         public static string Cpu { get { return SystemInfo.processorType; } }
         public static string TotalMem { get { return SystemInfo.systemMemorySize.ToString(); } }
         public static string FreeMem { get { return Native.GetSystemAvaialbeMemorySize(); } }

@@ -83,7 +83,7 @@ namespace Client
                 int available = _socket.Available;
                 if (available == 0)
                 {
-                    if (_socket.Poll(0, SelectMode.SelectRead) && _socket.Available == 0)
+                    if (!IsSocketConnected())
                     {
                         Log.Debug("Socket closed by the server");
                         Close();
