@@ -12,13 +12,22 @@ namespace UnityEngine
         public abstract bool keepWaiting { get; }
     }
 
-    public sealed class Coroutine
+    public class YieldInstruction { }
+
+    public sealed class Coroutine : YieldInstruction
     {
         internal bool m_done;
     }
 
+    /// <summary>Waits for that many seconds of scaled game time.</summary>
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float m_Seconds;
+        public WaitForSeconds(float seconds) { m_Seconds = seconds; }
+    }
+
     /// <summary>Resumes after the frame is drawn, before destroyed objects go.</summary>
-    public sealed class WaitForEndOfFrame { }
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     public sealed class WaitWhile : CustomYieldInstruction
     {
@@ -27,9 +36,15 @@ namespace UnityEngine
         public override bool keepWaiting { get { return m_Predicate(); } }
     }
 
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; protected set; }
+        public float progress { get; protected set; }
+    }
+
     /// <summary>
     /// One frame, in order: Start for behaviours not started yet, Update, coroutines (null, numbers,
-    /// WaitWhile, WWW, Coroutine), LateUpdate, the stand-in renderer,
+    /// WaitForSeconds, WaitWhile, WWW, AsyncOperation, Coroutine), LateUpdate, the stand-in renderer,
     /// coroutines waiting for the end of the frame, then the objects destroyed during the frame go.
     /// An exception in one message or coroutine is logged and the frame goes on.
     /// </summary>
@@ -256,13 +271,17 @@ namespace UnityEngine
             if (!more) r.handle.m_done = true;
             if (r.handle.m_done) return;
             r.wait = r.body.Current;
+            WaitForSeconds seconds = r.wait as WaitForSeconds;
+            if (seconds != null) r.until = Time.time + seconds.m_Seconds;
         }
 
         static bool Ready(Routine r)
         {
             object wait = r.wait;
             if (r.frame == Time.frameCount || wait is WaitForEndOfFrame) return false;
+            if (wait is WaitForSeconds) return Time.time >= r.until;
             if (wait is CustomYieldInstruction) return !((CustomYieldInstruction)wait).keepWaiting;
+            if (wait is AsyncOperation) return ((AsyncOperation)wait).isDone;
             if (wait is Coroutine) return ((Coroutine)wait).m_done;
             return true;
         }

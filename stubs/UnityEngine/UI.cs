@@ -210,14 +210,29 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>value stays within [m_MinValue, m_MaxValue].</summary>
+    /// <summary>value stays within [m_MinValue, m_MaxValue]; a change fires onValueChanged.</summary>
     public class Slider : Selectable
     {
+        public class SliderEvent : UnityEvent<float> { }
+
         [SerializeField] float m_MinValue;
         [SerializeField] float m_MaxValue = 1f;
         [SerializeField] float m_Value;
+        [SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public float value { get { return m_Value; } set { m_Value = Mathf.Clamp(value, m_MinValue, m_MaxValue); } }
+        public SliderEvent onValueChanged { get { return m_OnValueChanged; } }
+
+        public float value
+        {
+            get { return m_Value; }
+            set
+            {
+                float v = Mathf.Clamp(value, m_MinValue, m_MaxValue);
+                if (v == m_Value) return;
+                m_Value = v;
+                m_OnValueChanged.Invoke(v);
+            }
+        }
     }
 
     [RequireComponent(typeof(RectTransform))]
