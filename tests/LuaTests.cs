@@ -60,6 +60,23 @@ public class LuaTests
     }
 
     [Fact]
+    public void WholeNumbersReachLuaAsIntegersAndFractionsAsFloats()
+    {
+        GameObject go = new GameObject("numbers");
+        go.transform.localPosition = new Vector3(2, 0.5f, 0);
+        using (LuaState L = NewState())
+        {
+            L.DoString("function f(go) local p = go.transform.localPosition return tostring(TimeUtil.GetTimeStamp()), tostring(p.x), tostring(p.y), tostring(7 / 2) end");
+            object[] r = L.GetFunction("f").Call(go);
+
+            Assert.Matches("^[0-9]+$", (string)r[0]);
+            Assert.Equal(new object[] { "2", "0.5", "3.5" }, r[1..]);
+        }
+        UnityEngine.Object.Destroy(go);
+        Engine.RunFrame();
+    }
+
+    [Fact]
     public void LuaReadsTheServerDayAndFormatsTimesThroughTimeUtil()
     {
         int now = TimeUtil.ConvertDateTimeInt(new DateTime(2024, 3, 6, 13, 0, 0));

@@ -99,12 +99,13 @@ public class StartTests : ConsoleLogTests
             process.OutputDataReceived += (sender, e) => { lock (output) output.AppendLine(e.Data); };
             process.BeginOutputReadLine();
             for (DateTime end = DateTime.Now.AddSeconds(30); !text().Contains("[lua] C2L_WINDOW_EVENT_SHOW_WINDOW 10001") && DateTime.Now < end; ) Thread.Sleep(50);
+            process.StandardInput.WriteLine("lua error('oops')");
             process.StandardInput.WriteLine("lua return type(EnableLuaLog)");
             process.StandardInput.WriteLine("quit");
             Assert.True(process.WaitForExit(30000), text());
         }
         string[] steps = { "Dec:GameData", "Dec:GameEvent", "Dec:GameCore", "Assembly-CSharp_", "Dec:Assembly-CSharp", "\nDriveWithLua",
-            "[lua] C2L_WINDOW_EVENT_SHOW_WINDOW 10001", "[player] lua: function", "[lua] C2L_APPLICATION_QUIT" };
+            "[lua] C2L_WINDOW_EVENT_SHOW_WINDOW 10001", "[player] player:1: oops", "[player] lua: function", "[lua] C2L_APPLICATION_QUIT" };
         int[] at = steps.Select(step => text().IndexOf(step)).ToArray();
         Assert.True(!at.Contains(-1) && at.SequenceEqual(at.Order()), text());
     }

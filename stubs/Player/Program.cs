@@ -111,7 +111,7 @@ public static class Program
                     break;
             }
         }
-        catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException || e is MissingMemberException || e is NotSupportedException || e is InvalidDataException)
+        catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException || e is MissingMemberException || e is NotSupportedException || e is InvalidDataException || e is LuaInterface.LuaException)
         {
             Say(e.Message);
         }
@@ -142,7 +142,7 @@ public static class Program
         }
         object state = manager.GetMethod("GetMainState").Invoke(manager.GetMethod("GetInstance").Invoke(null, null), null);
         MethodInfo doString = state.GetType().GetMethods().First(m => m.Name == "DoString" && !m.IsGenericMethod && m.GetParameters().Length == 2);
-        object result = doString.Invoke(state, new object[] { chunk, "player" });
+        object result = doString.Invoke(state, BindingFlags.DoNotWrapExceptions, null, new object[] { chunk, "player" }, null);
         if (result is object[] values && values.Length > 0) Say("lua: " + string.Join(", ", values));
     }
 

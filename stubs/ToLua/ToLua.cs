@@ -33,7 +33,7 @@ namespace LuaInterface
             }
             else if (o is double || o is float || o is decimal)
             {
-                l.PushNumber(Convert.ToDouble(o));
+                LuaDLL.lua_pushnumber(L, Convert.ToDouble(o));
             }
             else if (o.GetType().IsPrimitive)
             {
@@ -53,7 +53,7 @@ namespace LuaInterface
                 foreach (FieldInfo f in o.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
                 {
                     l.PushString(f.Name);
-                    l.PushNumber((float)f.GetValue(o));
+                    LuaDLL.lua_pushnumber(L, (float)f.GetValue(o));
                     l.RawSet(-3);
                 }
             }
@@ -248,7 +248,12 @@ namespace LuaInterface
 
         public static void lua_pushnil(IntPtr L) { Lua.FromIntPtr(L).PushNil(); }
 
-        public static void lua_pushnumber(IntPtr L, double number) { Lua.FromIntPtr(L).PushNumber(number); }
+        /// <summary>A whole number reaches Lua as an integer, as tolua's Lua prints it (no ".0"); a fraction as a float.</summary>
+        public static void lua_pushnumber(IntPtr L, double number)
+        {
+            if (number == Math.Floor(number) && Math.Abs(number) < 9e18) Lua.FromIntPtr(L).PushInteger((long)number);
+            else Lua.FromIntPtr(L).PushNumber(number);
+        }
 
         public static void lua_pushinteger(IntPtr L, long n) { Lua.FromIntPtr(L).PushInteger(n); }
 
