@@ -72,6 +72,14 @@ public class AssetTests : ConsoleLogTests
         Assert.Equal(LoadState.Unload, Loader.GetAssetLoadState(AssetType.FontSystem, Font));
         Assert.True(message.font == null);
         UnityEngine.Object.Destroy(dialog);
+
+        // An unload of an asset that holds no reference releases none of its dependencies.
+        UnityEngine.Font font = null;
+        Loader.LoadAsset<UnityEngine.Font>(AssetType.FontSystem, Font, f => font = f);
+        RunUntil(() => font != null, "the font");
+        Loader.UnloadAsset(AssetType.UIPrefab, Dialog);
+        Assert.Equal(LoadState.Loaded, Loader.GetAssetLoadState(AssetType.FontSystem, Font));
+        Loader.UnloadAsset(AssetType.FontSystem, Font);
     }
 
     [Fact]

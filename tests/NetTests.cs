@@ -102,11 +102,16 @@ public class NetTests : ConsoleLogTests
 
         m_client_login_toc reply = null;
         NetAppLayer.Instance.AddTocHandle(typeof(m_client_login_toc), toc => reply = (m_client_login_toc)toc);
+        // A first login: nothing has made SDKHandler, which sets the agent, yet.
+        typeof(SDKHandler).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        SDK.Instance.agentId = 0;
         Lua("LoginManager.Instance:LoginServer('tester', 1)");
         RunUntil(() => reply != null, "the login reply");
         Assert.True(reply.succ);
         Assert.Equal(100001, reply.role_id);
         Assert.Matches(@"\[game\] login tester on server 1 \(proto [0-9a-f]{32}\): role 100001", Log);
+        // The agent is sent as the source too; the native side's IsLowMemory answers 0 here, which is low memory.
+        Assert.Matches("\"agent_id\":2,.*\"source\":2,.*\"mem_enough\":2,", Log);
 
         FieldInfo listening = typeof(ProtoLayer).GetField("listenHeartbeat", BindingFlags.NonPublic | BindingFlags.Instance);
         RunUntil(() => !(bool)listening.GetValue(Main), "no ping on the way");

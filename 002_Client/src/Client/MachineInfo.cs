@@ -10,8 +10,8 @@ namespace Client
     {
         static NativeFunctionTool Native { get { return NativeFunctionTool.Instance; } }
 
-        /// <summary>渠道编号: the agent the app was published through.</summary>
-        public static int Source { get { return SDK.Instance.agentId; } }
+        /// <summary>渠道编号: the agent the app was published through, which SDKHandler sets when it is created.</summary>
+        public static int Source { get { _ = SDKHandler.Instance; return SDK.Instance.agentId; } }
         /// <summary>游戏平台编号: none without a platform.</summary>
         public static int Affiliate { get { return 0; } }
         public static string Creative { get { return string.Empty; } }
@@ -27,8 +27,8 @@ namespace Client
         public static string Cpu { get { return SystemInfo.processorType; } }
         public static string TotalMem { get { return SystemInfo.systemMemorySize.ToString(); } }
         public static string FreeMem { get { return Native.GetSystemAvaialbeMemorySize(); } }
-        /// <summary>1 enough memory, 2 not enough.</summary>
-        public static int MemEnough { get { return Native.IsLowMemory() == 1 ? 2 : 1; } }
+        /// <summary>1 enough memory, 2 not enough (IsLowMemory gives 0 for low memory).</summary>
+        public static int MemEnough { get { return Native.IsLowMemory() == 0 ? 2 : 1; } }
         public static string StorageTotal { get { return Native.GetRomTotalSize(); } }
         public static string StorageTotalFree { get { return Native.GetRomAvailableSize(); } }
         public static string SdStorageTotal { get { return Native.GetSDTotalSize(); } }

@@ -152,7 +152,8 @@ namespace GameLoad
                 _assets.Remove(assetPathWrap.assetNameWithExtension);
                 assetWrap.Unload();
             }
-            if (assetPathWrap.dependencies != null)
+            // Dependencies are released only with a reference that the asset itself gives up.
+            if (assetWrap != null && assetPathWrap.dependencies != null)
             {
                 foreach (AssetPathWrap dependency in assetPathWrap.dependencies)
                 {
