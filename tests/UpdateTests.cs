@@ -82,7 +82,7 @@ public class UpdateTests : ConsoleLogTests
     }
 
     [Fact]
-    public void BuildStepWritesTheAppAndTheChangedFilesForTheServer()
+    public void BuildStepWritesTheAppAndEveryFileOfTheRemoteVersionForTheServer()
     {
         Build("1.0.0", "1.0.1");
         string bundles = Path.Combine(TestSetup.App, "assets", "assetbundles");
@@ -100,7 +100,9 @@ public class UpdateTests : ConsoleLogTests
         Assert.Contains(lines[7][1], new WWW("jar:file://" + Path.Combine(bundles, lines[5][1]) + "!/AssetBundleManifest.json").text);
         Assert.Equal("a", new WWW("jar:file://" + Path.Combine(bundles, lines[7][1]) + "!/a.txt").text);
 
-        Assert.Equal(new[] { "assetbundles", "c.unity3d", "config/a.unity3d" }, Keys(Path.Combine(Remote, "1.0.1", "assetbundles")));
+        string served = Path.Combine(Remote, "1.0.1", "assetbundles");
+        Assert.Equal(File.ReadAllLines(Path.Combine(served, "filelist.txt")).Select(l => l.Split('\t')[1]).Append("filelist.txt").Order(StringComparer.Ordinal),
+            Directory.GetFiles(served, "*", SearchOption.AllDirectories).Select(f => Path.GetRelativePath(served, f)).Order(StringComparer.Ordinal));
         Assert.Equal("1.0.1", new WWW("jar:file://" + Path.Combine(Remote, "GameClient.apk") + "!/assets/version.txt").text);
     }
 

@@ -24,7 +24,7 @@ using GameBase;
 /// OUT/remote/: version.txt; check.txt ("version = REMOTE" and IsOpenUpdate = 0: an app that is already at the
 ///   server's version starts without a resource check); notice.txt, the notice list (a JSON array of {name,
 ///   content, apk_vsn}, one notice for each of the two versions); REMOTE/assetbundles/ with the remote filelist.txt
-///   and the stored files the app lacks; GameClient.apk (GameConfig.GAME_NAME), the remote version's app folder
+///   and every stored file it names; GameClient.apk (GameConfig.GAME_NAME), the remote version's app folder
 ///   as a zip; serverlist.txt, the server list: {"zone_list": [{"id", "name", "ip", "port"}]}, one zone, the game
 ///   server at 127.0.0.1:M.
 ///
@@ -77,14 +77,13 @@ public static class AppBuilder
         string server = "http://127.0.0.1:" + port + "/";
         string game = "IsOpenUpdate = 1\nIsOpenLog = 1\nUpdateResUrl = " + server + "\nUpdateWorkNoticeDownloadUrl = " + server + NOTICE_FILE_NAME
             + "\nServerListUrl = " + server + SERVER_LIST_FILE_NAME + "\nTrackingServerUrl = " + server + "tracking\n";
-        Dictionary<string, string[]> local = WriteApp(Path.Combine(outDir, "app"), localVersion, game, Bundles(sourceDir, null));
+        WriteApp(Path.Combine(outDir, "app"), localVersion, game, Bundles(sourceDir, null));
         Dictionary<string, string[]> latest = WriteApp(apk, remoteVersion, game, Bundles(sourceDir, changedDir));
 
         string remoteName = GameVersion.Create(remoteVersion).ToString();
         string from = Path.Combine(apk, "assets", ResURL.DIR_BUNDLE), to = Path.Combine(remote, remoteName, ResURL.DIR_BUNDLE);
         Clear(remote);
-        HashSet<string> inApp = new HashSet<string>(local.Values.Select(line => line[1]));
-        foreach (string name in latest.Values.Select(line => line[1]).Where(name => !inApp.Contains(name)).Append(ResURL.MD5_FILE_NAME))
+        foreach (string name in latest.Values.Select(line => line[1]).Append(ResURL.MD5_FILE_NAME))
         {
             Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(to, name)));
             File.Copy(Path.Combine(from, name), Path.Combine(to, name));
