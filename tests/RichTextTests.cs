@@ -216,5 +216,17 @@ public class RichTextTests
         Assert.Equal(-350 + 230 + 15, quad.anchoredPosition.x, 3);
         foreach (float x in new[] { -225f, 0f, 245f }) rich.OnPointerClick(new PointerEventData(null) { position = new Vector2(x, 0) });
         Assert.Equal(new[] { "a", "b" }, clicked);
+
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            rich.text = "<quad name=gem size=25.5% />";
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+        Assert.Equal(2.55f, quad.sizeDelta.x, 3);
     }
 }

@@ -8,13 +8,14 @@ public class TxtConfigTests
     {
         TxtConfig config = new TxtConfig();
         Assert.False(config.Analyze());
-        config.Load("a = 1\r\nb=two\nurl = http://h/p?x=1\nlonely\n");
+        config.Load("a = 1\r\nb=two\nurl = http://h/p?x=1\ndir = C:/my dir/file\nlonely\n");
         config.Load(null);
         Assert.True(config.Analyze());
         Assert.Equal(1, config.GetInt("a", 9));
         Assert.Equal(9, config.GetInt("missing", 9));
         Assert.Equal("two", config.GetString("b", null));
         Assert.Equal("http://h/p?x=1", config.GetString("url", null));
+        Assert.Equal("C:/my dir/file", config.GetString("dir", null));
         Assert.False(config.ContainsKey("lonely"));
         Assert.Throws<FormatException>(() => config.GetInt("b", 0));
     }

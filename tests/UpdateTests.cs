@@ -154,17 +154,34 @@ public class UpdateTests : ConsoleLogTests
         Assert.NotNull(_start.GetComponent<DllLoader>());
     }
 
-    [Fact]
-    public void MissingBundleOnTheServerShowsTheExceptionStateWithItsTip()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void MissingOrAlteredBundleOnTheServerShowsTheExceptionStateWithItsTip(bool altered)
     {
         Build("1.0.0", "1.0.1");
-        File.Delete(Directory.GetFiles(Path.Combine(Remote, "1.0.1", "assetbundles"), "c_*")[0]);
+        string bundle = Directory.GetFiles(Path.Combine(Remote, "1.0.1", "assetbundles"), "c_*")[0];
+        if (altered) File.WriteAllText(bundle, "altered");
+        else File.Delete(bundle);
         Launch();
         RunUntil(ResReady);
         Engine.Click(Confirm);
         RunUntil(Panel + "LoadingBox/TxtSlider: <color=#ff0000>无法下载资源，请检查网络设置</color>");
         RunUntil(Panel + "NoticeView/BtnSure/TxtSure: 退出");
         Assert.False(File.Exists(ResURL.upgradeVersionFileUrl));
+        Assert.Empty(Directory.GetFiles(ResURL.upgradeBundleUrl, "c_*"));
+    }
+
+    [Fact]
+    public void AMissingDllBundleShowsTheExceptionStateInsteadOfLoadingIt()
+    {
+        Build("1.0.0", "1.0.1");
+        UpdateToEnter();
+        File.Delete(Directory.GetFiles(Path.Combine(TestSetup.App, "assets", "assetbundles"), "GameData_*")[0]);
+        Assert.True(Engine.Click(Panel + "NoticeView/BtnSure"));
+        RunUntil(Panel + "LoadingBox/TxtSlider: <color=#ff0000>加载文件失败</color>");
+        RunUntil(Panel + "NoticeView/BtnSure/TxtSure: 退出");
+        Assert.DoesNotContain("Dec:GameEvent", Log);
     }
 
     [Fact]

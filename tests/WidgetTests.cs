@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -206,5 +207,51 @@ public class WidgetTests
         item.localPosition = Vector3.zero;
         Engine.RunFrame();
         Assert.Equal(4, Engine.Vertices(image).Count);
+    }
+
+    /// <summary>Menus and sub menus added, removed and added again: the ones shown are the ones in the menu, under their titles.</summary>
+    [Fact]
+    public void SmartMenuShowsTheMenusAndSubMenusThatItHoldsUnderTheirTitles()
+    {
+        RectTransform smart = Rect("Smart", Rect("MenuView", null, 300, 300), 300, 300);
+        RectTransform sub = Rect("SubView", Rect("Content", Rect("Viewport", smart, 300, 300), 300, 0), 300, 0);
+        RectTransform menu = Rect("Menu", sub, 300, 70), item = Rect("SubMenu", sub, 300, 60);
+        foreach (RectTransform entry in new[] { menu, item })
+        {
+            entry.gameObject.AddComponent<LayoutElement>();
+            entry.gameObject.AddComponent<Button>();
+        }
+        foreach (string name in new[] { "Icon", "Sign", "BG" }) Rect(name, menu, 10, 10).gameObject.AddComponent<Image>();
+        Rect("Text", menu, 100, 20).gameObject.AddComponent<Text>();
+        Rect("Text", Rect("Pivot", item, 100, 20), 100, 20).gameObject.AddComponent<Text>();
+        smart.gameObject.AddComponent<ScrollRect>();
+        SmartMenu menus = smart.gameObject.AddComponent<SmartMenu>();
+        menus.Init();
+        string Text(GameObject go) { return go.transform.Find("Text").GetComponent<Text>().text; }
+        string Menus() { return string.Join(",", Enumerable.Range(0, 3).Select(menus.GetMenu).Where(m => m.transform.parent.gameObject.activeSelf).Select(Text)); }
+        string SubMenus() { return string.Join(",", Enumerable.Range(0, 3).Select(i => menus.GetSubMenuPivot(0, i)).Where(p => p != null && p.activeInHierarchy).Select(Text)); }
+
+        foreach (string title in new[] { "A", "B", "C" }) menus.AddMenu(title);
+        menus.RemoveMenu(1);
+        menus.AddMenu("D");
+        Assert.Equal("A,D,C", Menus());
+        menus.RemoveMenu(0);
+        menus.RemoveMenu(0);
+        Assert.Equal(2, menus.GetMenuInView());
+        menus.AddMenu("E");
+        Assert.Equal("E,D,C", Menus());
+
+        foreach (string title in new[] { "x", "y", "z" }) menus.AddSubMenu(0, title);
+        Assert.Equal("", SubMenus());
+        menus.OnClickMenu(0);
+        Assert.Equal("x,y,z", SubMenus());
+        menus.RemoveSubMenu(0, 1);
+        menus.OnClickMenu(0);
+        menus.OnClickMenu(0);
+        Assert.Equal("x,z", SubMenus());
+        Assert.Equal(2, menus.GetSubMenusCount(0));
+        menus.RemoveSubMenus(0);
+        menus.AddSubMenu(0, "w");
+        Assert.Equal("w", SubMenus());
     }
 }

@@ -99,7 +99,9 @@ public class RichText : Text, IPointerClickHandler
             string spriteName = match.Groups[1].Value;
             float size = this.fontSize;
             if (match.Groups.Count > 1) {
-                size = float.Parse(match.Groups[2].Value);
+                // A size written as a percentage is that part of the font size.
+                string sizeText = match.Groups[2].Value;
+                size = float.Parse(sizeText.TrimEnd('%'), System.Globalization.CultureInfo.InvariantCulture) * (sizeText.EndsWith("%") ? this.fontSize / 100f : 1f);
             }
             var currentImg = m_ImagesPool[m_ImagesVertexIndex.Count - 1];
             // Reloads only when the sprite is missing or has a different name.

@@ -126,15 +126,17 @@ public class SmartMenu : MonoBehaviour {
     }
     public void AddMenu(string title)
     {
-        if (menusInView >= menus.Count)
+        // A removed menu's slot is the one reused, wherever it stands.
+        int free = menus.FindIndex(m => !m.Root.activeSelf);
+        if (free < 0)
         {
-            MenuClass menuItem = CreatMenu(title, menusInView);
+            MenuClass menuItem = CreatMenu(title, menus.Count);
             menus.Add(menuItem);
         }
         else
         {
-            menus[menusInView].SetVisible(true);
-            menus[menusInView].SetTitle(title);
+            menus[free].SetVisible(true);
+            menus[free].SetTitle(title);
         }
         menusInView++;
     }
@@ -158,7 +160,7 @@ public class SmartMenu : MonoBehaviour {
         for (int i = 0; i < menus.Count; i++)
         {
             MenuClass m = menus[i];
-            for (int j = 0; j < m.SubMenu.Count; j++)
+            for (int j = m.SubMenu.Count - 1; j >= 0; j--)
             {
                 m.RemoveSubMenuItem(j);
             }
@@ -166,7 +168,7 @@ public class SmartMenu : MonoBehaviour {
     }
     public void RemoveMenu(int menu)
     {
-        if (menu < menus.Count)
+        if (menu < menus.Count && menus[menu].Root.activeSelf)
         {
             menus[menu].SetVisible(false);
             menusInView--;
@@ -176,7 +178,7 @@ public class SmartMenu : MonoBehaviour {
     {
         if (menu < menus.Count)
         {
-            for (int i = 0; i < menus[menu].SubMenu.Count; i++)
+            for (int i = menus[menu].SubMenu.Count - 1; i >= 0; i--)
             {
                 menus[menu].RemoveSubMenuItem(i);
             }
@@ -400,20 +402,26 @@ public class SmartMenu : MonoBehaviour {
             {
                 SubMenuItem item = CreateSubMenuItem(title, SubMenuCount);
                 item.onClickItem = OnClickItem;
-                item.SetVisible(true);
+                item.SetVisible(isSubMenuVisible);
             }
             else
             {
-                SubMenu[SubMenuCount].SetVisible(true);
+                SubMenu[SubMenuCount].SetTitle(title);
+                SubMenu[SubMenuCount].SetVisible(isSubMenuVisible);
             }
             SubMenuCount++;
         }
         public void RemoveSubMenuItem(int subMenu)
         {
-            if (subMenu < SubMenu.Count)
+            // The sub menus after it move up one place, so the first SubMenuCount items stay the shown ones.
+            if (subMenu < SubMenuCount)
             {
-                SubMenu[subMenu].SetVisible(false);
+                for (int i = subMenu; i < SubMenuCount - 1; i++)
+                {
+                    SubMenu[i].SetTitle(SubMenu[i + 1].title.text);
+                }
                 SubMenuCount--;
+                SubMenu[SubMenuCount].SetVisible(false);
                 if (SubMenuCount < 0)
                 {
                     SubMenuCount = 0;

@@ -273,7 +273,9 @@ public class TrackingServer : SingletonMonoBehaviour<TrackingServer>
             postStream = request.EndGetRequestStream(ar);
             byte[] getBytes = _encoding.GetBytes(_data);
             postStream.Write(getBytes, 0, getBytes.Length);
-            request.BeginGetResponse(OnRequestServerResponse, request);
+            // Timeout is not sure to hold for an asynchronous answer: one that does not come within TimeOut aborts the request.
+            IAsyncResult result = request.BeginGetResponse(OnRequestServerResponse, request);
+            System.Threading.ThreadPool.RegisterWaitForSingleObject(result.AsyncWaitHandle, (state, timedOut) => { if (timedOut) ((HttpWebRequest)state).Abort(); }, request, TimeOut, true);
         }
         catch (Exception e)
         {

@@ -45,20 +45,10 @@ public class TxtConfig
                 m_mParamMap.Add(item[0], item[1]);
             }
             //如果路径中出现空格等 就会有多个 这里特殊处理一下
+            // The value is the rest of the line as written, from its first part on.
             if (item.Length > 2)
             {
-                string path = string.Empty;
-                for (int i = 1; i < item.Length; i++)
-                {
-                    if (i != item.Length - 1)
-                    {
-                        path += item[i] + "=";
-                    }
-                    else
-                    {
-                        path += item[i];
-                    }
-                }
+                string path = s.Substring(s.IndexOf(item[1], s.IndexOf(item[0]) + item[0].Length)).TrimEnd(metachar1);
                 m_mParamMap.Add(item[0], path);
             }
         }

@@ -225,10 +225,10 @@ public class UpdateWorkPanel2 : MonoBehaviour
             yield return null;
         }
         string configStr = (string.IsNullOrEmpty(www.error) && !string.IsNullOrEmpty(www.text)) ? www.text : defaultConfig;
+        www.Dispose();
         FileTools.WriteText2(configTxtPath, configStr, true);
         UnityEngine.Debug.Log("configStr:" + configStr);
         UpdateData(configStr);
-        www.Dispose();
     }
 
     private string GetChannelNoticeUrl(string url)

@@ -464,7 +464,6 @@ public static class LxStringUtils
     /// <returns></returns>
     public static bool IsInt(string value)
     {
-        // Because of \d*, this also matches an empty string or a lone sign.
-        return System.Text.RegularExpressions.Regex.IsMatch(value, @"^[+-]?\d*$");
+        return System.Text.RegularExpressions.Regex.IsMatch(value, @"^[+-]?\d+$");
     }
 }

@@ -59,7 +59,8 @@ namespace GameUpdate
             {
                 Debug.Log(www.error);
             }
-            byte[] dllBytes = www.bytes;
+            byte[] dllBytes = string.IsNullOrEmpty(www.error) ? www.bytes : null;
+            www.Dispose();
 
             //解密bytes
             dllBytes = EncDec.Dec2(dllBytes);
@@ -67,12 +68,15 @@ namespace GameUpdate
             if (dllBytes == null)
             {
                 Debug.LogError("dllBytes 为空");
+                UpdateControl control = GetComponent<UpdateControl>();
+                control.SetUpdateWorkState(UpdateWorkState.Exception);
+                control.SetTip("<color=#ff0000>加载文件失败</color>");
+                yield break;
             }
             else
             {
                 assembly = Assembly.Load(dllBytes);
             }
-            www.Dispose();
             _isDownload = false;
 
         }

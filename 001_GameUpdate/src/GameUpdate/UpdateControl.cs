@@ -389,6 +389,11 @@ namespace GameUpdate
 			Debug.Log(string.Empty + ResURL.remoteBundleUrl + _downloadingFileName);
 			_simpleLoader.Load(ResURL.remoteBundleUrl + _downloadingFileName, delegate(WWW www)
 			{
+				if (!IsSameMd5(_downloadingFileName, www.bytes))
+				{
+					ErrorCall(www, "无法下载资源，请检查网络设置");
+					return;
+				}
 				_downedBytes += _downloadingFileSize;
 				UpdateProgress(_downedBytes);
 				if (ReplaceLocalCachRes(_downloadingFileName, www.bytes))
@@ -397,6 +402,14 @@ namespace GameUpdate
 				}
 			}
 			, ErrorCall, "无法下载资源，请检查网络设置", OnLoadResProgress);
+		}
+
+		/// <summary>Whether the data's MD5 is the one that its stored name (base_md5.ext) carries.</summary>
+		static bool IsSameMd5(string fileName, byte[] data)
+		{
+			string name = Path.GetFileNameWithoutExtension(fileName);
+			string md5 = System.BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(data)).Replace("-", string.Empty);
+			return name.Substring(name.LastIndexOf('_') + 1).Equals(md5, System.StringComparison.OrdinalIgnoreCase);
 		}
 
 		bool ReplaceLocalCachRes(string fileName, byte[] data)
@@ -485,10 +498,11 @@ namespace GameUpdate
 			{
 				if (GameBase.FileExt.FileTools.CreateDirectory(Path.GetDirectoryName(path)))
 				{
-					FileStream file = new FileStream(path, FileMode.Create);
-					file.Write(data, 0, data.Length);
-					file.Flush();
-					file.Close();
+					using (FileStream file = new FileStream(path, FileMode.Create))
+					{
+						file.Write(data, 0, data.Length);
+						file.Flush();
+					}
 					return true;
 				}
 				Debug.LogError("创建文件夹失败:" + path);
