@@ -95,6 +95,11 @@ public class DebugPatchTool : SingletonMonoBehaviour<DebugPatchTool>
             string content = www.text;
             byte[] data = Encoding.UTF8.GetBytes(content);
             OnSave(ResURL.upgradeMD5FileUrl, data);
+            if (_curState == State.Error)
+            {
+                www.Dispose();
+                yield break;
+            }
             _remoteMainDllName = GetMainDllName(content);
             if (!IsInsideFolder(ResURL.upgradeBundleUrl, _remoteMainDllName))
             {
@@ -170,14 +175,15 @@ public class DebugPatchTool : SingletonMonoBehaviour<DebugPatchTool>
         {
             Debug.Log(path);
             FileTools.CreateDirectory(Path.GetDirectoryName(path));
-            FileStream fs = new FileStream(path, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
-            fs.Write(data, 0, data.Length);
-            fs.Flush();
-            fs.Close();
+            using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite))
+            {
+                fs.Write(data, 0, data.Length);
+                fs.Flush();
+            }
         }
         catch (Exception e)
         {
-            Debug.LogError(e.StackTrace);
+            Debug.LogError(e.ToString());
             _curState = State.Error;
         }
     }
@@ -196,6 +202,7 @@ public class DebugPatchTool : SingletonMonoBehaviour<DebugPatchTool>
                 ShowDownloadFinishView();
                 break;
             case State.Error:
+                ShowErrorView();
                 break;
         }        
     }
