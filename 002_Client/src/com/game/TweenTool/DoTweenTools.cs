@@ -88,6 +88,7 @@ namespace com.game.TweenTool
             AddToRtTw(rt, tw);
             tw.SetUpdate(true);
             tw.SetEase(ease).OnComplete(() => {
+                RemoveFromRtTw(rt, tw);
                 if (callBack != null)
                 {
                     callBack.Call(param);
@@ -107,6 +108,7 @@ namespace com.game.TweenTool
             AddToRtTw(rt, tw);
             tw.SetUpdate(true);
             tw.SetEase(ease).OnComplete(() => {
+                RemoveFromRtTw(rt, tw);
                 if (callBack != null)
                 {
                     callBack.Call(param);
@@ -126,6 +128,17 @@ namespace com.game.TweenTool
                 dicRtTw.Remove(k);
             }
             dicRtTw.Add(k, v);
+        }
+        /// <summary>
+        /// Drops the entry of a tween that completed, unless a later tween has taken its key.
+        /// </summary>
+        static void RemoveFromRtTw(object k, Tweener v)
+        {
+            Tweener cur;
+            if (dicRtTw.TryGetValue(k, out cur) && cur == v)
+            {
+                dicRtTw.Remove(k);
+            }
         }
         /// <summary>
         /// Null-safe wrapper so scripts can pass a tween that was never created.
@@ -291,6 +304,7 @@ namespace com.game.TweenTool
             AddToRtTw(rt, tw);
             tw.SetUpdate(true);
             tw.SetEase(ease).OnComplete(() => {
+                RemoveFromRtTw(rt, tw);
                 if (callBack != null)
                 {
                     callBack.Call(param);
@@ -333,6 +347,7 @@ namespace com.game.TweenTool
             tw.SetUpdate(true);
             tw.SetLoops(loops);
             tw.SetEase(ease).OnComplete(() => {
+                RemoveFromRtTw(img, tw);
                 if (callBack != null)
                 {
                     callBack.Call(param);
