@@ -253,6 +253,7 @@ public class LoginControl : SingletonMonoBehaviour<LoginControl>
         _isAutoConnect = false;
         _autoConnectCount = 0;
         _startAutoConnectTime = 0;//关闭重连后，设置下重连时间。
+        _showNotReachableTime = -1;
         NetAppLayer.Instance.Close(true);
         ViewTree.ShowView(ModulePanelID.LOGIN_PANEL);
     }
