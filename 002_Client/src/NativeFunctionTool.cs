@@ -71,6 +71,7 @@ public class NativeFunctionTool : SingletonMonoBehaviour<NativeFunctionTool>
         else
         {
             Debug.Log(www.error);
+            www.Dispose();
         }
     }
 

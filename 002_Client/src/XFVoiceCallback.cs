@@ -134,9 +134,8 @@ public class XFVoiceCallback : SingletonMonoBehaviour<XFVoiceCallback>
     public void WriteVoiceToFile(byte[] bytes, uint voiceId)
     {
         Debug.Log("XFVoiceCallback.WriteVoiceToFile : " + m_strTalkPath + "/" + voiceId + ".amr");
-        // OpenOrCreate does not shorten an existing file, so writing fewer bytes than the old file
-        // leaves old trailing bytes behind. Voice id 12 is written to <dir>/12.amr.
-        FileStream aFile = new FileStream(m_strTalkPath + "/" + voiceId + ".amr", FileMode.OpenOrCreate);
+        // Create replaces an existing file whole. Voice id 12 is written to <dir>/12.amr.
+        FileStream aFile = new FileStream(m_strTalkPath + "/" + voiceId + ".amr", FileMode.Create);
         aFile.Write(bytes, 0, bytes.Length);
         aFile.Close();
         aFile = null;
