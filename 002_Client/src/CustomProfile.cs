@@ -18,6 +18,7 @@ public static class CustomProfile
         }
         sectioNames.Push(name);
         Section section = GetSection(name);
+        section.level = sectioNames.Count - 1;
         if (section.watch == null)
         {
             section.watch = new Stopwatch();

@@ -148,7 +148,7 @@ public class ServerListLoader : MonoBehaviour
 
             long timestamp = TimeUtil.GetTimeStamp();
             string sign = StrToMD5(userId + openId + timestamp + "YOUR_SIGN_KEY");
-            fullUrl = string.Format("{0}?account={1}&channel={2}&time={3}&sign={4}", url, userId, openId, timestamp, sign);
+            fullUrl = string.Format("{0}?account={1}&channel={2}&time={3}&sign={4}", url, Uri.EscapeDataString(userId ?? ""), Uri.EscapeDataString(openId ?? ""), timestamp, sign);
         }
         else
         {

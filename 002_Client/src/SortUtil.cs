@@ -128,9 +128,9 @@ public class SortUtil
         }
         else if (objA is string)
         {
-            // Strings compare ascending whatever the "!" flag; any other type counts as a tie here
-            // and falls through to the next key.
-            return string.Compare((string)objA, (string)objB);
+            // Strings compare by string.Compare, reversed by the "!" flag; any other type counts as
+            // a tie here and falls through to the next key.
+            return Sort(string.Compare((string)objA, (string)objB), 0, desc);
         }
 
         return 0;
