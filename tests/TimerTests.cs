@@ -60,6 +60,43 @@ public class TimerTests
     }
 
     [Fact]
+    public void ATimerRemovedInTheFrameItWasAddedNeverRuns()
+    {
+        int runs = 0;
+        Owner owner = new Owner();
+        CTimerManager.Instance.AddUpdateAction(owner, () => runs++);
+        CTimerManager.Instance.RemoveUpdateAction(owner, null);
+        Engine.RunFrame();
+        Engine.RunFrame();
+
+        Assert.Equal(0, runs);
+        Assert.Equal(0, CTimerManager.Instance.countUpdate);
+        Object.Destroy(CTimerManager.Instance.gameObject);
+        Engine.RunFrame();
+    }
+
+    [Fact]
+    public void ATimerWithALongDelayFiresOnceAtTheDelayAndThenOnceAnInterval()
+    {
+        int fires = 0;
+        vp_TimerForLua timer = new vp_TimerForLua();
+        Engine.RunFrame();
+        Engine.RunFrame();
+        timer.BeginTimerForCsharp(1f, 0.1f, () => fires++);
+        Engine.AdvanceClock(1.05f);
+        Engine.RunFrame();
+        for (int i = 0; i < 3; i++) Engine.RunFrame();
+        Assert.Equal(1, fires);
+        Engine.AdvanceClock(0.1f);
+        Engine.RunFrame();
+        timer.StopTimer();
+
+        Assert.Equal(2, fires);
+        Object.Destroy(GlobalTimer.Instance.gameObject);
+        Engine.RunFrame();
+    }
+
+    [Fact]
     public void PauseStopsGameTimeUntilItsDurationHasPassed()
     {
         Engine.RunFrame();

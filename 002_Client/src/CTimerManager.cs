@@ -312,6 +312,7 @@ public sealed class CTimerManager : SingletonMonoBehaviour<CTimerManager>
 
 	public void RemoveUpdateAction(ITimer timer, Action action)
     {
+        _OnUpdateAddDict.Remove(timer);
         if (_OnUpdate.ContainsKey(timer) == true)
         {
             _OnUpdateRemoveList.Add(timer);
@@ -320,6 +321,7 @@ public sealed class CTimerManager : SingletonMonoBehaviour<CTimerManager>
 
 	public void RemoveLateUpdateAction(ITimer timer, Action action)
     {
+        _OnLateUpdateAddDict.Remove(timer);
         if (_OnLateUpdate.ContainsKey(timer) == true)
         {
             _OnLateUpdateRemoveList.Add(timer);
@@ -328,6 +330,7 @@ public sealed class CTimerManager : SingletonMonoBehaviour<CTimerManager>
 
 	public void RemoveFixedUpdateAction(ITimer timer, Action action)
     {
+        _OnFixedUpdateAddDict.Remove(timer);
         if (_OnFixedUpdate.ContainsKey(timer) == true)
         {
             _OnFixedUpdateRemoveList.Add(timer);

@@ -191,7 +191,7 @@ public class vp_TimerForLua
 		// only the interval gates calls.
 		if (m_timeIndex >= m_interval && m_timeIndex >= m_delayTime)
 		{
-			m_timeIndex -= m_interval;
+			m_timeIndex -= Mathf.Max(m_interval, m_delayTime);
 			m_delayTime = 0;
 			if (m_timeCallBack != null)
 			{
