@@ -1,7 +1,10 @@
+#define CSHARP_LOG // as the game's dll is built, so that GameLogManager's conditional calls are made here too
 using System;
 using System.Buffers.Binary;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Chat;
 using GameBase.SingletonExt;
 using GameBase.StringExt;
@@ -93,6 +96,29 @@ public class PlatformTests
     }
 
     [Fact]
+    public void OnlyFailedAssertionsAreLogged()
+    {
+        string file = Path.Combine(Application.persistentDataPath, "GameLog.txt");
+        File.Delete(file);
+        GameLogManager log = GameLogManager.Instance;
+        bool enabled = log.IsEnableLog;
+
+        log.IsEnableLog = log.IsRecordLogs = true;
+        log.Assert("Custom_Log_Default", true, "holds");
+        log.Assert("Custom_Log_Default", false, "fails");
+        log.AssertFormat("Custom_Log_Default", true, "holds {0}", 1);
+        log.AssertFormat("Custom_Log_Default", false, "fails {0}", 2);
+        log.IsRecordLogs = false;
+        log.IsEnableLog = enabled;
+
+        string[] lines = File.ReadAllLines(file);
+        Assert.Equal(2, lines.Length);
+        Assert.EndsWith("][Asset][Custom_Log_Default]：fails", lines[0]);
+        Assert.EndsWith("][Asset][Custom_Log_Default]：fails 2", lines[1]);
+        File.Delete(file);
+    }
+
+    [Fact]
     public void SafeFormatGivesABadFormatBack()
     {
         Assert.Equal("a-b", StringUtils.SafeFormat("{0}-{1}", "a", "b"));
@@ -125,6 +151,28 @@ public class PlatformTests
             byte[] png = File.ReadAllBytes(Path.Combine(folder, "saved.png"));
             Assert.Equal(new[] { 64, 32 }, new[] { BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(16)), BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(20)) });
         }
+    }
+
+    [Fact]
+    public void AScreenshotStillBeingWrittenIsLoadedOnceItIsWhole()
+    {
+        NativeFunctionTool tool = SingletonMonoBehaviour<NativeFunctionTool>.Instance;
+        string path = Path.Combine(Application.persistentDataPath, "slow.png");
+        byte[] png = new Texture2D(64, 32, TextureFormat.ARGB32, false).EncodeToPNG();
+        File.WriteAllBytes(path, png.AsSpan(0, 16).ToArray());
+        using (LuaState L = LuaTests.NewState())
+        {
+            L.DoString("function onShot(texture) shot = texture end");
+            MethodInfo load = typeof(NativeFunctionTool).GetMethod("LoadPic", BindingFlags.NonPublic | BindingFlags.Instance);
+            tool.StartCoroutine((IEnumerator)load.Invoke(tool, new object[] { L.GetFunction("onShot"), "slow.png" }));
+            Engine.RunFrame();
+            File.WriteAllBytes(path, png);
+            for (int i = 0; i < 5 && L.DoString("return shot")[0] == null; i++) Engine.RunFrame();
+
+            Texture2D shot = Assert.IsType<Texture2D>(L.DoString("return shot")[0]);
+            Assert.Equal(new[] { 64, 32 }, new[] { shot.width, shot.height });
+        }
+        File.Delete(path);
     }
 
     [Fact]

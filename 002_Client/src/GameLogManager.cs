@@ -151,10 +151,11 @@ public sealed class GameLogManager
     [Conditional(CSHARP_LOG), Conditional(UNITY_EDITOR)]
     public void Assert(string name, bool condition, string message)
     {
-        if (this.IsLogEnabled(name))
+        if (!condition && this.IsLogEnabled(name))
         {
             message = MsgWithHeadInfo("Asset", name, message);
             RecordLog(message);
+            UnityEngine.Debug.LogError(message);
         }
     }
 
@@ -162,12 +163,13 @@ public sealed class GameLogManager
     [Conditional(CSHARP_LOG), Conditional(UNITY_EDITOR)]
     public void AssertFormat(string name, bool condition, string format, params object[] args)
     {
-        if (this.IsLogEnabled(name))
+        if (!condition && this.IsLogEnabled(name))
         {
             // The header is put in front of the format string, so the caller's placeholders are
             // kept for the later formatting. A brace in name would also be read as a placeholder.
             format = MsgWithHeadInfo("Asset", name, format);
             RecordLog(format, args);
+            UnityEngine.Debug.LogErrorFormat(format, args);
         }
     }
 

@@ -50,9 +50,11 @@ public class NativeFunctionTool : SingletonMonoBehaviour<NativeFunctionTool>
         string filePath = "file:///" + path;
         Debug.Log("filePath=" + filePath);
 
-        // Polls once per frame until the file appears, with no timeout.
+        // Polls once per frame until the file appears and ends with the PNG's IEND chunk, so a
+        // screenshot still being written is not loaded; there is no timeout.
         while (true) {
-            if (FileTools.IsExistFile(path)) {
+            byte[] png = FileTools.FileToBytes(path);
+            if (png != null && png.Length >= 8 && System.Text.Encoding.ASCII.GetString(png, png.Length - 8, 4) == "IEND") {
                 break;
             }
             yield return null;
