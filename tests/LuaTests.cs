@@ -97,6 +97,16 @@ public class LuaTests
     }
 
     [Fact]
+    public void TimeUtilDatesAMessageByItsCalendarDayAndPrintsAfternoonHoursAsSuch()
+    {
+        DateTime lastYear = DateTime.Now.AddYears(-1), yesterday = DateTime.Now.Date.AddHours(-12);
+
+        Assert.Equal(lastYear.ToString("yyyy年MM月dd日 HH:mm"), TimeUtil.GetFormatWechatDateTimeStr(TimeUtil.ConvertDateTimeInt(lastYear)));
+        Assert.Equal("昨天 12:00", TimeUtil.GetFormatWechatDateTimeStr(TimeUtil.ConvertDateTimeInt(yesterday)));
+        Assert.Equal("2024.03.06 13:00:00", TimeUtil.TimeStampToDate(TimeUtil.ConvertDateTimeInt(new DateTime(2024, 3, 6, 13, 0, 0))));
+    }
+
+    [Fact]
     public void LuaDrivesTheUpdatePanel()
     {
         GameDefine.UpdateWorkNoticeDownloadUrl = "file:///no/notice";

@@ -184,6 +184,9 @@ public class WidgetTests
         fit.textCom.text = "abcdefghijklmnopqrstuvwxyz";
         Engine.RunFrame();
         Assert.Equal("abcdefghijklmno...", fit.textCom.text);
+        ((RectTransform)fit.transform).sizeDelta = new Vector2(40, 20);
+        fit.SetText("abcdefg");
+        Assert.Equal("...", fit.textCom.text);
     }
 
     [Fact]

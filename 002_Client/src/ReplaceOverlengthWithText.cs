@@ -28,8 +28,8 @@ public class ReplaceOverlengthWithText : MonoBehaviour
 
             int show = GetCountBySize(text, useWidth);
             // Keeps two fewer than the characters that fit beside replaceStr. For example, 20 fitting characters
-            // give 18 plus replaceStr. Substring throws if fewer than two fit.
-            string str = text.Substring(0, show - 2) + replaceStr;
+            // give 18 plus replaceStr; if fewer than two fit, replaceStr alone is shown.
+            string str = text.Substring(0, Mathf.Max(show - 2, 0)) + replaceStr;
             textCom.text = str;
             orgText = str;
         }

@@ -35,7 +35,7 @@ public class SpriteAnimation : MonoBehaviour
             if (_addIndex != index)
             {
                 _addIndex = index;
-                SetIndex(_addIndex);
+                SetIndex(_beginIndex + _addIndex - 1);
             }
         }
     }

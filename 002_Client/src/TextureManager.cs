@@ -64,6 +64,8 @@ public class TextureManager
         string name = ResourceManager.Instance.GetAssetName(assetType, path);
         ResourceManager.Instance.LoadAsset<Texture>(assetType, name, (o) =>
         {
+            if (render == null || render.Equals(null))
+                return;
 
             Texture tex = o as Texture;
             // Reading render.material gives this renderer its own material instance. The texture

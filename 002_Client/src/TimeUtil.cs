@@ -409,19 +409,19 @@ public class TimeUtil
     {
         DateTime date = TimeUtil.ConvertIntDateTime(time);
         string dateStr = string.Empty;
-        // Compares only the day of the month against the device clock. Today shows just the time,
+        // Compares calendar dates against the device clock. Today shows just the time,
         // the previous day adds 昨天, a day since Sunday shows the weekday name, and anything else
         // shows the full date.
         string hourStr = date.ToString("HH:mm");
-        if (DateTime.Now.Day == date.Day)
+        if (DateTime.Now.Date == date.Date)
         {
             dateStr = string.Empty;
         }
-        else if (DateTime.Now.Day == date.Day + 1)
+        else if (DateTime.Now.Date == date.Date.AddDays(1))
         {
             dateStr = "昨天";
         }
-        else if (DateTime.Now.Day > (date.Day + 1) && DateTime.Now.Day - (int)DateTime.Now.DayOfWeek <= date.Day)
+        else if (DateTime.Now.Date > date.Date.AddDays(1) && DateTime.Now.Date.AddDays(-(int)DateTime.Now.DayOfWeek) <= date.Date)
         {
             dateStr = date.ToString("dddd", new System.Globalization.CultureInfo("zh-cn"));
         }
@@ -537,7 +537,7 @@ public class TimeUtil
     }
 
     //将时间戳转换为（格式化）日期时间函数  参数timeStamp要转换的时间戳, format要转换的格式 
-    public static string TimeStampToDate(double timeStamp, string format = "yyyy.MM.dd hh:mm:ss")
+    public static string TimeStampToDate(double timeStamp, string format = "yyyy.MM.dd HH:mm:ss")
     {   
         DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)); //当地时区    
         // Appending seven zeros multiplies by 10^7, turning seconds into 100 ns ticks. Only a
