@@ -349,6 +349,39 @@ public class NetTests : ConsoleLogTests
         }
     }
 
+    /// <summary>A cross-server connect whose handshake outlasts the 6-second limit is closed before its late answer; a refused
+    /// handshake is tried twice more; a connection the server drops is closed.</summary>
+    [Fact]
+    public void CrossServerConnectsAreClosedOnTimeoutRetriedWhenReconnectableAndClosedWhenDropped()
+    {
+        using (Peer peer = new Peer(this))
+        {
+            string connect = "CrossServerManager.Instance:ConnectServer('127.0.0.1', " + peer.Port + ")";
+            Lua(connect);
+            Engine.AdvanceClock(3f);
+            peer.Accept();
+            peer.Write(Handshake);
+            Engine.AdvanceClock(3.5f);
+            for (int i = 0; i < 10; i++) Engine.RunFrame();
+            Assert.DoesNotContain("[lua] C2L_CROSS_SERVER_CONNECT_SUCCESS", Log);
+
+            Lua(connect);
+            for (int attempt = 0; attempt < 3; attempt++)
+            {
+                peer.Accept();
+                peer.Write(0, 1, 2);
+            }
+            RunUntil("第3次跨服连接失败");
+
+            Lua(connect);
+            peer.Accept();
+            peer.Write(Handshake);
+            RunUntil("[lua] C2L_CROSS_SERVER_CONNECT_SUCCESS");
+            peer.Drop();
+            RunUntil(() => !CrossServerManager.Instance.isCrossServer, "the close");
+        }
+    }
+
     static MemoryStream Skip(MemoryStream stream, int count)
     {
         stream.Position += count;

@@ -112,7 +112,7 @@ public class CrossServerManager : GameBase.SingletonExt.SingletonMonoBehaviour<C
         {
             NetAppLayer.Instance.ProcessTocForCrossServer();
             if (!NetAppLayer.Instance.IsConnected(NetAppLayer.Instance.crossServerProto))
-                curConnectState = ConnectState.Disconnect;
+                Disconnect();
         }
     }
     #endregion
@@ -136,9 +136,8 @@ public class CrossServerManager : GameBase.SingletonExt.SingletonMonoBehaviour<C
 
     public void Close(bool resetConnect=false)
     {
-        // Does nothing until a successful connect has set isCrossServer, so during Connecting no
-        // socket is closed here. Clearing the flag makes it run once per connection.
-        if (NetAppLayer.Instance.crossServerProto != null && isCrossServer)
+        // Also closes a socket still connecting, so a late connect cannot report back.
+        if (NetAppLayer.Instance.crossServerProto != null)
         {
             isCrossServer = false;
             NetAppLayer.Instance.crossServerProto.SetConnectBack(null);
@@ -156,11 +155,15 @@ public class CrossServerManager : GameBase.SingletonExt.SingletonMonoBehaviour<C
             case ConnectResultEnum.Succ:
                 // Set before the event so Lua handlers already see isCrossServer as true.
                 isCrossServer = true;
+                isAutoConnect = false;
                 CSharpDispatcher.DispatchToLua(CSharpEvent.C2L_CROSS_SERVER_CONNECT_SUCCESS);
                 curConnectState = ConnectState.Listening;
                 break;
             case ConnectResultEnum.FailCanReconnect:
                 canReconnect = true;
+                // A first reconnectable failure starts auto-connect with a fresh count.
+                if (!isAutoConnect) autoConnectCount = 0;
+                isAutoConnect = true;
                 curConnectState = ConnectState.Disconnect;
                 break;
             case ConnectResultEnum.FailCanNotReconnect:
