@@ -128,9 +128,11 @@ public class ToolTests : IDisposable
         _net.Connect(_net._game.Port);
         TestClientExeCmd gm = _tools.AddComponent<TestClientExeCmd>();
         Engine.RunFrame();
-        Engine.SetField(gm, "Cmd", "\"showwd,12\\nlxlogopen,127.0.0.1,1\\nitem,100001,100000\"");
+        Lua("LuaGC = function() end DataCenter = { MailData = { ReqDeleteMail = function(self, id) deleted = id end } }");
+        Engine.SetField(gm, "Cmd", "\"showwd,12\\ndeletemail,3\\nlxlogopen,127.0.0.1,1\\nitem,100001,100000\"");
         Engine.SetField(gm, "RunNow", "true");
         Engine.RunFrame();
+        Assert.Equal(3.0, Lua("local id = deleted LuaGC, DataCenter, deleted = nil return id")[0]);
         Assert.Contains("[lua] C2L_WINDOW_EVENT_SHOW_WINDOW 12", Log);
         Assert.Contains("[lua] C2L_LX_LOG 127.0.0.1,1", Log);
         _net.RunUntil("[game] m_client_exe_cmd_tos {\"cmd\":\"item,100001,100000\"}");
@@ -155,7 +157,7 @@ public class ToolTests : IDisposable
     }
 
     [Fact]
-    public void TheDebugPatchsListAndDllAreDownloadedIntoTheUpgradeFolderAndAListNamingAFileOutsideIsRefused()
+    public void TheDebugPatchsListAndDllAreDownloadedIntoTheUpgradeFolderAndABadListOrAFailedDownloadIsAnError()
     {
         string remote = Path.Combine(TestSetup.Root, "remote", "debug"), list = Path.Combine(remote, "filelist.txt");
         Directory.CreateDirectory(remote);
@@ -170,9 +172,18 @@ public class ToolTests : IDisposable
             tool.ForceUpdateDebugPatch();
             _net.RunUntil("invalid main dll name:../Assembly-CSharp_0.unity3d");
 
+            FieldInfo state = typeof(DebugPatchTool).GetField("_curState", BindingFlags.NonPublic | BindingFlags.Instance);
+            string version = ResURL.upgradeResUrl + "debugVersion.txt";
+            File.WriteAllText(list, "Assembly-CSharp.unity3d\tAssembly-CSharp_1.unity3d\t3\n");
+            tool.ForceUpdateDebugPatch();
+            _net.RunUntil(() => state.GetValue(tool).ToString() == "Error", "the missing dll's error");
+            Assert.False(File.Exists(version));
+            File.Delete(list);
+            tool.ForceUpdateDebugPatch();
+            _net.RunUntil(() => state.GetValue(tool).ToString() == "Error", "the missing list's error");
+
             File.WriteAllText(list, "Assembly-CSharp.unity3d\tAssembly-CSharp_0.unity3d\t3\n");
             tool.ForceUpdateDebugPatch();
-            string version = ResURL.upgradeResUrl + "debugVersion.txt";
             _net.RunUntil(() => File.Exists(version), "the debug version file");
             Assert.Equal("1.0.2", File.ReadAllText(version));
             Assert.Equal(File.ReadAllText(list), File.ReadAllText(ResURL.upgradeMD5FileUrl));

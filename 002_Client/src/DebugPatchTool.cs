@@ -105,6 +105,10 @@ public class DebugPatchTool : SingletonMonoBehaviour<DebugPatchTool>
             }
             StartCoroutine(DowloadDebugMainDll());
         }
+        else
+        {
+            _curState = State.Error;
+        }
         www.Dispose();
     }
 
@@ -117,8 +121,15 @@ public class DebugPatchTool : SingletonMonoBehaviour<DebugPatchTool>
         {
             OnSave(ResURL.upgradeBundleUrl + _remoteMainDllName, www.bytes);
         }
+        else
+        {
+            _curState = State.Error;
+        }
         www.Dispose();
-        WriteLocalDebugVersion();
+        if (_curState != State.Error)
+        {
+            WriteLocalDebugVersion();
+        }
     }
 
     private void WriteLocalDebugVersion()

@@ -375,11 +375,11 @@ public class TestClientExeCmd : MonoBehaviour
                 System.GC.Collect();
                 string scriptBuff = @"
 	            LuaGC()
-	            return function(param)	                
+	            return function(mail_id)	                
                     DataCenter.MailData:ReqDeleteMail(mail_id)
                 end";                
                 LuaFunction func = (LuaFunction)lua.DoString(scriptBuff, "LuaState.DoString")[0];
-                func.Call(Cmd);
+                func.Call(num);
             }
         }
     }
