@@ -23,6 +23,7 @@ public class CustomHorizontalLayoutGroup : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
+        InitSelf();
         InitChild();
 	}
 

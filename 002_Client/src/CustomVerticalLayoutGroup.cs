@@ -28,7 +28,7 @@ public class CustomVerticalLayoutGroup : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-
+        InitSelf();
     }
 
     void InitSelf()
