@@ -43,34 +43,21 @@ public class TimerTests
     }
 
     [Fact]
-    public void ATimerAddedAgainWhileActiveRunsOnWithItsNewAction()
+    public void ATimerAddedAgainWhileActiveRunsOnWithItsNewActionAndOneRemovedInTheFrameItWasAddedNeverRuns()
     {
-        int runs = 0;
-        Owner owner = new Owner();
+        int runs = 0, removedRuns = 0;
+        Owner owner = new Owner(), removed = new Owner();
         CTimerManager.Instance.AddUpdateAction(owner, () => runs++);
         Engine.RunFrame();
         CTimerManager.Instance.AddUpdateAction(owner, () => runs += 10);
+        CTimerManager.Instance.AddUpdateAction(removed, () => removedRuns++);
+        CTimerManager.Instance.RemoveUpdateAction(removed, null);
         Engine.RunFrame();
         Engine.RunFrame();
 
         Assert.Equal(21, runs);
+        Assert.Equal(0, removedRuns);
         Assert.Equal(1, CTimerManager.Instance.countUpdate);
-        Object.Destroy(CTimerManager.Instance.gameObject);
-        Engine.RunFrame();
-    }
-
-    [Fact]
-    public void ATimerRemovedInTheFrameItWasAddedNeverRuns()
-    {
-        int runs = 0;
-        Owner owner = new Owner();
-        CTimerManager.Instance.AddUpdateAction(owner, () => runs++);
-        CTimerManager.Instance.RemoveUpdateAction(owner, null);
-        Engine.RunFrame();
-        Engine.RunFrame();
-
-        Assert.Equal(0, runs);
-        Assert.Equal(0, CTimerManager.Instance.countUpdate);
         Object.Destroy(CTimerManager.Instance.gameObject);
         Engine.RunFrame();
     }

@@ -422,10 +422,6 @@ public class SmartMenu : MonoBehaviour {
                 }
                 SubMenuCount--;
                 SubMenu[SubMenuCount].SetVisible(false);
-                if (SubMenuCount < 0)
-                {
-                    SubMenuCount = 0;
-                }
             }
         }
         public void SetSubMenuItem(string title, int subMenu)
