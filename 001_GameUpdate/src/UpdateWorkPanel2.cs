@@ -105,6 +105,7 @@ public class UpdateWorkPanel2 : MonoBehaviour
     private string configTxtPath;
     private List<NoticeInfo> data;
     private List<NoticeInfoItem> list;
+    private WWW configWww;
 
     private readonly float SplashTime = 2.5f;
     private readonly float FadeInTime = 1.0f;
@@ -182,6 +183,13 @@ public class UpdateWorkPanel2 : MonoBehaviour
         }
     }
 
+    // A notice download still running when the panel is closed is released with it.
+    void OnDestroy()
+    {
+        if (configWww != null)
+            configWww.Dispose();
+    }
+
     // Update is called once per frame
     void Update()
     {
@@ -218,7 +226,7 @@ public class UpdateWorkPanel2 : MonoBehaviour
     {
         url = GetChannelNoticeUrl(url);
         UnityEngine.Debug.Log(url);
-        WWW www = new WWW(url);
+        WWW www = configWww = new WWW(url);
         yield return www;
         while (!www.isDone)
         {
@@ -226,6 +234,7 @@ public class UpdateWorkPanel2 : MonoBehaviour
         }
         string configStr = (string.IsNullOrEmpty(www.error) && !string.IsNullOrEmpty(www.text)) ? www.text : defaultConfig;
         www.Dispose();
+        configWww = null;
         FileTools.WriteText2(configTxtPath, configStr, true);
         UnityEngine.Debug.Log("configStr:" + configStr);
         UpdateData(configStr);
