@@ -13,11 +13,11 @@ public class GameVersion
     {
     }
 
-    public GameVersion(GameVersion gam)
+    public GameVersion(GameVersion other)
     {
-        this.Main = gam.Main;
-        this.Sub = gam.Sub;
-        this.Tiny = gam.Tiny;
+        this.Main = other.Main;
+        this.Sub = other.Sub;
+        this.Tiny = other.Tiny;
     }
 
     /// <summary>
@@ -26,16 +26,15 @@ public class GameVersion
     /// </summary>
     public static GameVersion AnalyseVersion(string version)
     {
-        GameVersion config = new GameVersion();
-        char[] separator = new char[] { '.' };
-        string[] strArray = version.Split(separator);
-        if (strArray.Length == 3)
+        GameVersion result = new GameVersion();
+        string[] parts = version.Split('.');
+        if (parts.Length == 3)
         {
-            config.Main = Convert.ToInt32(strArray[0]);
-            config.Sub = Convert.ToInt32(strArray[1]);
-            config.Tiny = Convert.ToInt32(strArray[2]);
+            result.Main = Convert.ToInt32(parts[0]);
+            result.Sub = Convert.ToInt32(parts[1]);
+            result.Tiny = Convert.ToInt32(parts[2]);
         }
-        return config;
+        return result;
     }
 
     /// <summary>
@@ -83,7 +82,7 @@ public class GameVersion
 
     public override string ToString()
     {
-        return (this.Main + "." + this.Sub + "." + this.Tiny);
+        return this.Main + "." + this.Sub + "." + this.Tiny;
     }
 
     /// <summary>With withForceFlag, the file content that Create reads back, isForceUpdate included.</summary>
@@ -95,7 +94,7 @@ public class GameVersion
     public static bool operator ==(GameVersion gv0, GameVersion gv1)
     {
         if (ReferenceEquals(gv0, null) || ReferenceEquals(gv1, null)) return ReferenceEquals(gv0, gv1);
-        return ((((gv0.Main == gv1.Main) && (gv0.Sub == gv1.Sub)) && (gv0.Tiny == gv1.Tiny)));
+        return gv0.Main == gv1.Main && gv0.Sub == gv1.Sub && gv0.Tiny == gv1.Tiny;
     }
 
     /// <summary>
@@ -120,7 +119,7 @@ public class GameVersion
         {
             return false;
         }
-        return (gv0.Tiny > gv1.Tiny);
+        return gv0.Tiny > gv1.Tiny;
     }
 
     public static bool operator !=(GameVersion gv0, GameVersion gv1)

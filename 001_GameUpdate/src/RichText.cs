@@ -108,13 +108,13 @@ public class RichText : Text, IPointerClickHandler
             if (currentImg.sprite == null || currentImg.sprite.name != spriteName) {//图片有变更或空的，则重新加载
                 funLoadSprite(currentImg, spriteName);
             }
-            Vector2 v_size = currentImg.rectTransform.sizeDelta;
-            float multiple = this.fontSize / v_size.x;
-            float multiple2 = this.fontSize / v_size.y;
+            Vector2 spriteSize = currentImg.rectTransform.sizeDelta;
+            float widthScale = this.fontSize / spriteSize.x;
+            float heightScale = this.fontSize / spriteSize.y;
             // Scales so the longer side equals size. With fontSize 20, sizeDelta 40x20 and size 30
             // the factor is 0.5 * 30 / 20 = 0.75, giving 30x15. Running it again keeps 30x15.
-            var image_size = (multiple >= multiple2 ? multiple2 : multiple) * size / this.fontSize;
-            currentImg.rectTransform.sizeDelta = new Vector2(v_size.x * image_size, v_size.y * image_size);
+            var scale = (widthScale >= heightScale ? heightScale : widthScale) * size / this.fontSize;
+            currentImg.rectTransform.sizeDelta = new Vector2(spriteSize.x * scale, spriteSize.y * scale);
             currentImg.enabled = true;
         }
 

@@ -58,7 +58,7 @@ public class SmartMenu : MonoBehaviour {
         menus = new List<MenuClass>();
         FixHeight();
 
-        Scroll = (ScrollRect)transform.GetComponent<ScrollRect>();
+        Scroll = transform.GetComponent<ScrollRect>();
 
         RectTransform rect = gameObject.GetComponent(typeof(RectTransform)) as RectTransform;
         rect.offsetMin = Vector2.zero;
@@ -226,7 +226,7 @@ public class SmartMenu : MonoBehaviour {
 
     MenuClass CreatMenu(string title, int index)
     {
-        GameObject obj = (GameObject)Instantiate(SubViewPrefab);
+        GameObject obj = Instantiate(SubViewPrefab);
         obj.transform.parent = Content.transform;
         obj.transform.localScale = Vector3.one;
         obj.SetActive(true);
@@ -239,7 +239,7 @@ public class SmartMenu : MonoBehaviour {
     }
     public void OnClickMenu(int menu)
     {
-        Color32 focusColor = new Color(1,1,1,1);
+        Color32 focusColor = Color.white;
         Color32 unFocusColor = new Color(145f/255f, 73f/255f, 30f/255f, 1f);
 
         if (lastMenu != -1 && menu != lastMenu)
@@ -450,7 +450,7 @@ public class SmartMenu : MonoBehaviour {
 
         SubMenuItem CreateSubMenuItem(string title,int subMenu)
         {
-            GameObject obj = (GameObject)Instantiate(SubMenuPrefab);
+            GameObject obj = Instantiate(SubMenuPrefab);
             obj.transform.parent = Root.transform;
             obj.transform.localScale = Vector3.one;
             SubMenuItem item = new SubMenuItem(obj, subMenu);
@@ -487,7 +487,7 @@ public class SmartMenu : MonoBehaviour {
             Index = _index;
             element = root.GetComponent<LayoutElement>();
             Root = root;
-            title = root.transform.Find("Pivot/Text").GetComponent(typeof(Text)) as Text; ;
+            title = root.transform.Find("Pivot/Text").GetComponent(typeof(Text)) as Text;
             pivot = root.transform.Find("Pivot").gameObject;
 
             Button btn = Root.GetComponent(typeof(Button)) as Button;

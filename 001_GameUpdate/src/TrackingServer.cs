@@ -233,13 +233,13 @@ public class TrackingServer : SingletonMonoBehaviour<TrackingServer>
         try
         {
             string url = GetUrl();
-            byte[] getBytes = _encoding.GetBytes(_data);
+            byte[] postBytes = _encoding.GetBytes(_data);
             _request = (HttpWebRequest)WebRequest.Create(new Uri(url));
             _request.Method = "POST";
             _request.ContentType = "application/x-www-form-urlencoded";
             // Must equal the bytes written in the callback. _data is re-encoded there and cannot
             // change meanwhile, because CheckPost does not run while _isPost is set.
-            _request.ContentLength = getBytes.Length;
+            _request.ContentLength = postBytes.Length;
             _request.Timeout = TimeOut;
             _request.ReadWriteTimeout = TimeOut;
             _request.KeepAlive = false;
@@ -271,8 +271,8 @@ public class TrackingServer : SingletonMonoBehaviour<TrackingServer>
         {
             request = (HttpWebRequest)ar.AsyncState;
             postStream = request.EndGetRequestStream(ar);
-            byte[] getBytes = _encoding.GetBytes(_data);
-            postStream.Write(getBytes, 0, getBytes.Length);
+            byte[] postBytes = _encoding.GetBytes(_data);
+            postStream.Write(postBytes, 0, postBytes.Length);
             // Timeout is not sure to hold for an asynchronous answer: one that does not come within TimeOut aborts the request.
             IAsyncResult result = request.BeginGetResponse(OnRequestServerResponse, request);
             System.Threading.ThreadPool.RegisterWaitForSingleObject(result.AsyncWaitHandle, (state, timedOut) => { if (timedOut) ((HttpWebRequest)state).Abort(); }, request, TimeOut, true);

@@ -32,24 +32,24 @@ public class TxtConfig
             return false;
 
         m_mParamMap.Clear();
-        char[] metachar = { '\r', '\n' };
-        string[] str = m_Data.Split(metachar, StringSplitOptions.RemoveEmptyEntries);
-        foreach (string s in str)
+        char[] lineBreaks = { '\r', '\n' };
+        string[] lines = m_Data.Split(lineBreaks, StringSplitOptions.RemoveEmptyEntries);
+        foreach (string s in lines)
         {
-            char[] metachar1 = { ' ', '=' };
+            char[] separators = { ' ', '=' };
             // Spaces and "=" both split, with empty parts dropped, so "a = b" and "a=b" parse
             // alike. Single-token lines are ignored.
-            string[] item = s.Split(metachar1, StringSplitOptions.RemoveEmptyEntries);
-            if (item.Length == 2)
+            string[] parts = s.Split(separators, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 2)
             {
-                m_mParamMap.Add(item[0], item[1]);
+                m_mParamMap.Add(parts[0], parts[1]);
             }
             //如果路径中出现空格等 就会有多个 这里特殊处理一下
             // The value is the rest of the line as written, from its first part on.
-            if (item.Length > 2)
+            if (parts.Length > 2)
             {
-                string path = s.Substring(s.IndexOf(item[1], s.IndexOf(item[0]) + item[0].Length)).TrimEnd(metachar1);
-                m_mParamMap.Add(item[0], path);
+                string path = s.Substring(s.IndexOf(parts[1], s.IndexOf(parts[0]) + parts[0].Length)).TrimEnd(separators);
+                m_mParamMap.Add(parts[0], path);
             }
         }
         return true;

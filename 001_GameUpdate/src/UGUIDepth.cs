@@ -8,18 +8,18 @@ public class UGUIDepth : MonoBehaviour {
 	void Start () {
         if (isUI)
         {
-            Canvas com = gameObject.GetComponent<Canvas>();
-            if (com == null)
+            Canvas canvas = gameObject.GetComponent<Canvas>();
+            if (canvas == null)
             {
-                com = gameObject.AddComponent<Canvas>();
+                canvas = gameObject.AddComponent<Canvas>();
             }
-            com.overrideSorting = true;
-            com.sortingOrder = order;
+            canvas.overrideSorting = true;
+            canvas.sortingOrder = order;
         }
         else
         {
-            Renderer[] componets = gameObject.GetComponentsInChildren<Renderer>(true);
-            foreach (Renderer r in componets)
+            Renderer[] renderers = gameObject.GetComponentsInChildren<Renderer>(true);
+            foreach (Renderer r in renderers)
             {
                 r.sortingOrder = order;
             }

@@ -47,7 +47,6 @@ class UIEffectAddapter : MonoBehaviour
     void InitRenderer()
     {
         ParticleSystem[] PSList = transform.GetComponentsInChildren<ParticleSystem>();
-        RectTransform panelRext = this.transform as RectTransform;
 
         foreach (ParticleSystem ps in PSList)
         {
@@ -84,8 +83,8 @@ class UIEffectAddapter : MonoBehaviour
         {
             return null;
         }
-        RectMask2D maskTemp = parent.GetComponent<RectMask2D>();
-        if (maskTemp != null)
+        RectMask2D rectMask = parent.GetComponent<RectMask2D>();
+        if (rectMask != null)
         {
             return parent;
         }

@@ -82,7 +82,7 @@ public class UIHexagramWidget : RawImage
             return;
         }
 
-        float ratio = ((Time.time - _startTime) / ANIMATION_TIME);
+        float ratio = (Time.time - _startTime) / ANIMATION_TIME;
         for (int i = 0; i < MAX_PROP_COUNT; i++)
         {
             _currentList[i] = _propList[i] * ratio;

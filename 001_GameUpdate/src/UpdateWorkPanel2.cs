@@ -245,8 +245,7 @@ public class UpdateWorkPanel2 : MonoBehaviour
 
         string channel = SDK.Instance.channel;
         // The channel is appended as a query parameter, giving url?channel=<channel>.
-        string strUrl = string.Format("{0}?channel={1}", url, channel);
-        return strUrl;
+        return string.Format("{0}?channel={1}", url, channel);
     }
 
     void UpdateData(string str)
@@ -395,7 +394,7 @@ public class UpdateWorkPanel2 : MonoBehaviour
                 msgBox.SetActive(true);
                 btnComfirm.gameObject.SetActive(true);
                 btnCancel.gameObject.SetActive(false);
-                txtContent.text = string.Format("<color=red>当前网络不可用，请检查是否连接了可用的WIFI或移动网络</color>");
+                txtContent.text = "<color=red>当前网络不可用，请检查是否连接了可用的WIFI或移动网络</color>";
                 break;
             case UpdateWorkState.Splash:
                 imgBigBg.SetActive(false);
@@ -531,10 +530,10 @@ public class NoticeInfo
 
     public NoticeInfo() { }
 
-    public NoticeInfo(string n, string c, string a)
+    public NoticeInfo(string name, string content, string apkVsn)
     {
-        this.name = n;
-        this.content = c;
-        this.apk_vsn = a;
+        this.name = name;
+        this.content = content;
+        this.apk_vsn = apkVsn;
     }
 }

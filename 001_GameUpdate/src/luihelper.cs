@@ -75,14 +75,14 @@ public class LuiHelper
     /// <param name="text"></param>
     public static LRichText AddLUnderLineText(GameObject obj, string text, Color textColor, int fontSize, string data)
     {
-        LRichText rtfe = obj.GetComponent<LRichText>();
-        if (rtfe == null) {
-            rtfe = obj.AddComponent<LRichText>();
+        LRichText rtf = obj.GetComponent<LRichText>();
+        if (rtf == null) {
+            rtf = obj.AddComponent<LRichText>();
         }
         // The whole string becomes one underlined run, and data goes with it.
-        rtfe.insertUnderLineText(text, textColor, fontSize, data);
-        rtfe.reloadData();
-        return rtfe;
+        rtf.insertUnderLineText(text, textColor, fontSize, data);
+        rtf.reloadData();
+        return rtf;
     }
 
     /// <summary>
@@ -90,15 +90,15 @@ public class LuiHelper
     /// </summary>
     public static LRichText AddLRichText(GameObject obj, string text, Color textColor, Color hydraColor)
     {
-        LRichText rtfe = obj.GetComponent<LRichText>();
-        if (rtfe == null) {
-            rtfe = obj.AddComponent<LRichText>();
+        LRichText rtf = obj.GetComponent<LRichText>();
+        if (rtf == null) {
+            rtf = obj.AddComponent<LRichText>();
         }
         string[] strArray = Chat.ChatUtils.ParseContent(text);
         // The shared static outlineColor and imgFolder are passed for every call.
-        rtfe.InsertElements(strArray, textColor, hydraColor, outlineColor, imgFolder);
-        rtfe.reloadData();
-        return rtfe;
+        rtf.InsertElements(strArray, textColor, hydraColor, outlineColor, imgFolder);
+        rtf.reloadData();
+        return rtf;
     }
 
     /// <summary>
@@ -118,8 +118,8 @@ public class LuiHelper
             switch (i < text.Length - 1 ? item : ' ') {
                 case '<':
                     for (int j = i + 1; j < text.Length; j++) {
-                        char item2 = text[j];
-                        if (item2 == '>') {
+                        char next = text[j];
+                        if (next == '>') {
                             // Any plain text pending before the tag is emitted first, so the order
                             // is kept.
                             if (i > startIndex) {
@@ -132,10 +132,10 @@ public class LuiHelper
                             i = j + 1;
                             startIndex = i;
                             break;
-                        } else if (item2 == '[' || item2 == '<') {
+                        } else if (next == '[' || next == '<') {
                             i = j;
                             break;
-                        } else if (item2 == ']') {
+                        } else if (next == ']') {
                             i = j;
                             break;
                         } else if (j == text.Length - 1) {
@@ -145,8 +145,8 @@ public class LuiHelper
                     break;
                 case '[':
                     for (int k = i + 1; k < text.Length; k++) {
-                        char item3 = text[k];
-                        if (item3 == ']') {
+                        char next = text[k];
+                        if (next == ']') {
                             if (i > startIndex) {
                                 each = text.Substring(startIndex, i - startIndex);
                                 symbols.Add(each);
@@ -157,10 +157,10 @@ public class LuiHelper
                             i = k + 1;
                             startIndex = i;
                             break;
-                        } else if (item3 == '[' || item3 == '<') {
+                        } else if (next == '[' || next == '<') {
                             i = k;
                             break;
-                        } else if (item3 == '>') {
+                        } else if (next == '>') {
                             i = k;
                             break;
                         } else if (k == text.Length - 1) {
@@ -214,7 +214,7 @@ public class LuiHelper
                 }
                 string lStr = symbol.Substring(0, i);
                 try {
-                    int num = int.Parse(lStr);
+                    int.Parse(lStr);
                     return true;
                 } catch {
                     return false;
@@ -237,8 +237,7 @@ public class LuiHelper
         string temp = content.Substring(1, content.Length - 2);
         string[] strs = temp.Split(new char[] { '.' });
         try {
-            int id = int.Parse(strs[0]);
-            return id;
+            return int.Parse(strs[0]);
         } catch {
             return -1;
         }
@@ -312,7 +311,7 @@ public static class LxStringUtils
         // Past the end this returns -1 and not a character code, so callers can compare it with a
         // char without throwing.
         if (index < LxStringUtils.GetLength(str)) {
-            return (int)str[index];
+            return str[index];
         } else {
             return -1;
         }
@@ -327,8 +326,7 @@ public static class LxStringUtils
     /// <returns></returns>
     public static string Remove(string str, int start, int length)
     {
-        string result = str.Remove(start, length);
-        return result;
+        return str.Remove(start, length);
     }
 
     /// <summary>
@@ -340,8 +338,7 @@ public static class LxStringUtils
     /// <returns></returns>
     public static string Insert(string str, int index, string insStr)
     {
-        string result = str.Insert(index, insStr);
-        return result;
+        return str.Insert(index, insStr);
     }
 
     public static int Compare(string str1, string str2)
@@ -387,8 +384,7 @@ public static class LxStringUtils
     /// <returns></returns>
     public static string Replace(string str, string oldValue, string newValue)
     {
-        string result = str.Replace(oldValue, newValue);
-        return result;
+        return str.Replace(oldValue, newValue);
     }
 
     /// <summary>
@@ -437,8 +433,7 @@ public static class LxStringUtils
         int ir = System.Convert.ToInt32(hex.Substring(1, 2), 16);
         int ig = System.Convert.ToInt32(hex.Substring(3, 2), 16);
         int ib = System.Convert.ToInt32(hex.Substring(5, 2), 16);
-        Color c = new Color((float)ir / 255f, (float)ig / 255f, (float)ib / 255f, 1f);
-        return c;
+        return new Color(ir / 255f, ig / 255f, ib / 255f, 1f);
     }
 
     /// <summary>

@@ -179,7 +179,7 @@ namespace GameUpdate
 		{
 			string lastHashCode = PlayerPrefs.GetString(versionHashKey, string.Empty);
 			if (string.IsNullOrEmpty(GameDefine.VersionHash)) return false;
-			return string.IsNullOrEmpty(lastHashCode) || lastHashCode != GameDefine.VersionHash ? true : false;
+			return string.IsNullOrEmpty(lastHashCode) || lastHashCode != GameDefine.VersionHash;
 		}
 
 		void MarkApkUpdated()
@@ -386,7 +386,7 @@ namespace GameUpdate
 			_downloadingFileSize = int.Parse(_needDownFileList[0][2]);
 			_needDownFileList.RemoveAt(0);
 
-			Debug.Log(string.Empty + ResURL.remoteBundleUrl + _downloadingFileName);
+			Debug.Log(ResURL.remoteBundleUrl + _downloadingFileName);
 			_simpleLoader.Load(ResURL.remoteBundleUrl + _downloadingFileName, delegate(WWW www)
 			{
 				if (!IsSameMd5(_downloadingFileName, www.bytes))
@@ -598,7 +598,7 @@ namespace GameUpdate
 		void UpdateProgress(int nowDownedBytes)
 		{
 			SetProgress(((float)nowDownedBytes)/_totalNeedDownBytes);
-			string leftTime = GetLeftTime(nowDownedBytes);
+			GetLeftTime(nowDownedBytes);
 			SetTip(string.Format("资源加载中({0}%)", (100f*nowDownedBytes/_totalNeedDownBytes).ToString("0.0")));
 		}
 
@@ -625,9 +625,8 @@ namespace GameUpdate
 		string GetRemoteApkPath(string version)
 		{
 			_programKey = "program" + version;
-			string path = GameBase.CookieExt.CookieUtil.GetStringCookie(_programKey);
 			_downedApkName = GameBase.GameConfig.GAME_NAME + ".apk";
-			path = ResURL.remoteResUrl + _downedApkName;
+			string path = ResURL.remoteResUrl + _downedApkName;
 			GameBase.CookieExt.CookieUtil.SetStringCookie(_programKey, path);
 			return path;
 		}
@@ -653,7 +652,7 @@ namespace GameUpdate
 		public void StartGame()
 		{
 			SetUpdateWorkState(UpdateWorkState.Loading);
-			SetTip(string.Format("正在初始化游戏"));
+			SetTip("正在初始化游戏");
 			SetProgressByDiff(0.3f, 0.7f);
 			StartByLoadDllFromAb();
 		}
