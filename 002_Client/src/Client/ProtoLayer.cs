@@ -65,7 +65,7 @@ namespace Client
         private float singleHeartBeatInterval = 0;
         private List<float> heartBeatIntervalList = new List<float>();
 
-        public static byte[] pingBytes = new byte[] { 5 };
+        public static byte[] pingBytes = new byte[] { (byte)CProto.PType.ping };
 
         private byte[] _singleRecvBuf = new byte[BUFFER_SIZE];
 
@@ -200,7 +200,7 @@ namespace Client
             recvLen = 0;
 
             //发送 连接
-            client.SendBytes(proto.WrapperBytes(new byte[1] { 2 }, m_packSeedID, 0));
+            client.SendBytes(proto.WrapperBytes(new byte[1] { (byte)CProto.PType.connect }, m_packSeedID, 0));
 
             int size;
             while (true)
@@ -240,7 +240,7 @@ namespace Client
 
             // The reply must have type byte 2 at recvBuf[2] and at least 5 bytes: guid bytes
             // followed by a 4-byte seed.
-            if (size < 5 || recvBuf[2] != 2)
+            if (size < 5 || recvBuf[2] != (byte)CProto.PType.connect)
             {
                 Close(false);
                 ConnectBackHandle(ConnectResultEnum.FailCanReconnect);
@@ -286,7 +286,7 @@ namespace Client
 
             //发送 重连
             MemoryStream msm = new MemoryStream();
-            msm.WriteByte((byte)2);
+            msm.WriteByte((byte)CProto.PType.connect);
             // Sends the oldest id still queued, the last sent id, the last received id, then the
             // guid, so the server can report how far it got.
             proto.Encoder<int>(msm, m_sendPackID - m_sendPackQueue.Count + 1);
@@ -332,7 +332,7 @@ namespace Client
 
             // A valid reply is exactly 5 bytes, type 2 followed by the server's last received id;
             // any other shape means the session cannot be resumed.
-            if (size != 5 || recvBuf[2] != 2)
+            if (size != 5 || recvBuf[2] != (byte)CProto.PType.connect)
             {
                 Close(false);
                 ConnectBackHandle(ConnectResultEnum.FailCanNotReconnect);
@@ -471,9 +471,8 @@ namespace Client
 
         private List<object> doRecvBytes(List<object> result, byte[] bytes)
         {
-            byte[] tmpRevBuf = bytes;
             //接收完毕
-            MemoryStream unwrap = new MemoryStream(tmpRevBuf);
+            MemoryStream unwrap = new MemoryStream(bytes);
             CProto.PType ptype = (CProto.PType)unwrap.ReadByte();
             if (ptype == CProto.PType.buff || ptype == CProto.PType.lua || ptype == CProto.PType.specpt)
             {
@@ -501,8 +500,8 @@ namespace Client
                 {
                     // Lua receives the payload without the type byte, starting at the 16-bit
                     // protocol id.
-                    byte[] data = new byte[tmpRevBuf.Length - 1];
-                    Array.Copy(tmpRevBuf, 1, data, 0, tmpRevBuf.Length - 1);
+                    byte[] data = new byte[bytes.Length - 1];
+                    Array.Copy(bytes, 1, data, 0, bytes.Length - 1);
                     Int16 pid = SerializeHelper.ReadInt16(unwrap);
                     if (!NetAppLayer.notSyncPackets.Contains(pid))
                     {
