@@ -9,7 +9,7 @@ public static class CustomProfile
 {
     //声明宏定义方法
 
-    [Conditional("DEBUG_MENU")]
+    [Conditional(CONDITION_DEFINE)]
     public static void BeginProfile(string name)
     {
         if (disableCustomProfile)
@@ -26,7 +26,7 @@ public static class CustomProfile
         section.watch.Start();
     }
 
-    [Conditional("DEBUG_MENU")]
+    [Conditional(CONDITION_DEFINE)]
     public static void EndProfile()
     {
         if (CustomProfile.disableCustomProfile)
@@ -43,7 +43,7 @@ public static class CustomProfile
         section.watch.Stop();
     }
 
-    [Conditional("DEBUG_MENU")]
+    [Conditional(CONDITION_DEFINE)]
     public static void EndFrame()
     {
         if (disableCustomProfile)
@@ -64,7 +64,7 @@ public static class CustomProfile
             string key = sectionHistroy[i];
             if (sections.TryGetValue(key, out section))
             {
-                long tick = (long)section.watch.ElapsedTicks;
+                long tick = section.watch.ElapsedTicks;
                 lastResults.Add(key, tick | ((long)section.level << 32));
                 pools.AddFirst(section);
             }
@@ -94,7 +94,7 @@ public static class CustomProfile
                 sb.AppendFormat("--");
             }
             int tick = (int)enumerator.Current.Value;
-            float time = (float)tick * 0.0001f;
+            float time = tick * 0.0001f;
             sb.AppendFormat("[{0}]:{1}ms\n", enumerator.Current.Key, time.ToString("f3"));
         }
         return sb.ToString();

@@ -38,7 +38,7 @@ public class DriveWithLua : SingletonMonoBehaviour<DriveWithLua>
         DontDestroyOnLoad(gameObject);
         this.Init();
         UpdateWorkPanel2.Instance.SetUpdateWorkState(GameUpdate.UpdateWorkState.INITIAL_FILE_STATE);
-        UpdateWorkPanel2.Instance.SetTip(string.Format("正在进入游戏"));
+        UpdateWorkPanel2.Instance.SetTip("正在进入游戏");
     }
 
 
@@ -47,7 +47,7 @@ public class DriveWithLua : SingletonMonoBehaviour<DriveWithLua>
         this.EnableLog(GameDefine.IsOpenLog);
         Application.targetFrameRate = 30;
         Application.runInBackground = true;
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // NativeFunctionTool must be added before the brightness read below, which goes through
         // its singleton.
         AddSdkComponent();
@@ -123,7 +123,7 @@ public class DriveWithLua : SingletonMonoBehaviour<DriveWithLua>
         // designVal, so the canvas matches height (1). 1080x2340 gives about 0.46, so it matches
         // width (0).
         float designVal = 0.5622189f;
-        float curVal = (float)Screen.width / (float)Screen.height;
+        float curVal = (float)Screen.width / Screen.height;
 
         scaler.matchWidthOrHeight = designVal <= curVal ? 1 : 0;
 
@@ -282,11 +282,11 @@ public class DriveWithLua : SingletonMonoBehaviour<DriveWithLua>
             GameObject go = Instantiate(o) as GameObject;
             UtilsForUI.AddChild(ViewTree.AlertUICanvas, go);
             RectTransform rec = go.GetComponent<RectTransform>();
-            rec.anchorMin = new Vector2(0, 0);
-            rec.anchorMax = new Vector2(1, 1);
+            rec.anchorMin = Vector2.zero;
+            rec.anchorMax = Vector2.one;
             rec.anchoredPosition = new Vector2(0.5f, 0.5f);
-            rec.offsetMax = new Vector2(0, 0);
-            rec.offsetMin = new Vector2(0, 0);
+            rec.offsetMax = Vector2.zero;
+            rec.offsetMin = Vector2.zero;
         });
     }
 
