@@ -64,7 +64,7 @@ public class Alert
 
 
 
-            GameObject go = GameObject.Instantiate(prefab) as GameObject;
+            GameObject go = GameObject.Instantiate(prefab);
             UtilsForUI.AddChild(parentGO, go);
             // Toggling inactive then active makes the instance go through its enable cycle again
             // after it is reparented.
@@ -72,8 +72,8 @@ public class Alert
             go.SetActive(true);
             // AlertController is added here, so its Awake runs immediately and has to find the
             // ElementList already on the prefab.
-            AlertController _object = go.AddComponent<AlertController>();
-            _object.SetData(message, okFun, cancelFun, isSingle, okStr, cancelStr, okParam, cancleParam);
+            AlertController controller = go.AddComponent<AlertController>();
+            controller.SetData(message, okFun, cancelFun, isSingle, okStr, cancelStr, okParam, cancleParam);
         });
     }
 

@@ -30,21 +30,21 @@ public class AlertController : MonoBehaviour
 
     void Awake()
     {
-        ElementList _temp = this.gameObject.GetComponent<ElementList>();
+        ElementList elements = this.gameObject.GetComponent<ElementList>();
 
         // The prefab's ElementList must hold, in order: 0 mask, 1 message text, 2 OK label, 3 OK
         // button, 4 cancel label, 5 cancel button.
-        _okBtnGo = _temp.elementList[3] as GameObject;
-        _cancleBtnGo = _temp.elementList[5] as GameObject;
+        _okBtnGo = elements.elementList[3] as GameObject;
+        _cancleBtnGo = elements.elementList[5] as GameObject;
 
         _okBtn = _okBtnGo.GetComponent<Button>();
         _cancleBtn = _cancleBtnGo.GetComponent<Button>();
 
-        _lblMsg = (_temp.elementList[1] as GameObject).GetComponent<Text>();
-        _mask = _temp.elementList[0] as GameObject;
+        _lblMsg = (elements.elementList[1] as GameObject).GetComponent<Text>();
+        _mask = elements.elementList[0] as GameObject;
 
-        _lblOk = (_temp.elementList[2] as GameObject).GetComponent<Text>();
-        _lblCancle = (_temp.elementList[4] as GameObject).GetComponent<Text>();
+        _lblOk = (elements.elementList[2] as GameObject).GetComponent<Text>();
+        _lblCancle = (elements.elementList[4] as GameObject).GetComponent<Text>();
 
         _okBtn.onClick.AddListener(OnClickOnBtn);
         _cancleBtn.onClick.AddListener(OnClickCancleBtn);

@@ -118,7 +118,7 @@ public class CustomVerticalLayoutGroup : MonoBehaviour
             }
             else
             {
-                GameObject go = GameObject.Instantiate(orgGo) as GameObject;
+                GameObject go = GameObject.Instantiate(orgGo);
                 go.SetActive(true);
                 RectTransform rt = go.GetComponent<RectTransform>();
                 if (rt == null)

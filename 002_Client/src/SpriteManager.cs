@@ -40,18 +40,18 @@ public class SpriteManager
     public Vector2 GetSpriteSize(string spriteName)
     {
         if (string.IsNullOrEmpty(spriteName))
-            return new Vector2(0, 0);
+            return Vector2.zero;
 
         if (!spritesSize.ContainsKey(spriteName))
         {
-            var temp = _iconConfigs[spriteName];
-            if (temp != null)
+            var iconConfig = _iconConfigs[spriteName];
+            if (iconConfig != null)
             {
                 string path = _iconConfigs[spriteName].Atlas;
-                var t = GameLoad.ResourceManager.Instance.GetAssetName(GameLoad.AssetType.UISprite, path);
-                GameLoad.ResourceManager.Instance.LoadAsset(GameLoad.AssetType.UISprite, t, () =>
+                var assetName = GameLoad.ResourceManager.Instance.GetAssetName(GameLoad.AssetType.UISprite, path);
+                GameLoad.ResourceManager.Instance.LoadAsset(GameLoad.AssetType.UISprite, assetName, () =>
                {
-                   var sprite = GameLoad.ResourceManager.Instance.GetLoadedSprite<Sprite>(t, spriteName);
+                   var sprite = GameLoad.ResourceManager.Instance.GetLoadedSprite<Sprite>(assetName, spriteName);
                    spritesSize[spriteName] = new Vector2(sprite.rect.width, sprite.rect.height);
                });
             }
@@ -65,7 +65,7 @@ public class SpriteManager
             return spritesSize[spriteName];
         }
 
-        return new Vector2(0,0);
+        return Vector2.zero;
     }
 
     #endregion

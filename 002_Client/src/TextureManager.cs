@@ -49,7 +49,7 @@ public class TextureManager
             if (image == null || image.Equals(null))
                 return;
 
-            Texture tex = o as Texture;
+            Texture tex = o;
             image.texture = tex;
         });
 
@@ -67,7 +67,7 @@ public class TextureManager
             if (render == null || render.Equals(null))
                 return;
 
-            Texture tex = o as Texture;
+            Texture tex = o;
             // Reading render.material gives this renderer its own material instance. The texture
             // is set on that instance only, not on a material shared with other renderers.
             render.material.mainTexture = tex;
@@ -160,10 +160,10 @@ public class TextureManager
 
         for (int i = 0; i < _removeComponentList.Count; i++)
         {
-            var image = _removeComponentList[i];
-            if (_componentPathDic.ContainsKey(image))
+            var component = _removeComponentList[i];
+            if (_componentPathDic.ContainsKey(component))
             {
-                _componentPathDic.Remove(image);
+                _componentPathDic.Remove(component);
             }
         }
 

@@ -290,16 +290,14 @@ public static class UtilsForUI
     public static GameObject GetChildObjectInRoot(string childName)
     {
         // GameObject.Find searches the whole scene by name and only finds active objects.
-        GameObject result = GameObject.Find(childName);
-
-        return result;
+        return GameObject.Find(childName);
     }
     public static GameObject CopyGameObject(GameObject go)
     {
         // go must already have a parent; otherwise the next line fails on the null parent. The
         // clone is reparented under that same parent with a reset local transform. It does not
         // keep the original's local position.
-        GameObject newObj = (GameObject)Object.Instantiate(go);
+        GameObject newObj = Object.Instantiate(go);
 
         AddChild(go.transform.parent.gameObject, newObj);
 

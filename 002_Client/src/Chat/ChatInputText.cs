@@ -90,9 +90,9 @@ namespace Chat
 
         public static bool ContainSysChar(string str)
         {
-            foreach (var a in sysChars)
+            foreach (var sysChar in sysChars)
             {
-                if (str.IndexOf(a) != -1)
+                if (str.IndexOf(sysChar) != -1)
                 {
                     return true;
                 }
@@ -120,8 +120,7 @@ namespace Chat
 
             System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(pattern);
             string unicodeStr = System.Text.Encoding.Unicode.GetString(bs);
-            string returnUnicodeStr = reg.Replace(unicodeStr, "□");
-            return returnUnicodeStr;
+            return reg.Replace(unicodeStr, "□");
         }
         
         #region private methods(s)        

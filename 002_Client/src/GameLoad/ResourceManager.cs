@@ -42,12 +42,12 @@ namespace GameLoad
         private Dictionary<AssetType, Dictionary<string, AssetPathWrap>> _AssetPath = new Dictionary<AssetType, Dictionary<string, AssetPathWrap>>(AssetTypeEqualityComparer);
 
         // rawname对应assetname的缓存表，经过矫正
-        private Dictionary<AssetType, Dictionary<int, string>> _AssetNameTable1 = new Dictionary<AssetType, Dictionary<int, string>>();
+        private Dictionary<AssetType, Dictionary<int, string>> _IntAssetNameTable = new Dictionary<AssetType, Dictionary<int, string>>();
         /// <summary>
         /// Keyed by string raw names; the int overload keeps its own table, so 5 and "5" are cached
         /// separately even though both resolve the same way.
         /// </summary>
-        private Dictionary<AssetType, Dictionary<string, string>> _AssetNameTable2 = new Dictionary<AssetType, Dictionary<string, string>>();
+        private Dictionary<AssetType, Dictionary<string, string>> _StringAssetNameTable = new Dictionary<AssetType, Dictionary<string, string>>();
 
         /// <summary>
         /// The manifest load is issued right after the AssetManager exists; wraps resolved before
@@ -227,9 +227,8 @@ namespace GameLoad
 
         private string GetAssetLoadPath(string assetNameWithExtension)
         {
-            string assetLoadPath = string.Empty;
             /// 1.先在拔包目录找资源
-            assetLoadPath = ResURL.GetABFullPath(assetNameWithExtension, false, false);
+            string assetLoadPath = ResURL.GetABFullPath(assetNameWithExtension, false, false);
             if (!_AssetManager.IsFileExist(assetLoadPath, assetNameWithExtension))
             {
                 /// 2.若拔包目录没有就下载到更新目录上
@@ -448,33 +447,33 @@ namespace GameLoad
         /// </summary>
         public string GetAssetName(AssetType assetType, int rawName)
         {
-            if (!_AssetNameTable1.ContainsKey(assetType))
+            if (!_IntAssetNameTable.ContainsKey(assetType))
             {
-                _AssetNameTable1.Add(assetType, new Dictionary<int, string>());
+                _IntAssetNameTable.Add(assetType, new Dictionary<int, string>());
             }
 
-            if (_AssetNameTable1[assetType].ContainsKey(rawName))
+            if (_IntAssetNameTable[assetType].ContainsKey(rawName))
             {
-                return _AssetNameTable1[assetType][rawName];
+                return _IntAssetNameTable[assetType][rawName];
             }
             string assetName = RawName2AssetName(assetType, rawName.ToString());
-            _AssetNameTable1[assetType].Add(rawName, assetName);
+            _IntAssetNameTable[assetType].Add(rawName, assetName);
             return assetName;
         }
 
         public string GetAssetName(AssetType assetType, string rawName)
         {
-            if (!_AssetNameTable2.ContainsKey(assetType))
+            if (!_StringAssetNameTable.ContainsKey(assetType))
             {
-                _AssetNameTable2.Add(assetType, new Dictionary<string, string>());
+                _StringAssetNameTable.Add(assetType, new Dictionary<string, string>());
             }
 
-            if (_AssetNameTable2[assetType].ContainsKey(rawName))
+            if (_StringAssetNameTable[assetType].ContainsKey(rawName))
             {
-                return _AssetNameTable2[assetType][rawName];
+                return _StringAssetNameTable[assetType][rawName];
             }
             string assetName = RawName2AssetName(assetType, rawName);
-            _AssetNameTable2[assetType].Add(rawName, assetName);
+            _StringAssetNameTable[assetType].Add(rawName, assetName);
             return assetName;
         }
 

@@ -651,7 +651,7 @@ namespace com.game.TweenTool
                     onChange(v);
                 }
             };
-            TweenCallback yourTweenHandler = () => {
+            TweenCallback completeCB = () => {
                 if (onComplete != null)
                 {
                     onComplete();
@@ -661,7 +661,7 @@ namespace com.game.TweenTool
             // Time.timeScale.
             var tw = DOTween.To(setterCB, from, to, durationTime);
 
-            tw.OnComplete(yourTweenHandler);
+            tw.OnComplete(completeCB);
 
         }
         public static Tweener DoAlpha(Image img, float to, float duration, Ease ease, UnityAction callBack = null)
@@ -683,8 +683,7 @@ namespace com.game.TweenTool
         /// </summary>
         public static Sequence CreateSequence()
         {
-            Sequence seq = DOTween.Sequence();
-            return seq;
+            return DOTween.Sequence();
         }
         public static void AppendTweenerToSequenceForLua(Sequence seq, Tweener tw)
         {
