@@ -16,9 +16,9 @@ public class PlatformSDKCB : IPlatformSDKCB
     {
         // The session id is kept as the access token. Concatenating it with "" turns a JSON number
         // into text, and a missing session_id into an empty string.
-        JsonData data1 = JsonMapper.ToObject(result);
-        JsonData data2 = data1["data"];
-        SDK.Instance.accessToken = "" + data2["session_id"];
+        JsonData json = JsonMapper.ToObject(result);
+        JsonData data = json["data"];
+        SDK.Instance.accessToken = "" + data["session_id"];
         
         Debug.Log("loginCallback session_id" + SDK.Instance.accessToken);
     }

@@ -27,8 +27,8 @@ public class SDKCallBack : GameBase.SingletonExt.SingletonMonoBehaviour<SDKCallB
     /// <param name="result"></param>
     void loginCallback(string result)
     {
-        JsonData data1 = JsonMapper.ToObject(result);
-        int code = (int)data1["resultCode"];
+        JsonData json = JsonMapper.ToObject(result);
+        int code = (int)json["resultCode"];
         if(code == 4)
         {
             // The uid is read from PlayerPrefs under the data path key, not from the reply, and is
@@ -63,9 +63,9 @@ public class SDKCallBack : GameBase.SingletonExt.SingletonMonoBehaviour<SDKCallB
         Debug.Log("SDK_Unity exitCallback result:"+result);
         // The reply is parsed before the quit is requested, so malformed JSON throws and the quit
         // is never reached.
-        JsonData data1 = JsonMapper.ToObject(result);
+        JsonData json = JsonMapper.ToObject(result);
         _platformSdkCb.exitCallback(result);
-        int code = (int)data1["resultCode"];
+        int code = (int)json["resultCode"];
     }
 
     /// <summary>
@@ -75,9 +75,9 @@ public class SDKCallBack : GameBase.SingletonExt.SingletonMonoBehaviour<SDKCallB
     void payCallback(string result)
     {
         Debug.Log("SDK_Unity payCallback result:" + result);
-        JsonData data1 = JsonMapper.ToObject(result);
+        JsonData json = JsonMapper.ToObject(result);
         _platformSdkCb.payCallback(result);
-        int code = (int)data1["resultCode"];
+        int code = (int)json["resultCode"];
         // A resultCode of 7 marks a successful payment. The result is only logged here.
         if(code == 7)
         {

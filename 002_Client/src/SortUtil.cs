@@ -64,20 +64,20 @@ public class SortUtil
         return result;
     }
 
-    private static int Sort<T>(T a, T b, string p)
+    private static int Sort<T>(T a, T b, string arg)
     {
         bool desc = false;
         string member;
         // Any "!" sets descending but only the first character is stripped, so "!" must lead, e.g.
         // "!level" sorts level high to low.
-        if (p.IndexOf("!") > -1)
+        if (arg.IndexOf("!") > -1)
         {
-            member = p.Substring(1, p.Length - 1);
+            member = arg.Substring(1, arg.Length - 1);
             desc = true;
         }
         else
         {
-            member = p;
+            member = arg;
         }
         Type typeA = a.GetType();
         FieldInfo fieldA = typeA.GetField(member);

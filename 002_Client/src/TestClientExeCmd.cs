@@ -365,9 +365,9 @@ public class TestClientExeCmd : MonoBehaviour
     private void DeleteMail()
     {
         string[] ss = Cmd.Split(',');
-        int num = 1;
+        int mailId = 1;
         // Runs only with exactly one numeric argument, e.g. "deletemail,3".
-        if (ss.Length == 2 && int.TryParse(ss[1], out num))
+        if (ss.Length == 2 && int.TryParse(ss[1], out mailId))
         {
             LuaState lua = LuaScrManager.GetInstance().GetMainState();
             if (lua != null)
@@ -379,7 +379,7 @@ public class TestClientExeCmd : MonoBehaviour
                     DataCenter.MailData:ReqDeleteMail(mail_id)
                 end";                
                 LuaFunction func = (LuaFunction)lua.DoString(scriptBuff, "LuaState.DoString")[0];
-                func.Call(num);
+                func.Call(mailId);
             }
         }
     }

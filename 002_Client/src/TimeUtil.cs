@@ -13,8 +13,7 @@ public class TimeUtil
     /// <returns></returns>
     public static DateTime GetNowTime()
     {
-        DateTime date = ConvertIntDateTime(Global.Instance.ServerNowTime);
-        return date;
+        return ConvertIntDateTime(Global.Instance.ServerNowTime);
     }
 
     /// <summary>
@@ -115,8 +114,8 @@ public class TimeUtil
             }
         }
         // 当前时间段已不存在时间点，返回第二天第一个时间点倒计时
-        DateTime tempTime2 = GetTodayTimeByString(timeStrArr[0]).AddDays(1);
-        return new double[] { timeStrArr.Length, (tempTime2 - nowTimeAccurate).TotalSeconds };
+        DateTime firstTimeTomorrow = GetTodayTimeByString(timeStrArr[0]).AddDays(1);
+        return new double[] { timeStrArr.Length, (firstTimeTomorrow - nowTimeAccurate).TotalSeconds };
     }
 
     /// <summary>
@@ -154,18 +153,15 @@ public class TimeUtil
 
     public static DateTime ConvertIntDateTime(double d)
     {
-        DateTime time = DateTime.MinValue;
         // The epoch is shifted into local time first, so the result reads as local; e.g. d = 86400
         // gives the epoch's next midnight plus the local UTC offset.
-        time = System.TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(d);
-        return time;
+        return System.TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(d);
     }
 
     public static int ConvertDateTimeInt(System.DateTime time)
     {
-        double intResult = 0;
         System.DateTime startTime = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-        intResult = (time - startTime).TotalSeconds;
+        double intResult = (time - startTime).TotalSeconds;
         // Inverse of ConvertIntDateTime; fractions of a second are cut off.
         return (int)intResult;
     }
@@ -271,8 +267,7 @@ public class TimeUtil
     public static DateTime GetTodayTime(int hour, int minute, int second)
     {
         DateTime nowTime = GetNowTime();
-        DateTime time = new DateTime(nowTime.Year, nowTime.Month, nowTime.Day, hour, minute, second);
-        return time;
+        return new DateTime(nowTime.Year, nowTime.Month, nowTime.Day, hour, minute, second);
     }
 
     /// <summary>
@@ -281,8 +276,7 @@ public class TimeUtil
     public static DateTime GetMonthTime(int day, int hour, int minute, int second)
     {
         DateTime nowTime = GetNowTime();
-        DateTime time = new DateTime(nowTime.Year, nowTime.Month, day, hour, minute, second);
-        return time;
+        return new DateTime(nowTime.Year, nowTime.Month, day, hour, minute, second);
     }
 
     /// <summary>
@@ -291,8 +285,7 @@ public class TimeUtil
     public static DateTime GetYearTime(int month, int day, int hour, int minute, int second)
     {
         DateTime nowTime = GetNowTime();
-        DateTime time = new DateTime(nowTime.Year, month, day, hour, minute, second);
-        return time;
+        return new DateTime(nowTime.Year, month, day, hour, minute, second);
     }
 
     /// <summary>
@@ -306,8 +299,7 @@ public class TimeUtil
         // the current week.
         int spaceDay = weekDay - nowWeekDay;
         DateTime time = new DateTime(nowTime.Year, nowTime.Month, nowTime.Day, hour, minute, second);
-        DateTime weekTime = time.AddDays(spaceDay);
-        return weekTime;
+        return time.AddDays(spaceDay);
     }
 
     public static int GetDayOfWeek(DateTime date)
