@@ -49,8 +49,7 @@ public class TextureManager
             if (image == null || image.Equals(null))
                 return;
 
-            Texture tex = o;
-            image.texture = tex;
+            image.texture = o;
         });
 
         // The record is updated before the load finishes, so the previous texture is unloaded
@@ -67,10 +66,9 @@ public class TextureManager
             if (render == null || render.Equals(null))
                 return;
 
-            Texture tex = o;
             // Reading render.material gives this renderer its own material instance. The texture
             // is set on that instance only, not on a material shared with other renderers.
-            render.material.mainTexture = tex;
+            render.material.mainTexture = o;
 
         });
 
