@@ -1,6 +1,6 @@
 using GameBase.SingletonExt;
 
-/// <summary>The platform sign-in state. The sign-in service itself is the host's (a stand-in here).</summary>
+/// <summary>The platform sign-in state. The sign-in service itself is the host's.</summary>
 public class SDK : Singleton<SDK>
 {
     /// <summary>Whether logins go through the platform's sign-in: the setting IsLoginPlatform, off unless it says 1.</summary>

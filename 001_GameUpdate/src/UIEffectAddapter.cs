@@ -5,7 +5,7 @@ using System.Collections.Generic;
 class UIEffectAddapter : MonoBehaviour
 {
     private Transform parent;
-    private List<Renderer> comList = new List<Renderer>();
+    private List<Renderer> renderers = new List<Renderer>();
     void Start()
     {
         InitRenderer();
@@ -46,18 +46,18 @@ class UIEffectAddapter : MonoBehaviour
     /// </summary>
     void InitRenderer()
     {
-        ParticleSystem[] PSList = transform.GetComponentsInChildren<ParticleSystem>();
+        ParticleSystem[] particleSystems = transform.GetComponentsInChildren<ParticleSystem>();
 
-        foreach (ParticleSystem ps in PSList)
+        foreach (ParticleSystem ps in particleSystems)
         {
             Renderer render = ps.GetComponent<Renderer>();
-            comList.Add(render);
+            renderers.Add(render);
         }
         MeshRenderer[] meshRenderList = transform.GetComponentsInChildren<MeshRenderer>();
         foreach (MeshRenderer meshRender in meshRenderList)
         {
             Renderer render = meshRender.GetComponent<Renderer>();
-            comList.Add(render);
+            renderers.Add(render);
         }
     }
 
@@ -66,9 +66,9 @@ class UIEffectAddapter : MonoBehaviour
     /// </summary>
     void SetMaskRect(float minX, float minY, float maxX, float maxY)
     {
-        for (int i = 0; i < comList.Count; i++)
+        for (int i = 0; i < renderers.Count; i++)
         {
-            Renderer render = comList[i];
+            Renderer render = renderers[i];
             render.material.SetFloat("_MinX", minX);
             render.material.SetFloat("_MinY", minY);
             render.material.SetFloat("_MaxX", maxX);

@@ -17,7 +17,7 @@ public class UIHexagramWidget : RawImage
         base.Awake();
         _isAnimation = false;
     }
-    public void SetPropList(float[] array, bool withAnimation = false)
+    public void SetPropList(float[] values, bool withAnimation = false)
     {
         if (_maxPropVector == null)
         {
@@ -31,7 +31,7 @@ public class UIHexagramWidget : RawImage
             _maxPropVector.Add(new Vector2(-xRatio, 0.5f));
         }
 
-        if (array.Length < MAX_PROP_COUNT)
+        if (values.Length < MAX_PROP_COUNT)
         {
             Debug.LogError("必须提供6个属性");
             return;
@@ -39,12 +39,12 @@ public class UIHexagramWidget : RawImage
         Rect rect = GetPixelAdjustedRect();
         float halfWidth = rect.width * 0.5f;
         float halfHeight = rect.height * 0.5f;
-        _propList[0] = new Vector2(halfWidth * _maxPropVector[0].x, halfHeight * _maxPropVector[0].y) * array[0] * _widgetScale;
-        _propList[1] = new Vector2(halfWidth * _maxPropVector[1].x, halfHeight * _maxPropVector[1].y) * array[1] * _widgetScale;
-        _propList[2] = new Vector2(halfWidth * _maxPropVector[2].x, halfHeight * _maxPropVector[2].y) * array[2] * _widgetScale;
-        _propList[3] = new Vector2(halfWidth * _maxPropVector[3].x, halfHeight * _maxPropVector[3].y) * array[3] * _widgetScale;
-        _propList[4] = new Vector2(halfWidth * _maxPropVector[4].x, halfHeight * _maxPropVector[4].y) * array[4] * _widgetScale;
-        _propList[5] = new Vector2(halfWidth * _maxPropVector[5].x, halfHeight * _maxPropVector[5].y) * array[5] * _widgetScale;
+        _propList[0] = new Vector2(halfWidth * _maxPropVector[0].x, halfHeight * _maxPropVector[0].y) * values[0] * _widgetScale;
+        _propList[1] = new Vector2(halfWidth * _maxPropVector[1].x, halfHeight * _maxPropVector[1].y) * values[1] * _widgetScale;
+        _propList[2] = new Vector2(halfWidth * _maxPropVector[2].x, halfHeight * _maxPropVector[2].y) * values[2] * _widgetScale;
+        _propList[3] = new Vector2(halfWidth * _maxPropVector[3].x, halfHeight * _maxPropVector[3].y) * values[3] * _widgetScale;
+        _propList[4] = new Vector2(halfWidth * _maxPropVector[4].x, halfHeight * _maxPropVector[4].y) * values[4] * _widgetScale;
+        _propList[5] = new Vector2(halfWidth * _maxPropVector[5].x, halfHeight * _maxPropVector[5].y) * values[5] * _widgetScale;
 
         if (withAnimation)
         {
@@ -94,13 +94,13 @@ public class UIHexagramWidget : RawImage
         Color32 color32 = color;
         vh.Clear();
 
-        vh.AddVert(new Vector3(0, 0), color32, new Vector2(0.5f, 0.5f));
+        vh.AddVert(Vector3.zero, color32, new Vector2(0.5f, 0.5f));
 
-        vh.AddVert(_currentList[0], color32, new Vector2(0f, 0f));
+        vh.AddVert(_currentList[0], color32, Vector2.zero);
         vh.AddVert(_currentList[1], color32, new Vector2(1f, 0f));
-        vh.AddVert(_currentList[2], color32, new Vector2(1f, 1f));
+        vh.AddVert(_currentList[2], color32, Vector2.one);
         vh.AddVert(_currentList[3], color32, new Vector2(0f, 1f));
-        vh.AddVert(_currentList[4], color32, new Vector2(0f, 0f));
+        vh.AddVert(_currentList[4], color32, Vector2.zero);
         vh.AddVert(_currentList[5], color32, new Vector2(1f, 0f));
 
         vh.AddTriangle(0, 1, 2);

@@ -276,8 +276,8 @@ public class UpdateWorkPanel2 : MonoBehaviour
         // of the list until there is one item per notice.
         if (data.Count > list.Count)
         {
-            int num = data.Count - list.Count;
-            for (int i = 0; i < num; i++)
+            int addCount = data.Count - list.Count;
+            for (int i = 0; i < addCount; i++)
             {
                 GameObject noticeInfo = GameObject.Instantiate<GameObject>(noticeItem);
                 noticeInfo.transform.SetParent(noticeContent.transform);
@@ -308,8 +308,8 @@ public class UpdateWorkPanel2 : MonoBehaviour
         }
         else if (data.Count < list.Count)
         {
-            int num = list.Count - data.Count;
-            for (int i = 0; i < num; i++)
+            int removeCount = list.Count - data.Count;
+            for (int i = 0; i < removeCount; i++)
             {
                 NoticeInfoItem item = list[list.Count - 1];
                 list.RemoveAt(list.Count - 1);

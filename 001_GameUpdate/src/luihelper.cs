@@ -94,9 +94,9 @@ public class LuiHelper
         if (rtf == null) {
             rtf = obj.AddComponent<LRichText>();
         }
-        string[] strArray = Chat.ChatUtils.ParseContent(text);
+        string[] contents = Chat.ChatUtils.ParseContent(text);
         // The shared static outlineColor and imgFolder are passed for every call.
-        rtf.InsertElements(strArray, textColor, hydraColor, outlineColor, imgFolder);
+        rtf.InsertElements(contents, textColor, hydraColor, outlineColor, imgFolder);
         rtf.reloadData();
         return rtf;
     }

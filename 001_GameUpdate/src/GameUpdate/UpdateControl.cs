@@ -121,7 +121,7 @@ namespace GameUpdate
 			Dictionary<string, string[]>.Enumerator iter = files.GetEnumerator();
 			while (iter.MoveNext())
 			{
-				string path = StringUtils.CombineString(new string[] { ResURL.localBundleWwwUrl, iter.Current.Value[1] });
+				string path = StringUtils.CombineString(ResURL.localBundleWwwUrl, iter.Current.Value[1]);
 				WWW www = new WWW(path);
 				Debug.Log(System.DateTime.Now + path);
                 yield return www;
@@ -162,8 +162,8 @@ namespace GameUpdate
 
 		void StartByLoadDllFromDir()
 		{
-			string dllDir = Application.dataPath.Replace("/Assets", string.Empty) + "/Library/ScriptAssemblies/Assembly-CSharp.dll";
-			byte[] fileData = FileTools.FileToBytes(dllDir);
+			string dllPath = Application.dataPath.Replace("/Assets", string.Empty) + "/Library/ScriptAssemblies/Assembly-CSharp.dll";
+			byte[] fileData = FileTools.FileToBytes(dllPath);
 			Assembly assembly = Assembly.Load(fileData);
 			System.Type type = assembly.GetType("DriveWithLua");
 			GameObject obj = new GameObject("DriveWithLua");
@@ -530,15 +530,15 @@ namespace GameUpdate
 			string[] lines = content.Split('\n');
 			for(int i = 0; i < lines.Length; i++)
 			{
-				string[] tmpArr = lines[i].Split('\t');
-				if(tmpArr != null && tmpArr.Length >= 3)
+				string[] fields = lines[i].Split('\t');
+				if(fields != null && fields.Length >= 3)
 				{
-					if(list.IndexOf(tmpArr[1]) != -1)
+					if(list.IndexOf(fields[1]) != -1)
 					{
-						Debug.Log("MD5列表键值重复:" + tmpArr[0]);
+						Debug.Log("MD5列表键值重复:" + fields[0]);
 						continue;
 					}
-					list.Add(tmpArr[1]);
+					list.Add(fields[1]);
 				}
 			}
 		}
@@ -555,15 +555,15 @@ namespace GameUpdate
 			string[] lines = content.Split('\n');
 			for (int i = 0; i < lines.Length; i++)
 			{
-				string[] tmpArr = lines[i].Split('\t');
-				if (tmpArr != null && tmpArr.Length >= 3)
+				string[] fields = lines[i].Split('\t');
+				if (fields != null && fields.Length >= 3)
 				{
-					if (dict.ContainsKey(tmpArr[0]))
+					if (dict.ContainsKey(fields[0]))
 					{
-						Debug.Log("MD5列表键值重复:" + tmpArr[0]);
+						Debug.Log("MD5列表键值重复:" + fields[0]);
 						continue;
 					}
-					dict.Add(tmpArr[0], tmpArr);
+					dict.Add(fields[0], fields);
 				}
 			}
 		}
@@ -597,7 +597,7 @@ namespace GameUpdate
 		
 		void UpdateProgress(int nowDownedBytes)
 		{
-			SetProgress(((float)nowDownedBytes)/_totalNeedDownBytes);
+			SetProgress((float)nowDownedBytes/_totalNeedDownBytes);
 			GetLeftTime(nowDownedBytes);
 			SetTip(string.Format("资源加载中({0}%)", (100f*nowDownedBytes/_totalNeedDownBytes).ToString("0.0")));
 		}
