@@ -129,9 +129,9 @@ public class AndroidNativeFunction : INativeFunction
 	{
 		if (null != this.activity)
 		{	
-			int ret = this.activity.Call<int>("GetBatteryInfo");
+			int percent = this.activity.Call<int>("GetBatteryInfo");
 			// The Java side returns a percentage; e.g. 85 becomes 0.85.
-			return ret / 100f;
+			return percent / 100f;
 		}
 		
 		return 0f;

@@ -91,7 +91,7 @@ public static class CustomProfile
             long level = enumerator.Current.Value >> 32;
             for (int i = 0; i < level; i++)
             {
-                sb.AppendFormat("--");
+                sb.Append("--");
             }
             int tick = (int)enumerator.Current.Value;
             float time = tick * 0.0001f;

@@ -168,13 +168,13 @@ public class DebugPatchTool : SingletonMonoBehaviour<DebugPatchTool>
 
     private string GetMainDllName(string text)
     {
-        string[] items = text.Split('\n');
-        for (int i = 0 ;i<items.Length;i++)
+        string[] lines = text.Split('\n');
+        for (int i = 0 ;i<lines.Length;i++)
         {
-            string[] tmpItems = items[i].Split('\t');
-            if (tmpItems[0].Contains(ResURL.MAIN_DLL_NAME))
+            string[] columns = lines[i].Split('\t');
+            if (columns[0].Contains(ResURL.MAIN_DLL_NAME))
             {
-                return tmpItems[1];
+                return columns[1];
             }
         }
         return string.Empty;

@@ -99,8 +99,7 @@ public class LoginManager
         var protoMd5Data = LuaScrManager.Instance.CacheFile("proto_md5.lua");
         // The checksum is the first return value of running the Lua file in the main state. If
         // that value is not a string, the cast throws.
-        string proto_md5 =(string) LuaScrManager.Instance.GetMainState().DoFile("network/protobuffer/proto_md5")[0];//IMPORTANT, Can not change 'network/protobuffer/proto_md5' to 'proto_md5'
-        msg.proto_md5 = proto_md5;
+        msg.proto_md5 = (string)LuaScrManager.Instance.GetMainState().DoFile("network/protobuffer/proto_md5")[0];//IMPORTANT, Can not change 'network/protobuffer/proto_md5' to 'proto_md5'
 
         // Sent on NetAppLayer's main connection, the one LoginControl opens.
         NetAppLayer.Instance.SendTos(msg);

@@ -14,7 +14,7 @@ public static class LuaBinder
 	public static void Bind(LuaInterface.LuaState L)
 	{
 		// Unscaled seconds since startup, so time scale and pauses do not affect the measurement.
-		float t1 = UnityEngine.Time.realtimeSinceStartup;
+		float startTime = UnityEngine.Time.realtimeSinceStartup;
 		// A null name opens the global table. Everything from here until its matching EndModule
 		// becomes a global or a table inside one.
 		L.BeginModule(null);
@@ -257,7 +257,7 @@ public static class LuaBinder
 		L.EndModule();
 		// Elapsed time in seconds, as a float. For example, a start of 2.50 and an end of 2.53
 		// logs about 0.03.
-		Debugger.Log("Register lua type cost time: {0}", (System.Object)(UnityEngine.Time.realtimeSinceStartup - t1));
+		Debugger.Log("Register lua type cost time: {0}", UnityEngine.Time.realtimeSinceStartup - startTime);
 	}
 
 	/// <summary>

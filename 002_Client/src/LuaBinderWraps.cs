@@ -1,6 +1,6 @@
 using LuaInterface;
 
-// LuaBinder's wraps that the tree lacks. A type that exists is registered by reflection (LuaState.RegType: its public
+// The rest of LuaBinder's wraps. A type that exists is registered by reflection (LuaState.RegType: its public
 // methods, properties, fields and New), under the Lua name the wrap's name gives; a type that nothing defines and no
 // C# line calls is an empty table of that name. Two classes that no C# line calls, kept for the scripts, stand under
 // the Lua names of their wraps: TrackingServer as TrackingAgent, Lang (the language table's texts) as LanguageManager.

@@ -23,8 +23,8 @@ public class LuaExtendLib
     {
         if (!string.IsNullOrEmpty(name))
         {
-            string fileName = GameBase.SingletonExt.Singleton<ResourceManager>.Instance.GetAssetName(AssetType.UIPrefab, name);
-            GameBase.SingletonExt.Singleton<ResourceManager>.Instance.LoadAsset<UnityEngine.Object>(AssetType.UIPrefab, fileName, (obj) =>{
+            string assetName = GameBase.SingletonExt.Singleton<ResourceManager>.Instance.GetAssetName(AssetType.UIPrefab, name);
+            GameBase.SingletonExt.Singleton<ResourceManager>.Instance.LoadAsset<UnityEngine.Object>(AssetType.UIPrefab, assetName, (obj) =>{
                 luaLoadFinishedFun.Call(obj);               
             });
         }

@@ -38,10 +38,9 @@ public class NativeFunctionTool : SingletonMonoBehaviour<NativeFunctionTool>
 
     public void CaptureScreen(string picName)
     {
-        var pngPath = picName;
         // A relative name puts the screenshot under persistentDataPath, which LoadPic polls; it is
         // written a frame or more later.
-        Application.CaptureScreenshot(pngPath);
+        Application.CaptureScreenshot(picName);
     }
 
     System.Collections.IEnumerator LoadPic(LuaFunction cb, string picName)
@@ -100,8 +99,7 @@ public class NativeFunctionTool : SingletonMonoBehaviour<NativeFunctionTool>
         Texture2D png2d = new Texture2D(rt.width, rt.height, TextureFormat.ARGB32, false);
 
         png2d.ReadPixels(new Rect(0, 0, rt.width, rt.height), 0, 0);
-        byte[] byt;
-        byt = png2d.EncodeToPNG();
+        byte[] pngBytes = png2d.EncodeToPNG();
 
         if (!Directory.Exists(contents))
         {
@@ -110,7 +108,7 @@ public class NativeFunctionTool : SingletonMonoBehaviour<NativeFunctionTool>
         // FileMode.Create overwrites an existing file with the same name.
         FileStream file = File.Open(contents + "/" + pngName + ".png", FileMode.Create);
         BinaryWriter writer = new BinaryWriter(file);
-        writer.Write(byt);
+        writer.Write(pngBytes);
         file.Close();
  
         DestroyImmediate(png2d);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The way to the phone's Android activity, which the SDK, native-function and voice bridges call. Where no Java VM
-/// runs (this host), the activity is null and those bridges skip their native calls.
+/// runs, the activity is null and those bridges skip their native calls.
 /// </summary>
 public class PluginTool
 {

@@ -85,9 +85,9 @@ public class ServerListManager
         if (!string.IsNullOrEmpty(url))
         {
             long time = TimeUtil.GetTimeStamp();
-            string str = string.Format("{0}?uid={1}&recommend={2}&select={3}&time={4}", url, uid, recommend, select, time);
-            Debug.Log("PostManualSelectServer:" + str);
-            WWW www = new WWW(str);
+            string fullUrl = string.Format("{0}?uid={1}&recommend={2}&select={3}&time={4}", url, uid, recommend, select, time);
+            Debug.Log("PostManualSelectServer:" + fullUrl);
+            WWW www = new WWW(fullUrl);
         }
     }
 }

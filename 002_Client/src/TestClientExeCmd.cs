@@ -224,12 +224,12 @@ public class TestClientExeCmd : MonoBehaviour
     private void ShowWindowAction()
     {
         string[] ss = Cmd.Split(',');
-        int num = 0;
+        int windowId = 0;
         // E.g. "showwd,12" dispatches a show-window event with 12; a non-number or an extra
         // argument does nothing.
-        if (ss.Length == 2 && int.TryParse(ss[1], out num))
+        if (ss.Length == 2 && int.TryParse(ss[1], out windowId))
         {
-            GameEvent.CSharpDispatcher.DispatchToLua(CSharpEvent.C2L_WINDOW_EVENT_SHOW_WINDOW, num, null, null);
+            GameEvent.CSharpDispatcher.DispatchToLua(CSharpEvent.C2L_WINDOW_EVENT_SHOW_WINDOW, windowId, null, null);
         }
     }
 
@@ -422,10 +422,10 @@ public class TestClientExeCmd : MonoBehaviour
     private void ShiLianTowerAction()
     {
         string[] ss = Cmd.Split(',');
-        int num = 0;
-        if (ss.Length == 2 && int.TryParse(ss[1], out num))
+        int progress = 0;
+        if (ss.Length == 2 && int.TryParse(ss[1], out progress))
         {
-            GameEvent.CSharpDispatcher.DispatchToLua(CSharpEvent.C2L_TEST_SHI_LIAN_TOWER, num, null, null);
+            GameEvent.CSharpDispatcher.DispatchToLua(CSharpEvent.C2L_TEST_SHI_LIAN_TOWER, progress, null, null);
         }
     }
 

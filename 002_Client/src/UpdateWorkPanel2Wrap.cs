@@ -48,8 +48,8 @@ public class UpdateWorkPanel2Wrap
 			// count other than one raises a Lua error.
 			ToLua.CheckArgsCount(L, 1);
 			// Only a Lua boolean passes this check, not a truthy value.
-			bool isMainUpdate = LuaDLL.luaL_checkboolean(L, 1);
-			UpdateWorkPanel2.Open(isMainUpdate);
+			bool inGame = LuaDLL.luaL_checkboolean(L, 1);
+			UpdateWorkPanel2.Open(inGame);
 			result = 0;
 		}
 		catch (Exception e)
@@ -65,23 +65,23 @@ public class UpdateWorkPanel2Wrap
 		int result;
 		try
 		{
-			// Static as well: the only argument is the confirm callback.
+			// Static as well: the only argument is the callback stored as OnTryMore.
 			ToLua.CheckArgsCount(L, 1);
-			UnityEngine.Events.UnityAction OnConfrim = null;
+			UnityEngine.Events.UnityAction onTryMore = null;
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
 			// Accepts either a plain Lua function, wrapped in a UnityAction delegate, or a
 			// UnityAction already pushed from C#. CheckObject raises a Lua error for any other
 			// type.
 			if (luaTypes != LuaTypes.LUA_TFUNCTION)
 			{
-				OnConfrim = (UnityEngine.Events.UnityAction)ToLua.CheckObject(L, 1, typeof(UnityEngine.Events.UnityAction));
+				onTryMore = (UnityEngine.Events.UnityAction)ToLua.CheckObject(L, 1, typeof(UnityEngine.Events.UnityAction));
 			}
 			else
 			{
 				LuaFunction func = ToLua.ToLuaFunction(L, 1);
-				OnConfrim = (DelegateFactory.CreateDelegate(typeof(UnityEngine.Events.UnityAction), func) as UnityEngine.Events.UnityAction);
+				onTryMore = DelegateFactory.CreateDelegate(typeof(UnityEngine.Events.UnityAction), func) as UnityEngine.Events.UnityAction;
 			}
-			UpdateWorkPanel2.OpenWifiBox(OnConfrim);
+			UpdateWorkPanel2.OpenWifiBox(onTryMore);
 			result = 0;
 		}
 		catch (Exception e)
@@ -118,8 +118,8 @@ public class UpdateWorkPanel2Wrap
 			// with a colon.
 			ToLua.CheckArgsCount(L, 2);
 			UpdateWorkPanel2 updateWorkPanel = (UpdateWorkPanel2)ToLua.CheckObject(L, 1, typeof(UpdateWorkPanel2));
-			string format = ToLua.CheckString(L, 2);
-			updateWorkPanel.SetTip(format);
+			string tip = ToLua.CheckString(L, 2);
+			updateWorkPanel.SetTip(tip);
 			result = 0;
 		}
 		catch (Exception e)
@@ -138,9 +138,9 @@ public class UpdateWorkPanel2Wrap
 			ToLua.CheckArgsCount(L, 3);
 			UpdateWorkPanel2 updateWorkPanel = (UpdateWorkPanel2)ToLua.CheckObject(L, 1, typeof(UpdateWorkPanel2));
 			// Lua numbers are doubles and are narrowed to float here.
-			float currentVal = (float)LuaDLL.luaL_checknumber(L, 2);
-			float maxVal = (float)LuaDLL.luaL_checknumber(L, 3);
-			updateWorkPanel.SetProgressByDiff(currentVal, maxVal);
+			float diff = (float)LuaDLL.luaL_checknumber(L, 2);
+			float value = (float)LuaDLL.luaL_checknumber(L, 3);
+			updateWorkPanel.SetProgressByDiff(diff, value);
 			result = 0;
 		}
 		catch (Exception e)
@@ -158,8 +158,8 @@ public class UpdateWorkPanel2Wrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			UpdateWorkPanel2 updateWorkPanel = (UpdateWorkPanel2)ToLua.CheckObject(L, 1, typeof(UpdateWorkPanel2));
-			float rVal = (float)LuaDLL.luaL_checknumber(L, 2);
-			updateWorkPanel.SetProgress(rVal);
+			float value = (float)LuaDLL.luaL_checknumber(L, 2);
+			updateWorkPanel.SetProgress(value);
 			result = 0;
 		}
 		catch (Exception e)
@@ -197,9 +197,8 @@ public class UpdateWorkPanel2Wrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			UpdateWorkPanel2 updateWorkPanel = (UpdateWorkPanel2)ToLua.CheckObject(L, 1, typeof(UpdateWorkPanel2));
-			// The enum arrives as a boxed value; it is unboxed as int and converted back to
-			// UpdateWorkState.
-			GameUpdate.UpdateWorkState state = (GameUpdate.UpdateWorkState)((int)ToLua.CheckObject(L, 2, typeof(GameUpdate.UpdateWorkState)));
+			// The enum arrives as a boxed value and is unboxed as UpdateWorkState.
+			GameUpdate.UpdateWorkState state = (GameUpdate.UpdateWorkState)ToLua.CheckObject(L, 2, typeof(GameUpdate.UpdateWorkState));
 			updateWorkPanel.SetUpdateWorkState(state);
 			result = 0;
 		}
@@ -288,7 +287,7 @@ public class UpdateWorkPanel2Wrap
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (o == null) ? "attempt to index OnStartLoadRes on a nil value" : e.Message);
+			result = LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index OnStartLoadRes on a nil value" : e.Message);
 		}
 		return result;
 	}
@@ -308,7 +307,7 @@ public class UpdateWorkPanel2Wrap
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (o == null) ? "attempt to index OnStartLoadApk on a nil value" : e.Message);
+			result = LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index OnStartLoadApk on a nil value" : e.Message);
 		}
 		return result;
 	}
@@ -328,7 +327,7 @@ public class UpdateWorkPanel2Wrap
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (o == null) ? "attempt to index OnEnterGame on a nil value" : e.Message);
+			result = LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index OnEnterGame on a nil value" : e.Message);
 		}
 		return result;
 	}
@@ -348,7 +347,7 @@ public class UpdateWorkPanel2Wrap
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (o == null) ? "attempt to index OnFinishSplash on a nil value" : e.Message);
+			result = LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index OnFinishSplash on a nil value" : e.Message);
 		}
 		return result;
 	}
@@ -368,7 +367,7 @@ public class UpdateWorkPanel2Wrap
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (o == null) ? "attempt to index OnTryMore on a nil value" : e.Message);
+			result = LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index OnTryMore on a nil value" : e.Message);
 		}
 		return result;
 	}
@@ -412,7 +411,7 @@ public class UpdateWorkPanel2Wrap
 			else
 			{
 				LuaFunction func = ToLua.ToLuaFunction(L, 2);
-				onStartLoadRes = (DelegateFactory.CreateDelegate(typeof(UnityEngine.Events.UnityAction), func) as UnityEngine.Events.UnityAction);
+				onStartLoadRes = DelegateFactory.CreateDelegate(typeof(UnityEngine.Events.UnityAction), func) as UnityEngine.Events.UnityAction;
 			}
 			updateWorkPanel.OnStartLoadRes = onStartLoadRes;
 			result = 0;
@@ -421,7 +420,7 @@ public class UpdateWorkPanel2Wrap
 		{
 			// Same receiver check as the getters: a nil self gets the "attempt to index" message,
 			// and other failures pass through their own text.
-			result = LuaDLL.toluaL_exception(L, e, (o == null) ? "attempt to index OnStartLoadRes on a nil value" : e.Message);
+			result = LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index OnStartLoadRes on a nil value" : e.Message);
 		}
 		return result;
 	}
@@ -444,14 +443,14 @@ public class UpdateWorkPanel2Wrap
 			else
 			{
 				LuaFunction func = ToLua.ToLuaFunction(L, 2);
-				onStartLoadApk = (DelegateFactory.CreateDelegate(typeof(UnityEngine.Events.UnityAction), func) as UnityEngine.Events.UnityAction);
+				onStartLoadApk = DelegateFactory.CreateDelegate(typeof(UnityEngine.Events.UnityAction), func) as UnityEngine.Events.UnityAction;
 			}
 			updateWorkPanel.OnStartLoadApk = onStartLoadApk;
 			result = 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (o == null) ? "attempt to index OnStartLoadApk on a nil value" : e.Message);
+			result = LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index OnStartLoadApk on a nil value" : e.Message);
 		}
 		return result;
 	}
@@ -474,14 +473,14 @@ public class UpdateWorkPanel2Wrap
 			else
 			{
 				LuaFunction func = ToLua.ToLuaFunction(L, 2);
-				onEnterGame = (DelegateFactory.CreateDelegate(typeof(UnityEngine.Events.UnityAction), func) as UnityEngine.Events.UnityAction);
+				onEnterGame = DelegateFactory.CreateDelegate(typeof(UnityEngine.Events.UnityAction), func) as UnityEngine.Events.UnityAction;
 			}
 			updateWorkPanel.OnEnterGame = onEnterGame;
 			result = 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (o == null) ? "attempt to index OnEnterGame on a nil value" : e.Message);
+			result = LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index OnEnterGame on a nil value" : e.Message);
 		}
 		return result;
 	}
@@ -504,14 +503,14 @@ public class UpdateWorkPanel2Wrap
 			else
 			{
 				LuaFunction func = ToLua.ToLuaFunction(L, 2);
-				onFinishSplash = (DelegateFactory.CreateDelegate(typeof(UnityEngine.Events.UnityAction), func) as UnityEngine.Events.UnityAction);
+				onFinishSplash = DelegateFactory.CreateDelegate(typeof(UnityEngine.Events.UnityAction), func) as UnityEngine.Events.UnityAction;
 			}
 			updateWorkPanel.OnFinishSplash = onFinishSplash;
 			result = 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (o == null) ? "attempt to index OnFinishSplash on a nil value" : e.Message);
+			result = LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index OnFinishSplash on a nil value" : e.Message);
 		}
 		return result;
 	}
@@ -534,14 +533,14 @@ public class UpdateWorkPanel2Wrap
 			else
 			{
 				LuaFunction func = ToLua.ToLuaFunction(L, 2);
-				onTryMore = (DelegateFactory.CreateDelegate(typeof(UnityEngine.Events.UnityAction), func) as UnityEngine.Events.UnityAction);
+				onTryMore = DelegateFactory.CreateDelegate(typeof(UnityEngine.Events.UnityAction), func) as UnityEngine.Events.UnityAction;
 			}
 			updateWorkPanel.OnTryMore = onTryMore;
 			result = 0;
 		}
 		catch (Exception e)
 		{
-			result = LuaDLL.toluaL_exception(L, e, (o == null) ? "attempt to index OnTryMore on a nil value" : e.Message);
+			result = LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index OnTryMore on a nil value" : e.Message);
 		}
 		return result;
 	}

@@ -236,8 +236,8 @@ public class UtilsForUIWrap
 		{
 			// Takes no arguments; any argument passed from Lua raises an error.
 			ToLua.CheckArgsCount(L, 0);
-			string @string = UtilsForUI.GetDateTimeStr();
-			LuaDLL.lua_pushstring(L, @string);
+			string dateTimeStr = UtilsForUI.GetDateTimeStr();
+			LuaDLL.lua_pushstring(L, dateTimeStr);
 			result = 1;
 		}
 		catch (Exception e)

@@ -17,8 +17,8 @@ namespace GameData
             {
                 if (sDefault == null)
                 {
-                    string tName = typeof(T).Name.Substring("ConfigSerData".Length);
-                    sDefault = new ConfigSerCsv<T>(tName, true);
+                    string tableName = typeof(T).Name.Substring("ConfigSerData".Length);
+                    sDefault = new ConfigSerCsv<T>(tableName, true);
                 }
                 return sDefault;
             }

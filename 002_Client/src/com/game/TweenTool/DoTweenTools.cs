@@ -612,11 +612,11 @@ namespace com.game.TweenTool
         {
             // The wrapper carries the current value between getter and setter. Without storing `v`
             // back into it, the getter would keep returning `from`.
-            DG.Tweening.Core.Surrogates.Vector4Wrapper temp = new DG.Tweening.Core.Surrogates.Vector4Wrapper(from);
+            DG.Tweening.Core.Surrogates.Vector4Wrapper current = new DG.Tweening.Core.Surrogates.Vector4Wrapper(from);
             Tweener tw = DOTween.To(() => {
-                return temp;
+                return current;
             }, (v) => {
-                temp = v;
+                current = v;
                 if (onChange != null)
                 {
                     onChange.Call(v.value);
