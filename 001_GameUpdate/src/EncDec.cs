@@ -1,4 +1,4 @@
-/// <summary>The dll bundles' cipher is not part of this source, so the bundles hold plain dlls.</summary>
+/// <summary>The dll bundles hold plain dlls.</summary>
 public static class EncDec
 {
     /// <summary>Hands the bytes on unchanged.</summary>
