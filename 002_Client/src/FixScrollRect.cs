@@ -62,7 +62,7 @@ public class FixScrollRect : MonoBehaviour, IEndDragHandler
 
         // The scroll listener hides a button at either end of horizontal scroll: 0 hides right, 1
         // hides left, with 0.01 tolerance between.
-        scrollRect.onValueChanged.AddListener(SrollChang);
+        scrollRect.onValueChanged.AddListener(OnScrollChanged);
 
         
     }
@@ -178,7 +178,7 @@ public class FixScrollRect : MonoBehaviour, IEndDragHandler
         
     }
 
-    private void SrollChang(Vector2 v)
+    private void OnScrollChanged(Vector2 v)
     {
         if (v.x == 0)
         {

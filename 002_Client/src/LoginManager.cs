@@ -96,7 +96,7 @@ public class LoginManager
             msg.product_id = GameDefine.ServerListParam;
             msg.machine_info = machineInfo;
         }
-        var protoMd5Data = LuaScrManager.Instance.CacheFile("proto_md5.lua");
+        LuaScrManager.Instance.CacheFile("proto_md5.lua");
         // The checksum is the first return value of running the Lua file in the main state. If
         // that value is not a string, the cast throws.
         msg.proto_md5 = (string)LuaScrManager.Instance.GetMainState().DoFile("network/protobuffer/proto_md5")[0];//IMPORTANT, Can not change 'network/protobuffer/proto_md5' to 'proto_md5'

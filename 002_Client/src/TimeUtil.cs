@@ -319,9 +319,9 @@ public class TimeUtil
         string strMinute = "mm";
         string strHour = "hh";
         string strDay = "dd";
-        bool s = false;
-        bool m = false;
-        bool h = false;
+        bool hasSecond = false;
+        bool hasMinute = false;
+        bool hasHour = false;
         if (strFormat.Contains(strSecond))
         {
             if (strFormat.Contains(strMinute))
@@ -333,7 +333,7 @@ public class TimeUtil
             {
                 return strFormat.Replace(strSecond, time.ToString("D2"));
             }
-            s = true;
+            hasSecond = true;
         }
 
         if (strFormat.Contains(strMinute))
@@ -342,7 +342,7 @@ public class TimeUtil
             if (strFormat.Contains(strHour))
             {
                 int hourMinute = minute % 60;
-                if (s)
+                if (hasSecond)
                 {    // 用取整方式
                 }
                 else
@@ -355,7 +355,7 @@ public class TimeUtil
             {
                 return strFormat.Replace(strMinute, minute.ToString("D2"));
             }
-            m = true;
+            hasMinute = true;
         }
 
         if (strFormat.Contains(strHour))
@@ -364,7 +364,7 @@ public class TimeUtil
             if (strFormat.Contains(strDay))
             {
                 int dayHour = hour % 24;
-                if (m)
+                if (hasMinute)
                 {    // 用取整方式
                 }
                 else
@@ -377,13 +377,13 @@ public class TimeUtil
             {
                 return strFormat.Replace(strHour, hour.ToString("D2"));
             }
-            h = true;
+            hasHour = true;
         }
 
         if (strFormat.Contains(strDay))
         {
             int day = time / 86400;
-            if (h)
+            if (hasHour)
             {    // 用取整方式
             }
             else

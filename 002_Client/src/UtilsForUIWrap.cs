@@ -116,10 +116,10 @@ public class UtilsForUIWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			UnityEngine.GameObject parent = (UnityEngine.GameObject)ToLua.CheckUnityObject(L, 1, typeof(UnityEngine.GameObject));
-			UnityEngine.GameObject prefab = (UnityEngine.GameObject)ToLua.CheckUnityObject(L, 2, typeof(UnityEngine.GameObject));
+			UnityEngine.GameObject go = (UnityEngine.GameObject)ToLua.CheckUnityObject(L, 2, typeof(UnityEngine.GameObject));
 			// Both arguments must be GameObjects, and the object that UtilsForUI.AddChild returns
 			// is pushed back to Lua.
-			UnityEngine.GameObject obj = UtilsForUI.AddChild(parent, prefab);
+			UnityEngine.GameObject obj = UtilsForUI.AddChild(parent, go);
 			ToLua.Push(L, obj);
 			result = 1;
 		}

@@ -76,11 +76,11 @@ public class XFVoiceCallback : SingletonMonoBehaviour<XFVoiceCallback>
     {
         Debug.Log("XFVoiceCallback.TalkWordEnd : " + path);
 
-        byte[] bytesToFile = File.ReadAllBytes(path);
+        byte[] voiceBytes = File.ReadAllBytes(path);
 
         if (talkWordEndCb != null && !string.IsNullOrEmpty(m_strContent))
         {
-            talkWordEndCb.Call(m_strContent, bytesToFile);
+            talkWordEndCb.Call(m_strContent, voiceBytes);
         }
         m_strContent = "";
     }

@@ -40,7 +40,7 @@ namespace Client
 
         private byte[] m_guid;
 
-        private ConnectDelegate _connectSocketBack;
+        private ConnectDelegate _connectBack;
 
         public int m_packSeedID;
 
@@ -382,9 +382,9 @@ namespace Client
 
         private void ConnectBackHandle(ConnectResultEnum result)
         {
-            if (_connectSocketBack != null)
+            if (_connectBack != null)
             {
-                _connectSocketBack(result);
+                _connectBack(result);
             }
             //防止反复重连
             this.sendHeartBeatTime = 0;
@@ -401,12 +401,12 @@ namespace Client
 
         public bool IsReconnect()
         {
-            return !(m_guid == null);
+            return m_guid != null;
         }
 
         public void SetConnectBack(ConnectDelegate callBack)
         {
-            _connectSocketBack = callBack;
+            _connectBack = callBack;
         }
 
         public byte[] ProtoToBytes(object o)

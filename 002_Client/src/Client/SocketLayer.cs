@@ -16,7 +16,7 @@ namespace Client
         bool _open;
         ConnectSocketDelegate _connectCallback;
         /// <summary>The socket whose connect has finished, and how; read and cleared by Update.</summary>
-        Socket _connected;
+        Socket _finishedSocket;
         bool _connectResult;
         readonly object _lock = new object();
         Task _sending = Task.CompletedTask;
@@ -41,7 +41,7 @@ namespace Client
             {
                 lock (_lock)
                 {
-                    _connected = socket;
+                    _finishedSocket = socket;
                     _connectResult = t.Status == TaskStatus.RanToCompletion;
                 }
             });
@@ -53,11 +53,11 @@ namespace Client
             bool result;
             lock (_lock)
             {
-                if (_connected == null || _connected != _socket)
+                if (_finishedSocket == null || _finishedSocket != _socket)
                 {
                     return;
                 }
-                _connected = null;
+                _finishedSocket = null;
                 result = _connectResult;
             }
             _open = result;

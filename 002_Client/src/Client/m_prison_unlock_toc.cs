@@ -8,7 +8,7 @@ namespace Client
 		// 解救的人
 		public p_prisoner prisoner;
 		/// <summary>
-		/// ID 1503 is used only by this reply among the files here.
+		/// ID 1503 belongs to this reply only; no request uses it.
 		/// </summary>
 		public override int __ID(){return 1503;}
 	}

@@ -31,7 +31,7 @@ namespace GameLoad
             StartCoroutine(CallBack(assetWrap, onLoaded));
         }
 
-        /// <summary>No engine scenes are written: the scene's bundle loads, then the callback runs.</summary>
+        /// <summary>sceneName is not used: the scene's bundle loads, then the callback runs.</summary>
         public void LoadScene(AssetPathWrap assetPathWrap, string sceneName, UnityAction<AssetWrap> onLoaded)
         {
             LoadAsset(assetPathWrap, onLoaded);
