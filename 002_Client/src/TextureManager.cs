@@ -63,7 +63,7 @@ public class TextureManager
         string name = ResourceManager.Instance.GetAssetName(assetType, path);
         ResourceManager.Instance.LoadAsset<Texture>(assetType, name, (o) =>
         {
-            if (render == null || render.Equals(null))
+            if (render == null)
                 return;
 
             // Reading render.material gives this renderer its own material instance. The texture
