@@ -64,15 +64,15 @@ public class CheckDefineInitializer : MonoBehaviour
             {
                 if (fieldType == typeof(int))
                 {
-                    info.SetValue(name, int.Parse(value));
+                    info.SetValue(null, int.Parse(value));
                 }
                 else if (fieldType == typeof(string))
                 {
-                    info.SetValue(name, value);
+                    info.SetValue(null, value);
                 }
                 else if (fieldType == typeof(bool))
                 {
-                    info.SetValue(name, value != "0");
+                    info.SetValue(null, value != "0");
                 }
             }
         }

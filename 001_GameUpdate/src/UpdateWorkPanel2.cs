@@ -146,7 +146,7 @@ public class UpdateWorkPanel2 : MonoBehaviour
     void Start()
     {
         configTxtPath = Application.persistentDataPath + "/updateWorkConfig.txt";
-        UpdateWorkPanel2.instance = this.GetComponent<UpdateWorkPanel2>();
+        UpdateWorkPanel2.instance = this;
         data = new List<NoticeInfo>();
         list = new List<NoticeInfoItem>();
         btnSure.onClick.AddListener(delegate () {
@@ -279,21 +279,21 @@ public class UpdateWorkPanel2 : MonoBehaviour
             int addCount = data.Count - list.Count;
             for (int i = 0; i < addCount; i++)
             {
-                GameObject noticeInfo = GameObject.Instantiate<GameObject>(noticeItem);
-                noticeInfo.transform.SetParent(noticeContent.transform);
-                noticeInfo.SetActive(true);
+                GameObject itemGo = GameObject.Instantiate<GameObject>(noticeItem);
+                itemGo.transform.SetParent(noticeContent.transform);
+                itemGo.SetActive(true);
 
                 NoticeInfoItem item = new NoticeInfoItem();
                 // Element order in the prefab: 0 is the background button, 1 the title, 2 the
                 // content image, 3 the content text.
-                ElementList elements = noticeInfo.GetComponent<ElementList>();
+                ElementList elements = itemGo.GetComponent<ElementList>();
                 GameObject btnBg = elements.elementList[0] as GameObject;
                 GameObject txtTitle = elements.elementList[1] as GameObject;
                 GameObject imgContent = elements.elementList[2] as GameObject;
                 GameObject txtContent = elements.elementList[3] as GameObject;
 
-                item.itemGo = noticeInfo;
-                item.layoutElement = noticeInfo.GetComponent<LayoutElement>();
+                item.itemGo = itemGo;
+                item.layoutElement = itemGo.GetComponent<LayoutElement>();
                 item.btnBg = btnBg.GetComponent<Button>();
                 item.imgBg = btnBg.GetComponent<Image>();
                 item.btnBg.onClick.AddListener(delegate () { SetSelectItem(item); });

@@ -262,18 +262,18 @@ public class LuiHelper
     /// 返回外链id与内容
     /// </summary>
     /// <param name="hydralink"></param>
-    public static int GetHydraLinkData(string hydralink, out int index, out string text)
+    public static int GetHydraLinkData(string hydralink, out int id, out string text)
     {
         // The first and last characters are stripped without checking that they are brackets.
         string noSquares = hydralink.Substring(1, hydralink.Length - 2);
         string[] strs = noSquares.Split(new char[] { '.' });
-        index = 0;
+        id = 0;
         text = string.Empty;
         if (strs.Length >= 1) {
             try {
-                index = int.Parse(strs[0]);
+                id = int.Parse(strs[0]);
             } catch {
-                index = -1;
+                id = -1;
             }
         }
         if (strs.Length >= 2) {
@@ -282,7 +282,7 @@ public class LuiHelper
             text = string.Empty;
         }
         // The result is the number of dot parts beyond two. "[12.sword]" gives 0, "[12]" gives -1
-        // with empty text, and "[12.a.b]" gives 1 with text "a". index is -1 when the first part
+        // with empty text, and "[12.a.b]" gives 1 with text "a". id is -1 when the first part
         // is not an int.
         return strs.Length - 2;
     }
