@@ -46,11 +46,11 @@ public class AlertController : MonoBehaviour
         _lblOk = (elements.elementList[2] as GameObject).GetComponent<Text>();
         _lblCancle = (elements.elementList[4] as GameObject).GetComponent<Text>();
 
-        _okBtn.onClick.AddListener(OnClickOnBtn);
+        _okBtn.onClick.AddListener(OnClickOkBtn);
         _cancleBtn.onClick.AddListener(OnClickCancleBtn);
     }
 
-    void OnClickOnBtn()
+    void OnClickOkBtn()
     {
         // The pop-up is destroyed before the callback runs, so a callback may open another alert
         // without this one still on screen.

@@ -127,22 +127,22 @@ public class FixScrollRect : MonoBehaviour, IEndDragHandler
             RectTransform firstRect = childList[0].GetComponent<RectTransform>();
             // Cell pivots are top-left, so local zero is the cell's left edge and local
             // sizeDelta.x is its right edge.
-            Vector3 firstLF = firstRect.TransformPoint(Vector3.zero);
-            Vector3 changeLF = rtMask.InverseTransformPoint(firstLF);
-            if (changeLF.x < 0)
+            Vector3 worldPoint = firstRect.TransformPoint(Vector3.zero);
+            Vector3 maskPoint = rtMask.InverseTransformPoint(worldPoint);
+            if (maskPoint.x < 0)
             {
-                max = Mathf.Abs(changeLF.x);
+                max = Mathf.Abs(maskPoint.x);
             }
         }
         else
         {
             RectTransform endRect = childList[childList.Count - 1].GetComponent<RectTransform>();
             Vector3 curVec = new Vector3(endRect.sizeDelta.x, 0, 0);
-            Vector3 firstLF = endRect.TransformPoint(curVec);
-            Vector3 changeLF = rtMask.InverseTransformPoint(firstLF);
+            Vector3 worldPoint = endRect.TransformPoint(curVec);
+            Vector3 maskPoint = rtMask.InverseTransformPoint(worldPoint);
             // Overhang past the mask's right edge; a last edge at 950 in a 600-wide mask gives
             // 350.
-            float leftMax = changeLF.x - rtMask.sizeDelta.x;
+            float leftMax = maskPoint.x - rtMask.sizeDelta.x;
             if (leftMax > 0)
             {
                 max = leftMax;
@@ -254,9 +254,9 @@ public class FixScrollRect : MonoBehaviour, IEndDragHandler
             if (startIndex != -1)
             {
                 RectTransform firstRect = childList[startIndex].GetComponent<RectTransform>();
-                Vector3 firstLF = firstRect.TransformPoint(Vector3.zero);
-                Vector3 changeLF = rtMask.InverseTransformPoint(firstLF);
-                dis = Mathf.Abs(changeLF.x);
+                Vector3 worldPoint = firstRect.TransformPoint(Vector3.zero);
+                Vector3 maskPoint = rtMask.InverseTransformPoint(worldPoint);
+                dis = Mathf.Abs(maskPoint.x);
             }
         }
         else
@@ -266,9 +266,9 @@ public class FixScrollRect : MonoBehaviour, IEndDragHandler
             {
                 RectTransform endRect = childList[endIndex].GetComponent<RectTransform>();
                 Vector3 curVec = new Vector3(endRect.sizeDelta.x, 0, 0);
-                Vector3 firstLF = endRect.TransformPoint(curVec);
-                Vector3 changeLF = rtMask.InverseTransformPoint(firstLF);
-                dis = Mathf.Abs(rtMask.sizeDelta.x - changeLF.x);
+                Vector3 worldPoint = endRect.TransformPoint(curVec);
+                Vector3 maskPoint = rtMask.InverseTransformPoint(worldPoint);
+                dis = Mathf.Abs(rtMask.sizeDelta.x - maskPoint.x);
             }
         }
         return dis;
@@ -293,13 +293,13 @@ public class FixScrollRect : MonoBehaviour, IEndDragHandler
             RectTransform cellRect = childList[i].GetComponent<RectTransform>();
             // Offsets the probe by RunCount cell widths plus spacings to the left of each cell.
             Vector3 curVec = new Vector3(-RunCount * cellRect.sizeDelta.x - RunCount * gridCom.space, 0, 0);
-            Vector3 firstLF = cellRect.TransformPoint(curVec);
-            Vector3 changeLF = rtMask.InverseTransformPoint(firstLF);
+            Vector3 worldPoint = cellRect.TransformPoint(curVec);
+            Vector3 maskPoint = rtMask.InverseTransformPoint(worldPoint);
             // Picks the first cell whose shifted left edge falls within one cell step of the
             // mask's left edge, with 0.01 tolerance against rounding.
-            if (changeLF.x - 0.01 > -cellRect.sizeDelta.x - gridCom.space)
+            if (maskPoint.x - 0.01 > -cellRect.sizeDelta.x - gridCom.space)
             {
-                if (changeLF.x - 0.01 <= cellRect.sizeDelta.x + gridCom.space)
+                if (maskPoint.x - 0.01 <= cellRect.sizeDelta.x + gridCom.space)
                 {
                     return i;
                 }
@@ -316,11 +316,11 @@ public class FixScrollRect : MonoBehaviour, IEndDragHandler
             // Probes RunCount steps past each cell's right edge, scanning from the last cell
             // backwards.
             Vector3 curVec = new Vector3(cellRect.sizeDelta.x + RunCount * cellRect.sizeDelta.x + RunCount * gridCom.space, 0, 0);
-            Vector3 firstLF = cellRect.TransformPoint(curVec);
-            Vector3 changeLF = rtMask.InverseTransformPoint(firstLF);
-            if (changeLF.x + 0.01 < rtMask.sizeDelta.x + cellRect.sizeDelta.x + gridCom.space)
+            Vector3 worldPoint = cellRect.TransformPoint(curVec);
+            Vector3 maskPoint = rtMask.InverseTransformPoint(worldPoint);
+            if (maskPoint.x + 0.01 < rtMask.sizeDelta.x + cellRect.sizeDelta.x + gridCom.space)
             {
-                if (changeLF.x + 0.01 >= rtMask.sizeDelta.x - cellRect.sizeDelta.x - gridCom.space)
+                if (maskPoint.x + 0.01 >= rtMask.sizeDelta.x - cellRect.sizeDelta.x - gridCom.space)
                 {
                     return i;
                 }

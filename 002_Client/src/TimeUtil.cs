@@ -161,9 +161,8 @@ public class TimeUtil
     public static int ConvertDateTimeInt(System.DateTime time)
     {
         System.DateTime startTime = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-        double intResult = (time - startTime).TotalSeconds;
         // Inverse of ConvertIntDateTime; fractions of a second are cut off.
-        return (int)intResult;
+        return (int)(time - startTime).TotalSeconds;
     }
 
     public static long GetTimeStamp()

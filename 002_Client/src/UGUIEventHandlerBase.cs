@@ -61,7 +61,7 @@ public class UGUIEventHandlerBase : MonoBehaviour,
 	/// </summary>
 	Dictionary<LuaFunction, object> luaFuncDic = new Dictionary<LuaFunction, object>();
 	/// <summary>
-	/// Temporary reverse map from the caller's wrapper to its Lua function; an entry lives only
+	/// Temporary reverse map from the caller's delegate to its Lua function; an entry lives only
 	/// between RegLuaFunc and the matching UpdateRegLuaFunc.
 	/// </summary>
 	Dictionary<object,LuaFunction> reverseDic = new Dictionary<object, LuaFunction>();
@@ -678,16 +678,16 @@ public class UGUIEventHandlerBase : MonoBehaviour,
     }
 
     /// <summary>
-    /// Only acts when tempFunc was registered through RegLuaFunc; otherwise the added listener
+    /// Only acts when baseFunc was registered through RegLuaFunc; otherwise the added listener
     /// stays untracked.
     /// </summary>
-    public void UpdateRegLuaFunc(object tempFunc, object regFunc)
+    public void UpdateRegLuaFunc(object baseFunc, object regFunc)
     {
-        if (reverseDic.ContainsKey(tempFunc))
+        if (reverseDic.ContainsKey(baseFunc))
         {
-            var luaFunc = reverseDic[tempFunc];
+            var luaFunc = reverseDic[baseFunc];
             luaFuncDic[luaFunc] = regFunc;
-            reverseDic.Remove(tempFunc);
+            reverseDic.Remove(baseFunc);
         }
     }
 

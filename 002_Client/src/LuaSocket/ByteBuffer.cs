@@ -58,8 +58,7 @@ namespace LuaSocket
 
         public void WriteLong(string v)
         {
-            long realV = long.Parse(v);
-            SerializeHelper.WriteInt64(stream, realV);
+            SerializeHelper.WriteInt64(stream, long.Parse(v));
             LogForByteBuffer(v);
         }
 
@@ -114,8 +113,7 @@ namespace LuaSocket
 
         public string ReadLong()
         {
-            long realV = SerializeHelper.ReadInt64(stream);
-            return realV.ToString();
+            return SerializeHelper.ReadInt64(stream).ToString();
         }
 
         //读一个float
