@@ -590,7 +590,7 @@ public sealed class ResURL
         }
         else if (IsResInApk(path))
         {
-            return ResURL.localMd5Dic[path][1];
+            return localMd5Dic[path][1];
         }
         else
         {

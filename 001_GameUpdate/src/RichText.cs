@@ -64,7 +64,7 @@ public class RichText : Text, IPointerClickHandler
     protected void UpdateQuadImage()
     {
         // Match indexes come from the processed text, because that is what the mesh is built from.
-        m_OutputText = GetOutputText(this.text);
+        m_OutputText = GetOutputText(text);
         m_ImagesVertexIndex.Clear();
         foreach (Match match in s_ImageRegex.Matches(m_OutputText)) {
             var index = match.Index;
@@ -97,11 +97,11 @@ public class RichText : Text, IPointerClickHandler
                 m_ImagesPool.Add(img);
             }
             string spriteName = match.Groups[1].Value;
-            float size = this.fontSize;
+            float size = fontSize;
             if (match.Groups.Count > 1) {
                 // A size written as a percentage is that part of the font size.
                 string sizeText = match.Groups[2].Value;
-                size = float.Parse(sizeText.TrimEnd('%'), System.Globalization.CultureInfo.InvariantCulture) * (sizeText.EndsWith("%") ? this.fontSize / 100f : 1f);
+                size = float.Parse(sizeText.TrimEnd('%'), System.Globalization.CultureInfo.InvariantCulture) * (sizeText.EndsWith("%") ? fontSize / 100f : 1f);
             }
             var currentImg = m_ImagesPool[m_ImagesVertexIndex.Count - 1];
             // Reloads only when the sprite is missing or has a different name.
@@ -109,11 +109,11 @@ public class RichText : Text, IPointerClickHandler
                 funLoadSprite(currentImg, spriteName);
             }
             Vector2 spriteSize = currentImg.rectTransform.sizeDelta;
-            float widthScale = this.fontSize / spriteSize.x;
-            float heightScale = this.fontSize / spriteSize.y;
+            float widthScale = fontSize / spriteSize.x;
+            float heightScale = fontSize / spriteSize.y;
             // Scales so the longer side equals size. With fontSize 20, sizeDelta 40x20 and size 30
             // the factor is 0.5 * 30 / 20 = 0.75, giving 30x15. Running it again keeps 30x15.
-            var scale = (widthScale >= heightScale ? heightScale : widthScale) * size / this.fontSize;
+            var scale = (widthScale >= heightScale ? heightScale : widthScale) * size / fontSize;
             currentImg.rectTransform.sizeDelta = new Vector2(spriteSize.x * scale, spriteSize.y * scale);
             currentImg.enabled = true;
         }
@@ -131,7 +131,7 @@ public class RichText : Text, IPointerClickHandler
         // The move waits until the canvas graphic rebuild has finished, because it is requested
         // from inside mesh population.
         yield return new WaitWhile(() => CanvasUpdateRegistry.IsRebuildingGraphics());
-        if (this.gameObject.activeInHierarchy)
+        if (gameObject.activeInHierarchy)
             rt.anchoredPosition = pos;
     }
 
@@ -154,7 +154,7 @@ public class RichText : Text, IPointerClickHandler
             // A quad whose vertices are not in the mesh has no image position set.
             if (endIndex < toFill.currentVertCount) {
                 toFill.PopulateUIVertex(ref vert, endIndex);
-                base.StartCoroutine(DelaySetPosition(rt, new Vector2(vert.position.x + size.x / 2, vert.position.y + size.y / 3.6f)));
+                StartCoroutine(DelaySetPosition(rt, new Vector2(vert.position.x + size.x / 2, vert.position.y + size.y / 3.6f)));
                 toFill.PopulateUIVertex(ref vert, endIndex - 3);
                 var pos = vert.position;
                 // Collapses the placeholder quad to one point, so the glyph itself draws nothing.

@@ -19,8 +19,8 @@ public class SmartMenu : MonoBehaviour {
 
     private int menusInView;
     private bool isInit;
-    private UnityEngine.UI.LayoutElement menuElement;
-    private UnityEngine.UI.LayoutElement subMenuElement;
+    private LayoutElement menuElement;
+    private LayoutElement subMenuElement;
     [Range(0, 300)]
     public float MenuHeight = 70;
     [Range(0, 300)]

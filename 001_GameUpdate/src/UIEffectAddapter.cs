@@ -9,7 +9,7 @@ class UIEffectAddapter : MonoBehaviour
     void Start()
     {
         InitRenderer();
-        parent = GetFirstMaskParent(this.transform);
+        parent = GetFirstMaskParent(transform);
         if (parent == null)
         {
             SetMaskRect(-100000, -100000, 100000, 100000);
@@ -19,7 +19,7 @@ class UIEffectAddapter : MonoBehaviour
     void Update()
     {
 
-        if (parent != null && this.gameObject.activeInHierarchy)
+        if (parent != null && gameObject.activeInHierarchy)
         {
             Vector3 min, max;
             RectTransform rt = parent as RectTransform;

@@ -23,9 +23,9 @@ public class UpdateWorkPanel2 : MonoBehaviour
             {
                 UnityEngine.Object go = Resources.Load("Prefab/UI/UpdateWork/UpdateWorkPanel2");
                 GameObject goPanel = Instantiate(go) as GameObject;
-                UpdateWorkPanel2.instance = goPanel.GetComponent<UpdateWorkPanel2>();
+                instance = goPanel.GetComponent<UpdateWorkPanel2>();
             }
-            return UpdateWorkPanel2.instance;
+            return instance;
         }
     }
 
@@ -37,19 +37,19 @@ public class UpdateWorkPanel2 : MonoBehaviour
     /// </summary>
     public static void Open(bool inGame = false)
     {
-        UpdateWorkPanel2.firstRun = !inGame;
+        firstRun = !inGame;
 
-        UpdateWorkPanel2.Instance.gameObject.SetActive(true);
+        Instance.gameObject.SetActive(true);
 
         // Only Loading and Normal are used here because they do not read data. data is created in
         // Start, which has not run yet on a fresh instance.
-        if (UpdateWorkPanel2.firstRun)
+        if (firstRun)
         {
-            UpdateWorkPanel2.Instance.SetUpdateWorkState(UpdateWorkState.Loading);
+            Instance.SetUpdateWorkState(UpdateWorkState.Loading);
         }
         else
         {
-            UpdateWorkPanel2.Instance.SetUpdateWorkState(UpdateWorkState.Normal);
+            Instance.SetUpdateWorkState(UpdateWorkState.Normal);
         }
     }
 
@@ -58,17 +58,17 @@ public class UpdateWorkPanel2 : MonoBehaviour
     /// </summary>
     public static void OpenWifiBox(UnityAction OnTryMoreCallback)
     {
-        UpdateWorkPanel2.Instance.OnTryMore = OnTryMoreCallback;
-        UpdateWorkPanel2.Instance.gameObject.SetActive(true);
-        UpdateWorkPanel2.Instance.SetUpdateWorkState(UpdateWorkState.WifiException);
+        Instance.OnTryMore = OnTryMoreCallback;
+        Instance.gameObject.SetActive(true);
+        Instance.SetUpdateWorkState(UpdateWorkState.WifiException);
     }
 
     public static void Close()
     {
-        if (UpdateWorkPanel2.instance != null)
+        if (instance != null)
         {
-            GameObject.Destroy(UpdateWorkPanel2.instance.gameObject);
-            UpdateWorkPanel2.instance = null;
+            GameObject.Destroy(instance.gameObject);
+            instance = null;
         }
     }
 
@@ -146,7 +146,7 @@ public class UpdateWorkPanel2 : MonoBehaviour
     void Start()
     {
         configTxtPath = Application.persistentDataPath + "/updateWorkConfig.txt";
-        UpdateWorkPanel2.instance = this;
+        instance = this;
         data = new List<NoticeInfo>();
         list = new List<NoticeInfoItem>();
         btnSure.onClick.AddListener(delegate () {
@@ -167,18 +167,18 @@ public class UpdateWorkPanel2 : MonoBehaviour
             downloadUrl = GameDefine.UpdateWorkNoticeDownloadUrl;
         }
 
-        if (UpdateWorkPanel2.firstRun == true)
+        if (firstRun == true)
         {
-            this.btnClose.gameObject.SetActive(false);
+            btnClose.gameObject.SetActive(false);
             StartCoroutine(GetConfig(downloadUrl));
         }
         else
         {
             // When the panel is opened from inside the game it can be dismissed, and the big
             // background is hidden.
-            this.btnClose.onClick.AddListener(UpdateWorkPanel2.Close);
-            this.btnClose.gameObject.SetActive(true);
-            this.imgBigBg.SetActive(false);
+            btnClose.onClick.AddListener(Close);
+            btnClose.gameObject.SetActive(true);
+            imgBigBg.SetActive(false);
             StartCoroutine(GetConfig(downloadUrl));
         }
     }
@@ -193,26 +193,26 @@ public class UpdateWorkPanel2 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (this._state == UpdateWorkState.WifiException)
+        if (_state == UpdateWorkState.WifiException)
         {
             if (Application.internetReachability != NetworkReachability.NotReachable)
             {
                 // The state leaves WifiException before the callback runs, so OnTryMore fires once
                 // per outage rather than every frame.
-                this._state = UpdateWorkState.Normal;
+                _state = UpdateWorkState.Normal;
                 OnTryMore();
             }
         }
-        if (this._state == UpdateWorkState.Loading)
+        if (_state == UpdateWorkState.Loading)
         {
             // Drains the pending progress in random steps of 0.001 to 0.010 per frame. For
             // example, a diff of 0.1 takes roughly 10 to 100 frames to fill.
-            if (this.m_tempAddNum > 0)
+            if (m_tempAddNum > 0)
             {
                 var addNumSp = UnityEngine.Random.Range(0.001f, 0.010f);
-                this.m_tempAddNum -= addNumSp;
-                this.m_currentNum += addNumSp;
-                this.slider.value = this.m_currentNum;
+                m_tempAddNum -= addNumSp;
+                m_currentNum += addNumSp;
+                slider.value = m_currentNum;
             }
         }
     }
@@ -225,7 +225,7 @@ public class UpdateWorkPanel2 : MonoBehaviour
     IEnumerator GetConfig(string url)
     {
         url = GetChannelNoticeUrl(url);
-        UnityEngine.Debug.Log(url);
+        Debug.Log(url);
         WWW www = configWww = new WWW(url);
         yield return www;
         while (!www.isDone)
@@ -236,7 +236,7 @@ public class UpdateWorkPanel2 : MonoBehaviour
         www.Dispose();
         configWww = null;
         FileTools.WriteText2(configTxtPath, configStr, true);
-        UnityEngine.Debug.Log("configStr:" + configStr);
+        Debug.Log("configStr:" + configStr);
         UpdateData(configStr);
     }
 
@@ -332,7 +332,7 @@ public class UpdateWorkPanel2 : MonoBehaviour
     void SetSelectItem(NoticeInfoItem noticeInfoItem)
     {
         // Selecting the item that is already selected changes nothing.
-        if(this._selectedItem == noticeInfoItem)
+        if(_selectedItem == noticeInfoItem)
         {
             return;
         }
@@ -361,8 +361,8 @@ public class UpdateWorkPanel2 : MonoBehaviour
     /// </summary>
     public void SetProgressByDiff(float diff, float value)
     {
-        this.m_tempAddNum = diff;
-        this.m_currentNum = value;
+        m_tempAddNum = diff;
+        m_currentNum = value;
         slider.value = value;
     }
     public void SetProgress(float value)

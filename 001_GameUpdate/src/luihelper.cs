@@ -31,7 +31,7 @@ public class LuiHelper
     /// <param name="content"></param>
     /// <param name="hudTextColor"></param>
     /// <param name="hudFontSize"></param>
-    public static Lui.LRichText InitHudRtf(GameObject obj, string content, Color hudTextColor, int hudFontSize)
+    public static LRichText InitHudRtf(GameObject obj, string content, Color hudTextColor, int hudFontSize)
     {
         // The component is reused if one is already on the object, so repeated calls go to the
         // same LRichText.
@@ -51,8 +51,8 @@ public class LuiHelper
                 int length = LxStringUtils.GetLength(item);
                 // The end index is inclusive, so this drops only the outer brackets:
                 // "[emoji|smile]" gives "emoji|smile".
-                string temp = LxStringUtils.SubString(item, 1, length - 2);
-                string[] hydra = LxStringUtils.Split(temp, "|");
+                string inner = LxStringUtils.SubString(item, 1, length - 2);
+                string[] hydra = LxStringUtils.Split(inner, "|");
                 // Tags other than simple_txt and emoji are dropped without output.
                 if (hydra[0] == "simple_txt") {
                     Color c = LxStringUtils.HexToColor(hydra[1]);
@@ -111,7 +111,6 @@ public class LuiHelper
         // Splits text into plain runs and whole "<...>" or "[...]" tokens, in order. Example:
         // "hi<smile>there" gives "hi", "<smile>", "there". Empty input gives an empty array.
         List<string> symbols = new List<string>();
-        string each;
         int startIndex = 0;
         for (int i = 0; i < text.Length;) {
             char item = text[i];
@@ -123,12 +122,10 @@ public class LuiHelper
                             // Any plain text pending before the tag is emitted first, so the order
                             // is kept.
                             if (i > startIndex) {
-                                each = text.Substring(startIndex, i - startIndex);
-                                symbols.Add(each);
+                                symbols.Add(text.Substring(startIndex, i - startIndex));
                                 startIndex = i;
                             }
-                            each = text.Substring(i, j - i + 1);
-                            symbols.Add(each);
+                            symbols.Add(text.Substring(i, j - i + 1));
                             i = j + 1;
                             startIndex = i;
                             break;
@@ -148,12 +145,10 @@ public class LuiHelper
                         char next = text[k];
                         if (next == ']') {
                             if (i > startIndex) {
-                                each = text.Substring(startIndex, i - startIndex);
-                                symbols.Add(each);
+                                symbols.Add(text.Substring(startIndex, i - startIndex));
                                 startIndex = i;
                             }
-                            each = text.Substring(i, k - i + 1);
-                            symbols.Add(each);
+                            symbols.Add(text.Substring(i, k - i + 1));
                             i = k + 1;
                             startIndex = i;
                             break;
@@ -173,8 +168,7 @@ public class LuiHelper
                     // trailing plain text is emitted on reaching it; text that ends in a token adds
                     // nothing more.
                     if (i == text.Length - 1) {
-                        each = text.Substring(startIndex, i - startIndex + 1);
-                        symbols.Add(each);
+                        symbols.Add(text.Substring(startIndex, i - startIndex + 1));
                     }
                     i++;
                     break;
@@ -189,10 +183,10 @@ public class LuiHelper
         if (content[0] != '<' && content[0] != '[') {
             return (int)ElementType.UnderLineText;
         }
-        string temp = content.Substring(1, content.Length - 2);
+        string inner = content.Substring(1, content.Length - 2);
         // Only a bracketed "[number.rest]" form, as checked by CheckHydra, counts as an attachment
         // link.
-        if (content[0] == '[' && content[content.Length - 1] == ']' && CheckHydra(temp)) {
+        if (content[0] == '[' && content[content.Length - 1] == ']' && CheckHydra(inner)) {
             return (int)ElementType.AttachmentLink;
         }
         return (int)ElementType.UnderLineText;
@@ -234,8 +228,8 @@ public class LuiHelper
         if (content[0] != '[' || content[content.Length - 1] != ']') {
             return -1;
         }
-        string temp = content.Substring(1, content.Length - 2);
-        string[] strs = temp.Split(new char[] { '.' });
+        string inner = content.Substring(1, content.Length - 2);
+        string[] strs = inner.Split(new char[] { '.' });
         try {
             return int.Parse(strs[0]);
         } catch {
@@ -459,6 +453,6 @@ public static class LxStringUtils
     /// <returns></returns>
     public static bool IsInt(string value)
     {
-        return System.Text.RegularExpressions.Regex.IsMatch(value, @"^[+-]?\d+$");
+        return Regex.IsMatch(value, @"^[+-]?\d+$");
     }
 }

@@ -488,15 +488,14 @@ namespace GameUpdate
 		
 		bool CreateFile(string path, string content)
 		{
-			byte[] fileWriteBytes = System.Text.Encoding.UTF8.GetBytes(content);
-			return OnSave(path, fileWriteBytes);
+			return OnSave(path, Encoding.UTF8.GetBytes(content));
 		}
 		
 		bool OnSave(string path, byte[] data)
 		{
 			try
 			{
-				if (GameBase.FileExt.FileTools.CreateDirectory(Path.GetDirectoryName(path)))
+				if (FileTools.CreateDirectory(Path.GetDirectoryName(path)))
 				{
 					using (FileStream file = new FileStream(path, FileMode.Create))
 					{
@@ -625,9 +624,9 @@ namespace GameUpdate
 		string GetRemoteApkPath(string version)
 		{
 			_programKey = "program" + version;
-			_downedApkName = GameBase.GameConfig.GAME_NAME + ".apk";
+			_downedApkName = GameConfig.GAME_NAME + ".apk";
 			string path = ResURL.remoteResUrl + _downedApkName;
-			GameBase.CookieExt.CookieUtil.SetStringCookie(_programKey, path);
+			CookieUtil.SetStringCookie(_programKey, path);
 			return path;
 		}
 
