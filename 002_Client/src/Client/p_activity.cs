@@ -11,8 +11,5 @@ namespace Client
 		public int begin_time;
 		// 结束时间
 		public int end_time;
-		public p_activity()
-		{
-		}
 	}
 }

@@ -16,8 +16,5 @@ namespace Client
 		// 137、弘光集市铜钱 
 		// 138、弘光集市元宝 
 		public int system_id;
-		public p_activity_exchange()
-		{
-		}
 	}
 }

@@ -15,8 +15,5 @@ namespace Client
 		public long max_progress;
 		// 是否已领取奖励
 		public bool is_award_taken;
-		public p_activity_limit()
-		{
-		}
 	}
 }

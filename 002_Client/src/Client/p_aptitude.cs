@@ -13,8 +13,5 @@ namespace Client
 		public int value;
 		// 等级
 		public int level;
-		public p_aptitude()
-		{
-		}
 	}
 }

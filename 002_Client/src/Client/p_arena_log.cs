@@ -33,8 +33,5 @@ namespace Client
 		public string attacker_name = string.Empty;
 		// 被挑战者名字	string
 		public string defender_name = string.Empty;
-		public p_arena_log()
-		{
-		}
 	}
 }

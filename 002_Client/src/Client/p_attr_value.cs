@@ -11,8 +11,5 @@ namespace Client
 		public int value1;
 		// 属性值的值（防止值溢出）
 		public long value2;
-		public p_attr_value()
-		{
-		}
 	}
 }

@@ -9,8 +9,5 @@ namespace Client
 		public long role_id;
 		// 名单内玩家姓名
 		public string role_name = string.Empty;
-		public p_black_man()
-		{
-		}
 	}
 }

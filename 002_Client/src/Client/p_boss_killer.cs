@@ -11,8 +11,5 @@ namespace Client
 		public int action_time;
 		// 玩家姓名	string
 		public string role_name = string.Empty;
-		public p_boss_killer()
-		{
-		}
 	}
 }

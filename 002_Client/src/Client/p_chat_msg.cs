@@ -25,8 +25,5 @@ namespace Client
 		public string role_name = string.Empty;
 		// 消息内容
 		public string msg = string.Empty;
-		public p_chat_msg()
-		{
-		}
 	}
 }

@@ -52,8 +52,5 @@ namespace Client
 		/// <summary>
 		/// All string fields start empty so the reader never meets null names.
 		/// </summary>
-		public p_child()
-		{
-		}
 	}
 }

@@ -13,8 +13,5 @@ namespace Client
 		public int status;
 		// 缺少的材料ID
 		public int[] material;
-		public p_cloth()
-		{
-		}
 	}
 }

@@ -23,8 +23,5 @@ namespace Client
 		public int num;
 		// 抽中概率(*1000)
 		public int get_odd;
-		public p_crusade_reward()
-		{
-		}
 	}
 }

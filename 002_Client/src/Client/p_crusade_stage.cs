@@ -13,8 +13,5 @@ namespace Client
 		public int power;
 		// 预览奖励
 		public p_crusade_reward[] preview_reward;
-		public p_crusade_stage()
-		{
-		}
 	}
 }

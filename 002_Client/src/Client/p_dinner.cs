@@ -18,8 +18,5 @@ namespace Client
 		public p_dinner_guest[] guest_list;
 		// 角色名字
 		public string role_name = string.Empty;
-		public p_dinner()
-		{
-		}
 	}
 }

@@ -23,8 +23,5 @@ namespace Client
 		public bool is_meeted;
 		// 角色名字
 		public string role_name = string.Empty;
-		public p_dinner_guest()
-		{
-		}
 	}
 }

@@ -17,8 +17,5 @@ namespace Client
 		public int enemy_num;
 		// 增加的宴会度
 		public int add_score;
-		public p_dinner_summary()
-		{
-		}
 	}
 }

@@ -19,8 +19,5 @@ namespace Client
 		public string role_name = string.Empty;
 		// 皇帝留言
 		public string speak = string.Empty;
-		public p_emperor()
-		{
-		}
 	}
 }

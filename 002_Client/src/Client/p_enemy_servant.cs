@@ -17,8 +17,5 @@ namespace Client
 		public int hp;
 		// 最大血量
 		public int max_hp;
-		public p_enemy_servant()
-		{
-		}
 	}
 }

@@ -13,8 +13,5 @@ namespace Client
 		public int award_id;
 		// 个数
 		public int award_num;
-		public p_find_travel_result()
-		{
-		}
 	}
 }

@@ -16,8 +16,5 @@ namespace Client
 		public int end_time;
 		// 物资个数
 		public int num = 1;
-		public p_goods()
-		{
-		}
 	}
 }

@@ -36,8 +36,5 @@ namespace Client
 		/// <summary>
 		/// Empty constructor keeps all numbers zero and all strings empty.
 		/// </summary>
-		public p_guild()
-		{
-		}
 	}
 }

@@ -15,8 +15,5 @@ namespace Client
 		public int remain_hp_percent;
 		// 登场生灵信息
 		public p_servant_used_info[] used_servants;
-		public p_guild_boss()
-		{
-		}
 	}
 }

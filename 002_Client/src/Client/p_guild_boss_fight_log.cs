@@ -20,8 +20,5 @@ namespace Client
 		/// <summary>
 		/// Empty constructor leaves every count at zero.
 		/// </summary>
-		public p_guild_boss_fight_log()
-		{
-		}
 	}
 }

@@ -28,8 +28,5 @@ namespace Client
 		/// <summary>
 		/// Empty constructor leaves name empty and counts at zero.
 		/// </summary>
-		public p_guild_member()
-		{
-		}
 	}
 }

@@ -13,8 +13,5 @@ namespace Client
 		public string[] args;
 		// 成员名字
 		public string member_name = string.Empty;
-		public p_guild_msg()
-		{
-		}
 	}
 }

@@ -17,8 +17,5 @@ namespace Client
 		public int level;
 		// 角色名字
 		public string name = string.Empty;
-		public p_guild_request()
-		{
-		}
 	}
 }

@@ -9,8 +9,5 @@ namespace Client
 		public int id;
 		// 等级
 		public int level;
-		public p_halo()
-		{
-		}
 	}
 }

@@ -9,8 +9,5 @@ namespace Client
 		public int harm;
 		// 是否暴击
 		public bool is_crit;
-		public p_harm()
-		{
-		}
 	}
 }

@@ -30,8 +30,5 @@ namespace Client
 		/// <summary>
 		/// Empty constructor leaves key and value at zero.
 		/// </summary>
-		public p_kvi()
-		{
-		}
 	}
 }

@@ -11,8 +11,5 @@ namespace Client
 		public int servant_id;
 		// 结束时间
 		public int finish_time;
-		public p_learning_servant()
-		{
-		}
 	}
 }

@@ -25,8 +25,5 @@ namespace Client
 		public p_skill[] skill;
 		// 加成属性
 		public int[] add_props;
-		public p_lover()
-		{
-		}
 	}
 }

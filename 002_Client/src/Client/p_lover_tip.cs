@@ -11,8 +11,5 @@ namespace Client
 		public int closeness;
 		// 魅力
 		public int charm;
-		public p_lover_tip()
-		{
-		}
 	}
 }
