@@ -126,7 +126,7 @@ public class CrossServerManager : GameBase.SingletonExt.SingletonMonoBehaviour<C
         this.startConnectTime = Time.realtimeSinceStartup;
         curConnectState = ConnectState.Connecting;
         SetConnectBack(ConnectCallback);
-        GameBase.SingletonExt.SingletonMonoBehaviour<NetAppLayer>.Instance.crossServerProto.ConnectServer(host, port);
+        NetAppLayer.Instance.crossServerProto.ConnectServer(host, port);
     }
 
     public void SetConnectBack(Client.ConnectDelegate callBack)

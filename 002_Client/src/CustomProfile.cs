@@ -29,7 +29,7 @@ public static class CustomProfile
     [Conditional(CONDITION_DEFINE)]
     public static void EndProfile()
     {
-        if (CustomProfile.disableCustomProfile)
+        if (disableCustomProfile)
         {
             return;
         }
@@ -85,7 +85,7 @@ public static class CustomProfile
         
         StringBuilder sb = new StringBuilder();
         sb.Append("\n");
-        Dictionary<string, long>.Enumerator enumerator = CustomProfile.lastResults.GetEnumerator();
+        Dictionary<string, long>.Enumerator enumerator = lastResults.GetEnumerator();
         while (enumerator.MoveNext())
         {
             long level = enumerator.Current.Value >> 32;

@@ -36,7 +36,7 @@ public class DriveWithLua : SingletonMonoBehaviour<DriveWithLua>
     {
         base.Awake();
         DontDestroyOnLoad(gameObject);
-        this.Init();
+        Init();
         UpdateWorkPanel2.Instance.SetUpdateWorkState(GameUpdate.UpdateWorkState.INITIAL_FILE_STATE);
         UpdateWorkPanel2.Instance.SetTip("正在进入游戏");
     }
@@ -44,7 +44,7 @@ public class DriveWithLua : SingletonMonoBehaviour<DriveWithLua>
 
     void Init()
     {
-        this.EnableLog(GameDefine.IsOpenLog);
+        EnableLog(GameDefine.IsOpenLog);
         Application.targetFrameRate = 30;
         Application.runInBackground = true;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
@@ -53,7 +53,7 @@ public class DriveWithLua : SingletonMonoBehaviour<DriveWithLua>
         AddSdkComponent();
         AddExtraComponent();
         //获取屏幕当前亮度并保存，方便后面做处理
-        ScreenBrightness = SingletonMonoBehaviour<NativeFunctionTool>.Instance.GetScreenBrightness();
+        ScreenBrightness = NativeFunctionTool.Instance.GetScreenBrightness();
         InitUIRoot();
     }
 
@@ -81,7 +81,7 @@ public class DriveWithLua : SingletonMonoBehaviour<DriveWithLua>
 
     void AddSdkComponent()
     {
-        GameObject pluginCallBack = SingletonMonoBehaviour<PluginToolCallBack>.Instance.gameObject;
+        GameObject pluginCallBack = PluginToolCallBack.Instance.gameObject;
 
         TryAddComponent<SDKCallBack>(pluginCallBack);
         TryAddComponent<NativeFunctionTool>(gameObject);
@@ -140,11 +140,11 @@ public class DriveWithLua : SingletonMonoBehaviour<DriveWithLua>
 
     void LoadConfig()
     {
-        ServerListManager.Instance.InitServerlistLoader(this.gameObject);
+        ServerListManager.Instance.InitServerlistLoader(gameObject);
         // The callback is set before Init so that a finish during Init is not missed.
         LuaScrManager.Instance.LoadLuaFinishCallBack = FinishLoadLua;
         LuaScrManager.Instance.Init();
-        SingletonMonoBehaviour<DriveWithLua>.GetInstance().EnableLog(GameDefine.IsOpenLog);
+        GetInstance().EnableLog(GameDefine.IsOpenLog);
     }
 
     void FinishLoadLua()
@@ -192,12 +192,12 @@ public class DriveWithLua : SingletonMonoBehaviour<DriveWithLua>
     {
         GameObject socketLayer = new GameObject();
         socketLayer.name = "ClientSocket";
-        UtilsForUI.AddChild(this.gameObject, socketLayer);
+        UtilsForUI.AddChild(gameObject, socketLayer);
 
         socketLayer.AddComponent<NetAppLayer>();
         socketLayer.AddComponent<CrossServerManager>();
 
-        DontDestroyOnLoad(this.gameObject);
+        DontDestroyOnLoad(gameObject);
     }
     // 初始化网络线程和与界面通讯相关
     void InitNetModel()
@@ -228,18 +228,18 @@ public class DriveWithLua : SingletonMonoBehaviour<DriveWithLua>
         // forced back to the saved value. With no touch, that call is restarted every frame.
         if (isTouch)
         {
-            float changeBright = SingletonMonoBehaviour<NativeFunctionTool>.Instance.GetScreenBrightness();
-            SingletonMonoBehaviour<PhoneInfo>.Instance.StopScreenBringhtnessCall();
+            float changeBright = NativeFunctionTool.Instance.GetScreenBrightness();
+            PhoneInfo.Instance.StopScreenBringhtnessCall();
             if (changeBright != ScreenBrightness)
             {
                 // Saved brightness is 0..1 and is written as 0..255. Example: 0.5 gives
                 // CeilToInt(127.5) = 128.
-                SingletonMonoBehaviour<NativeFunctionTool>.Instance.SetScreenBrightness(Mathf.CeilToInt(ScreenBrightness * 255f));
+                NativeFunctionTool.Instance.SetScreenBrightness(Mathf.CeilToInt(ScreenBrightness * 255f));
             }
         }
         else
         {
-            SingletonMonoBehaviour<PhoneInfo>.Instance.StartScreenBringhtnessCall();
+            PhoneInfo.Instance.StartScreenBringhtnessCall();
         }
     }
 

@@ -158,7 +158,7 @@ public class FixScrollRect : MonoBehaviour, IEndDragHandler
     private  void BtnRightClick()
     {
         float dis = 0f;
-        float needMvDis = GetMoveDistance(false);;
+        float needMvDis = GetMoveDistance(false);
         float maxCanMove = GetMaxCanMove(false);
         // The step is capped at the remaining room so content never scrolls past the first cell.
         if (maxCanMove < needMvDis)

@@ -184,7 +184,7 @@ public class LoginControl : SingletonMonoBehaviour<LoginControl>
 
     private void ConnectToServer()
     {
-        this._startConnectTime = Time.realtimeSinceStartup;
+        _startConnectTime = Time.realtimeSinceStartup;
         string ip = ServerListManager.Instance.selectIp;
         int port = ServerListManager.Instance.selectPort;
         NetAppLayer.Instance.ConnectServer(ip, port);

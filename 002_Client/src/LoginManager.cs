@@ -26,17 +26,17 @@ public class LoginManager
 
     public void EnterGame()
     {
-        SingletonMonoBehaviour<LoginControl>.Instance.EnterGame();
+        LoginControl.Instance.EnterGame();
     }
 
     public void Disconnect()
     {
-        SingletonMonoBehaviour<LoginControl>.Instance.Disconnect();
+        LoginControl.Instance.Disconnect();
     }
 
     public void ReturnLogin()
     {
-        SingletonMonoBehaviour<LoginControl>.Instance.ResetLogin();
+        LoginControl.Instance.ResetLogin();
     }
 
     /// <summary>

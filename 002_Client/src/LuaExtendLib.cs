@@ -12,8 +12,8 @@ public class LuaExtendLib
     public static void DownLoadPanel(string panelName, LuaFunction luaLoadFinishedFun)
     {
         string path = GameBase.StringExt.StringUtils.CombineString(ResURL.DIR_UI_PREFAB, "/ModulePanel/", panelName);
-        string assetName = GameBase.SingletonExt.Singleton<ResourceManager>.Instance.GetAssetName(AssetType.UIPrefab, path);
-        GameBase.SingletonExt.Singleton<ResourceManager>.Instance.LoadAsset<UnityEngine.Object>(AssetType.UIPrefab, assetName, (obj) => {
+        string assetName = ResourceManager.Instance.GetAssetName(AssetType.UIPrefab, path);
+        ResourceManager.Instance.LoadAsset<UnityEngine.Object>(AssetType.UIPrefab, assetName, (obj) => {
             luaLoadFinishedFun.Call(obj);
         });
     }
@@ -23,8 +23,8 @@ public class LuaExtendLib
     {
         if (!string.IsNullOrEmpty(name))
         {
-            string assetName = GameBase.SingletonExt.Singleton<ResourceManager>.Instance.GetAssetName(AssetType.UIPrefab, name);
-            GameBase.SingletonExt.Singleton<ResourceManager>.Instance.LoadAsset<UnityEngine.Object>(AssetType.UIPrefab, assetName, (obj) =>{
+            string assetName = ResourceManager.Instance.GetAssetName(AssetType.UIPrefab, name);
+            ResourceManager.Instance.LoadAsset<UnityEngine.Object>(AssetType.UIPrefab, assetName, (obj) =>{
                 luaLoadFinishedFun.Call(obj);               
             });
         }
@@ -35,7 +35,7 @@ public class LuaExtendLib
     {
         if (!string.IsNullOrEmpty(name))
         {
-            return GameBase.SingletonExt.Singleton<GameLoad.ResourceManager>.Instance.GetLoadedAsset<UnityEngine.Object>(AssetType.UIPrefab, name);
+            return ResourceManager.Instance.GetLoadedAsset<UnityEngine.Object>(AssetType.UIPrefab, name);
         }
         return null;
     }
@@ -45,7 +45,7 @@ public class LuaExtendLib
     /// </summary>
     public static void UnloadAsset(string path)
     {
-        GameBase.SingletonExt.Singleton<GameLoad.ResourceManager>.Instance.UnloadAsset(AssetType.UIPrefab, path);
+        ResourceManager.Instance.UnloadAsset(AssetType.UIPrefab, path);
     }
 
     public static string StringFormat(string source, LuaTable luaTable)

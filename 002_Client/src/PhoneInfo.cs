@@ -25,7 +25,7 @@ public class PhoneInfo : SingletonMonoBehaviour<PhoneInfo>
         else if (!_dimmed && Time.realtimeSinceStartup - _idleSince >= DIM_DELAY)
         {
             _dimmed = true;
-            SingletonMonoBehaviour<NativeFunctionTool>.Instance.SetScreenBrightness(DIM_BRIGHTNESS);
+            NativeFunctionTool.Instance.SetScreenBrightness(DIM_BRIGHTNESS);
         }
     }
 

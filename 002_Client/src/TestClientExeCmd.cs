@@ -114,7 +114,7 @@ public class TestClientExeCmd : MonoBehaviour
                     default:
                         RevertConvertedParam(cmdList.Length);
 
-                        if (!this.CheckClientAction())
+                        if (!CheckClientAction())
                         {
                             // 后台功能指令, 请求服务器GM
                             Client.m_client_exe_cmd_tos t = new Client.m_client_exe_cmd_tos();

@@ -101,7 +101,7 @@ public class TimeUtil
         // [timeStrArr.Length, seconds until the first point tomorrow] once all have passed. Points
         // must be ascending; e.g. at 13:00 with ["12:00","18:00"] the result is [1, 18000]. An
         // empty array throws at timeStrArr[0].
-        DateTime todayTime = TimeUtil.ConvertIntDateTime(nowTime);
+        DateTime todayTime = ConvertIntDateTime(nowTime);
         // Moves the given time's clock reading onto the server's today, so only the time of day
         // counts.
         DateTime nowTimeAccurate = GetTodayTimeByString(string.Format("{0}:{1}:{2}", todayTime.Hour, todayTime.Minute, todayTime.Second));
@@ -125,7 +125,7 @@ public class TimeUtil
     {
         // Only the time of day of the parsed string is kept.
         DateTime sourceTime = Convert.ToDateTime(timeStr);
-        return TimeUtil.GetTodayTime(sourceTime.Hour, sourceTime.Minute, sourceTime.Second);
+        return GetTodayTime(sourceTime.Hour, sourceTime.Minute, sourceTime.Second);
     }
 
     public static int GetCountDownSecond(int opentime, int day)
@@ -398,7 +398,7 @@ public class TimeUtil
 
     public static string GetFormatWechatDateTimeStr(int time)
     {
-        DateTime date = TimeUtil.ConvertIntDateTime(time);
+        DateTime date = ConvertIntDateTime(time);
         string dateStr = string.Empty;
         // Compares calendar dates against the device clock. Today shows just the time,
         // the previous day adds 昨天, a day since Sunday shows the weekday name, and anything else
@@ -425,7 +425,7 @@ public class TimeUtil
 
     public static string GetRemainTimeStr(int time)
     {
-        DateTime date = TimeUtil.ConvertIntDateTime(time);
+        DateTime date = ConvertIntDateTime(time);
         // Remaining time of a 14-day lifetime counted from `time`; e.g. a time 3 days ago leaves
         // about 11 days.
         TimeSpan span = date - DateTime.Now + new TimeSpan(14, 0, 0, 0);

@@ -334,7 +334,7 @@ public static class UtilsForUI
         {
             // Any failure, including a null go, is logged here rather than thrown, so callers see
             // no error.
-            GameLogManager.Instance.LogError("Custom_Log_Default", e.Message + "\n" + e.StackTrace.ToString());
+            GameLogManager.Instance.LogError("Custom_Log_Default", e.Message + "\n" + e.StackTrace);
         }
     }
 

@@ -40,7 +40,7 @@ public class vp_TimerForLua
 	{
 		m_timeCallBack = CallBack;
 		m_delayTime = delay;
-		SingletonMonoBehaviour<GlobalTimer>.Instance.AddLateUpdateAction(new GlobalTimer.UPDATE(this.UpdatePure));
+		GlobalTimer.Instance.AddLateUpdateAction(UpdatePure);
 	}
 
 	/**
@@ -54,7 +54,7 @@ public class vp_TimerForLua
 		m_timeIndex = 0;
 		m_timeCallBack = CallBack;
 		m_interval = interval;
-		SingletonMonoBehaviour<GlobalTimer>.Instance.AddLateUpdateAction(new GlobalTimer.UPDATE(this.UpdateBeat));
+		GlobalTimer.Instance.AddLateUpdateAction(UpdateBeat);
 	}
 
 	/**
@@ -86,7 +86,7 @@ public class vp_TimerForLua
 				m_interval = Time.deltaTime;
 			}
 		}
-		SingletonMonoBehaviour<GlobalTimer>.Instance.AddLateUpdateAction(new GlobalTimer.UPDATE(this.OnUpdate));
+		GlobalTimer.Instance.AddLateUpdateAction(OnUpdate);
 	}
 
 	public void BeginTimerForCsharp(float delay, float interval, CALL_BACK timerCallBack = null, CALL_BACK timerEndCallBack = null)
@@ -107,7 +107,7 @@ public class vp_TimerForLua
 				m_interval = Time.deltaTime;
 			}
 		}
-		SingletonMonoBehaviour<GlobalTimer>.Instance.AddLateUpdateAction(new GlobalTimer.UPDATE(this.OnUpdate));
+		GlobalTimer.Instance.AddLateUpdateAction(OnUpdate);
 	}
 
 	/**
@@ -119,9 +119,9 @@ public class vp_TimerForLua
         // Any Begin method may have registered its handler, so all three are removed. A new
         // delegate matches the registered one because delegates compare equal by target and
         // method.
-        SingletonMonoBehaviour<GlobalTimer>.Instance.RemoveLateUpdateAction(new GlobalTimer.UPDATE(this.OnUpdate));
-		SingletonMonoBehaviour<GlobalTimer>.Instance.RemoveLateUpdateAction(new GlobalTimer.UPDATE(this.UpdatePure));
-        SingletonMonoBehaviour<GlobalTimer>.Instance.RemoveLateUpdateAction(new GlobalTimer.UPDATE(this.UpdateBeat));
+        GlobalTimer.Instance.RemoveLateUpdateAction(OnUpdate);
+		GlobalTimer.Instance.RemoveLateUpdateAction(UpdatePure);
+        GlobalTimer.Instance.RemoveLateUpdateAction(UpdateBeat);
         m_timeIndex = 0;
 		m_interval = 0;
 		m_delayTime = 0;
@@ -163,8 +163,8 @@ public class vp_TimerForLua
 				m_timeCallBack = null;
 			}
 			// StopTimer also runs any end callback.
-			this.StopTimer();
-            SingletonMonoBehaviour<GlobalTimer>.Instance.RemoveLateUpdateAction(new GlobalTimer.UPDATE(this.UpdatePure));
+			StopTimer();
+            GlobalTimer.Instance.RemoveLateUpdateAction(UpdatePure);
 		}
 
 		return;

@@ -77,14 +77,14 @@ namespace Client
             recvBuf = new byte[BUFFER_SIZE];
             recvLen = 0;
 
-            CSharpDispatcher.AddEventListener(CSharpEvent.SOCKET_PAUSE_HEART_BEAH, this.PauseHeartBeat);
-            CSharpDispatcher.AddEventListener(CSharpEvent.SOCKET_RESUME_HEART_BEAH, this.ResumeHeartBeat);
+            CSharpDispatcher.AddEventListener(CSharpEvent.SOCKET_PAUSE_HEART_BEAH, PauseHeartBeat);
+            CSharpDispatcher.AddEventListener(CSharpEvent.SOCKET_RESUME_HEART_BEAH, ResumeHeartBeat);
         }
 
         void OnDestroy()
         {
-            CSharpDispatcher.RemoveEventListener(CSharpEvent.SOCKET_PAUSE_HEART_BEAH, this.PauseHeartBeat);
-            CSharpDispatcher.RemoveEventListener(CSharpEvent.SOCKET_RESUME_HEART_BEAH, this.ResumeHeartBeat);
+            CSharpDispatcher.RemoveEventListener(CSharpEvent.SOCKET_PAUSE_HEART_BEAH, PauseHeartBeat);
+            CSharpDispatcher.RemoveEventListener(CSharpEvent.SOCKET_RESUME_HEART_BEAH, ResumeHeartBeat);
 
             customReceiver = null;
         }
@@ -161,7 +161,7 @@ namespace Client
                 heartBeatIntervalList.Sort();
                 // From four samples, the two extremes are dropped and the middle two averaged;
                 // e.g. 0.05, 0.04, 0.30, 0.06 sorts to 0.04, 0.05, 0.06, 0.30 and gives 0.055.
-                this.HeartBeatInterval = (heartBeatIntervalList[1] + heartBeatIntervalList[2]) / 2;
+                HeartBeatInterval = (heartBeatIntervalList[1] + heartBeatIntervalList[2]) / 2;
                 heartBeatIntervalList.Clear();
             }
         }
@@ -183,7 +183,7 @@ namespace Client
 
                 // A stored guid means an earlier session exists, so the reconnect handshake is
                 // tried instead of a new connect.
-                if (this.m_guid == null)
+                if (m_guid == null)
                 {
                     StartCoroutine(DoConnect());
                 }
@@ -387,7 +387,7 @@ namespace Client
                 _connectBack(result);
             }
             //防止反复重连
-            this.sendHeartBeatTime = 0;
+            sendHeartBeatTime = 0;
         }
 
 
@@ -588,9 +588,9 @@ namespace Client
 
             Log.Debug("Proto Close!!!");
             //心跳
-            this.listenHeartbeat = false;
-            this.sendHeartBeatTime = 0;
-            this.heartbearFailTimes = 0;
+            listenHeartbeat = false;
+            sendHeartBeatTime = 0;
+            heartbearFailTimes = 0;
 
             // Stops any connect or reconnect handshake still in progress, so it cannot report a
             // result after the close.

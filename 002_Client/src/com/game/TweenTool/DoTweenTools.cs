@@ -245,15 +245,15 @@ namespace com.game.TweenTool
         /// The first leg fades from the current alpha. `from` only becomes the target on the second
         /// leg, after which the values keep swapping.
         /// </summary>
-        public static void DoTextFadeForLua(Text img, float from, float to, float dura)
+        public static void DoTextFadeForLua(Text text, float from, float to, float dura)
         {
-            Tweener tw = img.DOFade(to, dura);
-            AddToRtTw(img, tw);
+            Tweener tw = text.DOFade(to, dura);
+            AddToRtTw(text, tw);
             tw.SetEase(Ease.Linear).SetUpdate(true);
             tw.OnComplete(() =>
             {
-                dicRtTw.Remove(img);
-                DoTextFadeForLua(img, to, from, dura);
+                dicRtTw.Remove(text);
+                DoTextFadeForLua(text, to, from, dura);
             });
         }
         public static void DoLoopsLocalMoveYForLua(RectTransform rt, float endValue, float duration, int loops, DG.Tweening.Ease ease, LuaFunction callBack = null, object param = null)
