@@ -1,4 +1,3 @@
-using GameBase.SingletonExt;
 using GameBase.UtilsExt;
 using Client;
 

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using UnityEngine;
 using LuaInterface;
 using GameBase;
-using GameBase.SingletonExt;
 
 
 public class vp_TimerForLua
